@@ -1,0 +1,6 @@
+namespace IntercomProgramSoft
+{
+    partial class Form1
+    {
+    }
+}
