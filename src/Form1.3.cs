@@ -61,7 +61,7 @@ namespace IntercomProgramSoft
                 // Channel nodes are rebuilt from scratch before the other sections, which only add
                 // or rename nodes.
                 this.Channel_flush();
-                int num5 = this.AnachannelC();
+                int num5 = AnachannelC();
                 // Group lists are stored contiguously. The first entry with GroupListNum 0 ends
                 // the list, so at most 32 are shown.
                 for (int index = 0; index < 32; ++index)
@@ -381,7 +381,7 @@ namespace IntercomProgramSoft
                 if ((int)WriteData.channels[num - 1].ChNum != 0)
                 {
                     if (WriteData.language == "English")
-                        this.MessageBox_show("channel already added,no added", "warning");
+                        MessageBox_show("channel already added,no added", "warning");
                     else
                         MessageBox.Show("信道添加已满，禁止添加", "警告");
                     return;
@@ -393,7 +393,7 @@ namespace IntercomProgramSoft
                 if ((int)WriteData.channels[num - 1].ChNum != 0)
                 {
                     if (WriteData.language == "English")
-                        this.MessageBox_show("channel already added,no added", "warning");
+                        MessageBox_show("channel already added,no added", "warning");
                     else
                         MessageBox.Show("信道添加已满，禁止添加", "警告");
                     return;
@@ -405,7 +405,7 @@ namespace IntercomProgramSoft
                 if ((int)WriteData.channels[num - 1].ChNum != 0)
                 {
                     if (WriteData.language == "English")
-                        this.MessageBox_show("channel already added,no added", "warning");
+                        MessageBox_show("channel already added,no added", "warning");
                     else
                         MessageBox.Show("信道添加已满，禁止添加", "警告");
                     return;
@@ -421,7 +421,7 @@ namespace IntercomProgramSoft
                 if ((int)WriteData.channels[num - 1].ChNum != 0)
                 {
                     if (WriteData.language == "English")
-                        this.MessageBox_show("channel already added,no added", "warning");
+                        MessageBox_show("channel already added,no added", "warning");
                     else
                         MessageBox.Show("信道添加已满，禁止添加", "警告");
                     return;
@@ -447,6 +447,37 @@ namespace IntercomProgramSoft
             // This reset runs only on the paths that do not return early. After a refused add,
             // AddNodeType stays set.
             WriteData.AddNodeType = 0;
+        }
+
+        // 右键添加：由各编辑界面完成添加
+        private void ab()
+        {
+            if (AddDigChannelData != null) AddDigChannelData();
+        }
+
+        private void aa()
+        {
+            if (AddAnaChannelData != null) AddAnaChannelData();
+        }
+
+        private void ac()
+        {
+            if (AddPriChannelData != null) AddPriChannelData();
+        }
+
+        private void ad()
+        {
+            if (AddGroupData != null) AddGroupData();
+        }
+
+        private void ae()
+        {
+            if (AddScanData != null) AddScanData();
+        }
+
+        private void af()
+        {
+            if (AddZoneData != null) AddZoneData();
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace IntercomProgramSoft
                     openStream.Close();
                     if (WriteData.language == "English")
                     {
-                        this.MessageBox_show("save the data version as" + readDataVersion + ",mismatch", "error");
+                        MessageBox_show("save the data version as" + readDataVersion + ",mismatch", "error");
                     }
                     else
                     {
@@ -112,7 +112,7 @@ namespace IntercomProgramSoft
                         openStream.Close();
                         if (WriteData.language == "English")
                         {
-                            this.MessageBox_show("model for saving data is " + openFileType + ",please check", "prompt");
+                            MessageBox_show("model for saving data is " + openFileType + ",please check", "prompt");
                         }
                         else
                         {
@@ -218,7 +218,7 @@ namespace IntercomProgramSoft
                         judgeChmode();
                         if (WriteData.language == "English")
                         {
-                            this.MessageBox_show("Open successfully", "prompt");
+                            MessageBox_show("Open successfully", "prompt");
                         }
                         else
                         {
@@ -554,6 +554,37 @@ namespace IntercomProgramSoft
         }
 
 
+        // 结束读写频：停止计时、关闭串口、取消后台任务并复位计数
+        private void exitRW()
+        {
+            timer.Stop();
+            if (serialPort1.IsOpen)
+            {
+                serialPort1.Close();
+            }
+            bkWorker.CancelAsync();
+            bkWorkerbywrite.CancelAsync();
+            WriteData.readModel = 0;
+            WriteData.channelModel = 0;
+            WriteData.ChArrarNum = 0;
+            WriteData.modelFlag = 0;
+        }
+
+        private void exit()
+        {
+            exitRW();
+        }
+
+        // 5秒通讯超时
+        private void timer1_Tick(object sender, System.Timers.ElapsedEventArgs e)
+        {
+            timer.Stop();
+            if (bkWorker.IsBusy || bkWorkerbywrite.IsBusy)
+            {
+                ConnectfailRemind();
+            }
+        }
+
         //消息提示 提示.Remind
         private void ConnectfailRemind()
         {
@@ -561,7 +592,7 @@ namespace IntercomProgramSoft
             // exitRW.
             if (WriteData.language == "English")
             {
-                this.MessageBox_show("Connection failed,please try again", "error");
+                MessageBox_show("Connection failed,please try again", "error");
             }
             else
             {
@@ -575,7 +606,7 @@ namespace IntercomProgramSoft
         {
             if (WriteData.language == "English")
             {
-                this.MessageBox_show("CRC Validation error，Please try again", "Error");
+                MessageBox_show("CRC Validation error，Please try again", "Error");
             }
             else
             {
@@ -589,7 +620,7 @@ namespace IntercomProgramSoft
         {
             if (WriteData.language == "English")
             {
-                this.MessageBox_show("Connection abnormal,Please try again", "Error");
+                MessageBox_show("Connection abnormal,Please try again", "Error");
             }
             else
             {

@@ -3,7 +3,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using SWDownload;
 
 
 namespace IntercomProgramSoft

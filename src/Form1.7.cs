@@ -890,6 +890,150 @@ namespace IntercomProgramSoft
 
             #endregion
         }
+
+        // 组呼列表、扫描列表、快捷文本的写入：帧头、全部记录、帧尾
+        private void sendGROUPWrite()
+        {
+            sendRecordsWrite(NVM.GROUPLIST, WriteData.groupLists);
+        }
+
+        private void sendSCANLISTWrite()
+        {
+            sendRecordsWrite(NVM.SCANLIST1_210, WriteData.scanlist2_210);
+        }
+
+        private void sendTEXT_210Write()
+        {
+            sendRecordsWrite(NVM.TEXT, WriteData.texts);
+        }
+
+        private void sendRecordsWrite(ushort addr, Array records)
+        {
+            int size = Marshal.SizeOf(records.GetValue(0));
+            int cur = records.Length;
+            #region 发送写入请求命令
+            WriteData.pcWriteReq.msgHead.len = (ushort)(size * cur + 20);
+            WriteData.pcWriteReq.msgHead.msgLen = (ushort)(size * cur + 8);
+            WriteData.pcWriteReq.ItemNum = (ushort)cur;
+            WriteData.pcWriteReq.DataAddr = addr;
+            WriteData.pcWriteReq.DataLength = (ushort)size;
+            byte[] writeCommand = StructureToByteArray(WriteData.pcWriteReq);
+            serialPort1.Write(writeCommand, 0, 22);
+            #endregion
+
+            #region 组合数据和校验和发送
+            byte[] data_s = new byte[0];
+            for (int i = 0; i < cur; i++)
+            {
+                byte[] data = StructureToByteArray(records.GetValue(i));
+                serialPort1.Write(data, 0, size); //写入数据
+                data_s = copybyte(data_s, data);
+            }
+            byte[] temp = copybyte(writeCommand, data_s);
+            byte[] tail = StructureToByteArray(WriteData.msgTail);
+            byte[] a = copybyte(temp, tail);
+            WriteData.msgTail.crc = BLCrc16CcittEncode(a, 4, a.Length - 8);
+            tail = StructureToByteArray(WriteData.msgTail);
+            serialPort1.Write(tail, 0, 4);
+            #endregion
+        }
+
+        // 读写频最后一步：发送生效请求，进度100%，复位计数并结束后台任务
+        private void sendREADEffectReq()
+        {
+            byte[] effect = StructureToByteArray(WriteData.pcEffectReq);
+            WriteData.pcEffectReq.msgTail.crc = BLCrc16CcittEncode(effect, 4, effect.Length - 8);
+            effect = StructureToByteArray(WriteData.pcEffectReq);
+            if (serialPort1.IsOpen)
+            {
+                serialPort1.Write(effect, 0, effect.Length);
+            }
+
+            WriteData.readModel = 0;
+            WriteData.channelModel = 0;
+            WriteData.ChArrarNum = 0;
+            WriteData.modelFlag = 0;
+            if (bkWorker.IsBusy)
+            {
+                bkWorker.ReportProgress(100);
+                bkWorker.CancelAsync();
+            }
+            if (bkWorkerbywrite.IsBusy)
+            {
+                bkWorkerbywrite.ReportProgress(100);
+                bkWorkerbywrite.CancelAsync();
+            }
+        }
+        #endregion
+
+        #region 非DMR
+        private void sendTEXTReq()
+        {
+            byte[] req = StructureToByteArray(WriteData.psWTTextReq);
+            // 3262字节帧：CRC从第4字节起共3254字节
+            WriteData.psWTTextReq.msgTail.crc = BLCrc16CcittEncode(req, 4, 3254);
+            req = StructureToByteArray(WriteData.psWTTextReq);
+            serialPort1.Write(req, 0, 3262);
+        }
+
+        private void sendVOCKEYReq()
+        {
+            WriteData.psWTVockeyReq.WriteKey = WriteData.passWord;
+            byte[] req = StructureToByteArray(WriteData.psWTVockeyReq);
+            // 2062字节帧：CRC从第4字节起共2054字节
+            WriteData.psWTVockeyReq.msgTail.crc = BLCrc16CcittEncode(req, 4, 2054);
+            req = StructureToByteArray(WriteData.psWTVockeyReq);
+            serialPort1.Write(req, 0, 2062);
+        }
+
+        private void sendCCReq()
+        {
+            byte[] req = StructureToByteArray(WriteData.psWTCCReq);
+            // 406字节帧：CRC从第4字节起共398字节
+            WriteData.psWTCCReq.msgTail.crc = BLCrc16CcittEncode(req, 4, 398);
+            req = StructureToByteArray(WriteData.psWTCCReq);
+            serialPort1.Write(req, 0, 406);
+        }
+
+        private void acceptSPPCTEXTCnf(byte[] buffer)
+        {
+            object temp = new sPCSPWTTextReq(1);
+            ByteArrayToStructure(buffer, ref temp, 0);
+            WriteData.psWTTextReq = (sPCSPWTTextReq)temp;
+        }
+
+        private void acceptSPPCVOCKEYCnf(byte[] buffer)
+        {
+            object temp;
+            if (WriteData.system == "DMR")
+            {
+                temp = new sVockey(1);
+                int vockeySize = Marshal.SizeOf(WriteData.vockey);
+                // 30个密钥紧跟在24字节的回复头之后
+                for (int i = 0; i < 30; i++)
+                {
+                    ByteArrayToStructure(buffer, ref temp, 24 + i * vockeySize);
+                    WriteData.vockeys[i] = (sVockey)temp;
+                }
+            }
+            else
+            {
+                temp = new sPCSPWTVockeyReq(1);
+                ByteArrayToStructure(buffer, ref temp, 0);
+                WriteData.psWTVockeyReq = (sPCSPWTVockeyReq)temp;
+            }
+        }
+
+        private DateTime getcurrenttime()
+        {
+            return DateTime.Now;
+        }
+
+        // 需要写入的信道分组数
+        private int getWChannelAr()
+        {
+            return WriteData.sysInfo.ChannelGroupNum;
+        }
         #endregion
 
     }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using System.Threading;
 using System.Text;
+using System.Runtime.InteropServices;
 
 namespace IntercomProgramSoft
 {
@@ -17,6 +18,28 @@ namespace IntercomProgramSoft
         public event EventHandler AddScanData;
         public event EventHandler AddZoneData;
         public event EventHandler addid;
+        public event EventHandler channelChange;
+        public event EventHandler readVersion;
+        public event EventHandler readCnf;
+        public event EventHandler close;
+        public event EventHandler pswadd;
+        public event EventHandler displayPSW;
+
+        public delegate void EventHandler();
+
+        [DllImport("kernel32")]
+        private static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+        [DllImport("kernel32")]
+        private static extern long GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
+
+        // 用于刷新MDI子窗体
+        private Form uselessf = new Form();
+        private Form1.EventHandler u;
+        private Form1.EventHandler v;
+        private Form1.EventHandler w;
+        private Form1.EventHandler x;
+        private Form1.EventHandler y;
+        private Form1.EventHandler z;
 
 
         private System.ComponentModel.IContainer components = null;
@@ -135,6 +158,10 @@ namespace IntercomProgramSoft
             if (WriteData.IntercomModel == "D702" || WriteData.IntercomModel == "D703" || WriteData.IntercomModel == "PD628S") WriteData.sysInfo.FreqScope = 4;
             else if (WriteData.IntercomModel == "D700P") WriteData.sysInfo.FreqScope = 6;
             else WriteData.sysInfo.FreqScope = 3;
+            // 信道分组数（每组16个信道）：256信道16组，D644/D643/D632/D641的32信道2组，其余1组
+            if (WriteData.chooseModel == "DMR有屏有键盘") WriteData.sysInfo.ChannelGroupNum = 16;
+            else if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641") WriteData.sysInfo.ChannelGroupNum = 2;
+            else WriteData.sysInfo.ChannelGroupNum = 1;
 
                 // This indexes three levels deep, so the designer tree must have at least four
                 // children under the root node and three under the fourth child.
@@ -227,6 +254,12 @@ namespace IntercomProgramSoft
 
             AddZoneData += new Form1.EventHandler(zonelistForm.addZoneAlldata);
 
+
+            v = new Form1.EventHandler(judgeAsingleslot);
+            w = new Form1.EventHandler(Channel_flush);
+            x = new Form1.EventHandler(notifyFormClose);
+            y = new Form1.EventHandler(judgeChmode);
+            z = new Form1.EventHandler(Channel_flush);
 
             // Both progress forms share one close handler.
             notifyForm.formClose+=new ProgessbarForm.EventHandler(notifyFormClose);

@@ -801,7 +801,7 @@ namespace IntercomProgramSoft
             // Saves the name and cell text before editing so CellEndEdit can restore them when
             // input is rejected.
             WriteData.groupname = Encoding.Unicode.GetString(WriteData.contacts[e.RowIndex].ContactName).TrimEnd('\0');
-            WriteData.groupname2 = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+            WriteData.groupname2 = Convert.ToString(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
         }
 
         public void readCnf2()
