@@ -415,7 +415,8 @@ namespace IntercomProgramSoft
         {
             x.Invoke();
             e.Cancel = false;
-            Application.Exit();
+            // Mono raises FormClosing again from inside Application.Exit; only the first call exits.
+            if (e.CloseReason != CloseReason.ApplicationExitCall) Application.Exit();
         }
 
         private void toolStripButton4_Click(object sender, EventArgs e)

@@ -26,7 +26,7 @@ namespace IntercomProgramSoft
                 FileStream openStream = new FileStream(OpenFileDialog.FileName, FileMode.Open, FileAccess.Read);
                 BinaryReader reader = new BinaryReader(openStream);
 
-                OpenFileDialog.OpenFile();
+                OpenFileDialog.OpenFile().Close();
 
                 // The file starts with a 34-byte version block, which is unpacked into sDARALIMIT3
                 // before anything else is read.
