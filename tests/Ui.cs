@@ -38,14 +38,15 @@ namespace IntercomProgramSoft.Tests
         }
 
         /// <summary>
-        /// 新的界面线程：WriteData 回到初值，建立 Form1 并进入消息循环，循环开始后执行 body，
-        /// 然后关闭窗口。超时或 body 出错则测试失败。
+        /// 在界面线程上（所有测试共用一个，如同一个程序）：WriteData 回到初值，建立 Form1 并进入消息循环，
+        /// 循环开始后执行 body，然后关闭窗口。超时或 body 出错则测试失败。
         /// </summary>
         public static void Run(Action<Form1> body, int seconds = 90)
         {
             Exception error = null;
+            ManualResetEvent done = new ManualResetEvent(false);
             typeof(WriteData).TypeInitializer.Invoke(null, null);
-            Thread thread = new Thread(() =>
+            jobs.Add(() =>
             {
                 Form1 form = new Form1();
                 System.Windows.Forms.Timer start = new System.Windows.Forms.Timer();
@@ -59,19 +60,33 @@ namespace IntercomProgramSoft.Tests
                 };
                 start.Start();
                 Application.Run(form);
+                done.Set();
             });
+            bool finished = done.WaitOne(seconds * 1000);
+            Interlocked.Increment(ref generation);
+            Assert.True(finished, "the program did not finish in " + seconds + " s");
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> jobs = uiThread();
+        // 每个测试一代：上一个测试没用上的应答不会去应答下一个测试的对话框
+        private static int generation;
+
+        private static System.Collections.Concurrent.BlockingCollection<Action> uiThread()
+        {
+            var queue = new System.Collections.Concurrent.BlockingCollection<Action>();
+            Thread thread = new Thread(() => { foreach (Action job in queue.GetConsumingEnumerable()) job(); });
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Assert.True(thread.Join(seconds * 1000), "the program did not finish in " + seconds + " s");
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            return queue;
         }
 
         public static T Field<T>(object owner, string name)
         {
             Type type = owner.GetType();
-            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null) type = type.BaseType;
-            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance) == null) type = type.BaseType;
+            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
         }
 
         public static object Call(object owner, string name, params object[] args)
@@ -136,10 +151,10 @@ namespace IntercomProgramSoft.Tests
         private static Dialog Answer(Func<Form, bool> match, Action<Form, Dialog> answer)
         {
             Dialog dialog = new Dialog();
+            int mine = generation;
             Thread poll = new Thread(() =>
             {
-                DateTime end = DateTime.Now.AddSeconds(60);
-                while (!dialog.Seen && DateTime.Now < end)
+                while (!dialog.Seen && mine == Volatile.Read(ref generation))
                 {
                     Thread.Sleep(50);
                     List<Form> forms = new List<Form>();
