@@ -44,8 +44,8 @@ namespace IntercomProgramSoft
             this.Hide();
         }
 
-        // 信道容量
-        private int channelCapacity()
+        // 信道容量（混合信道界面同用）
+        internal static int channelCapacity()
         {
             int len = 16;
             if (WriteData.chooseModel == "DMR有屏有键盘")
@@ -65,6 +65,17 @@ namespace IntercomProgramSoft
         /// </summary>
         public void AddChannelButton_ANA()
         {
+            WriteData.actchn = nextChIndex();//活动信道等于新的索引
+            if (addANAChannelBtnClick != null)
+            {
+                addNewChannelData();//新增信道
+                modifyfreqevent();
+            }
+        }
+
+        // 第一个ChNum为0的信道；已满时为容量（与 AddChannelButton_DIG 相同）
+        internal static int nextChIndex()
+        {
             int len = channelCapacity();
             //查找最新可用的信道
             int NextChIndex = 0;
@@ -77,16 +88,33 @@ namespace IntercomProgramSoft
                 }
             }
             if (WriteData.channels[len - 1].ChNum != 0) NextChIndex = len;
-            WriteData.actchn = NextChIndex;//活动信道等于新的索引
-            if (addANAChannelBtnClick != null)
+            return NextChIndex;
+        }
+
+        // 容量内未用的最小信道序号
+        internal static ushort nextChNum()
+        {
+            int len = channelCapacity();
+            int _chNum = 1;
+            bool used = true;
+            while (used)
             {
-                addNewChannelData();//新增信道
-                modifyfreqevent();
+                used = false;
+                for (int i = 0; i < len; i++)
+                {
+                    if (WriteData.channels[i].ChNum == (ushort)_chNum)
+                    {
+                        used = true;
+                        _chNum++;
+                        break;
+                    }
+                }
             }
+            return (ushort)_chNum;
         }
 
         // Same table as DMRDigChannelInfo.getResonFreq
-        private UInt32 getResonFreq()
+        internal static UInt32 getResonFreq()
         {
             UInt32 loFRx = 400125000;
             if (WriteData.sysInfo.FreqScope == 1) loFRx = 136125000;
@@ -111,23 +139,7 @@ namespace IntercomProgramSoft
             int actIndex = WriteData.actchn;
             UInt32 loFRx = getResonFreq();
             channelName();
-            int len = channelCapacity();
-            int _chNum = 1;
-            bool used = true;
-            while (used)
-            {
-                used = false;
-                for (int i = 0; i < len; i++)
-                {
-                    if (WriteData.channels[i].ChNum == (ushort)_chNum)
-                    {
-                        used = true;
-                        _chNum++;
-                        break;
-                    }
-                }
-            }
-            WriteData.channels[actIndex].ChNum = (ushort)_chNum;//信道序号
+            WriteData.channels[actIndex].ChNum = nextChNum();//信道序号
             WriteData.channels[actIndex].ChType = 2;//新增为模拟信道
             WriteData.channels[actIndex].ChScanList = 0;
             WriteData.channels[actIndex].ChAutoScan = 0;

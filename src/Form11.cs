@@ -62,7 +62,7 @@ namespace IntercomProgramSoft
         }
 
         /// <summary>
-        /// Fills the first slot with GroupListNum 0 with the smallest unused number n and the
+        /// Fills the first slot with GroupListNum 0 with the next number n and the
         /// name 列表 n / "List n", then raises addGroupBtnClick. Nothing happens when all 32
         /// slots are used.
         /// </summary>
@@ -79,22 +79,8 @@ namespace IntercomProgramSoft
             }
             if (index < 0) return;//列表已满
 
-            // 最小未用序号
-            int num = 1;
-            bool used = true;
-            while (used)
-            {
-                used = false;
-                for (int i = 0; i < 32; i++)
-                {
-                    if (WriteData.groupLists[i].GroupListNum == num)
-                    {
-                        used = true;
-                        num++;
-                        break;
-                    }
-                }
-            }
+            // 列表连续存放，序号即位置加一
+            int num = index + 1;
 
             string name;
             if (WriteData.language == "English")

@@ -43,7 +43,7 @@ namespace IntercomProgramSoft
         }
 
         /// <summary>
-        /// Fills the first slot with ScanListNum 0 with the smallest unused number n and the
+        /// Fills the first slot with ScanListNum 0 with the next number n and the
         /// name 扫描 n / "Scan n", then raises addScanBtnClick. Nothing happens when all 32
         /// slots are used.
         /// </summary>
@@ -60,22 +60,8 @@ namespace IntercomProgramSoft
             }
             if (index < 0) return;//扫描列表已满
 
-            // 最小未用序号
-            int num = 1;
-            bool used = true;
-            while (used)
-            {
-                used = false;
-                for (int i = 0; i < 32; i++)
-                {
-                    if (WriteData.scanlist2_210[i].ScanListNum == num)
-                    {
-                        used = true;
-                        num++;
-                        break;
-                    }
-                }
-            }
+            // 列表连续存放，序号即位置加一
+            int num = index + 1;
 
             string name;
             if (WriteData.language == "English")

@@ -38,59 +38,15 @@ namespace IntercomProgramSoft
             this.Hide();
         }
 
-        // 信道容量
-        private int channelCapacity()
-        {
-            int len = 16;
-            if (WriteData.chooseModel == "DMR有屏有键盘")
-            {
-                len = 256;
-            }
-            else if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641")
-            {
-                len = 32;
-            }
-            return len;
-        }
-
         /// <summary>
         /// Puts the new mixed channel in the first slot with ChNum 0, as
         /// DMRDigChannelInfo.AddChannelButton_DIG does. A full range gives actchn = len.
         /// </summary>
         public void AddChannelButton_DIG()
         {
-            int len = channelCapacity();
-            //查找最新可用的信道
-            int NextChIndex = 0;
-            for (int i = 0; i < len; i++)
-            {
-                if (WriteData.channels[i].ChNum == 0)
-                {
-                    NextChIndex = i;
-                    break;
-                }
-            }
-            if (WriteData.channels[len - 1].ChNum != 0) NextChIndex = len;
-            WriteData.actchn = NextChIndex;//活动信道等于新的索引
+            WriteData.actchn = DMRAnaChannelInfo.nextChIndex();//活动信道等于新的索引
             addNewChannelData();//新增信道
             modifyfreqevent();
-        }
-
-        // Same table as DMRDigChannelInfo.getResonFreq
-        private UInt32 getResonFreq()
-        {
-            UInt32 loFRx = 400125000;
-            if (WriteData.sysInfo.FreqScope == 1) loFRx = 136125000;
-            else if (WriteData.sysInfo.FreqScope == 2) loFRx = 350125000;
-            else if (WriteData.sysInfo.FreqScope == 3) loFRx = 400125000;
-            else if (WriteData.sysInfo.FreqScope == 4) loFRx = 400125000;
-            else if (WriteData.sysInfo.FreqScope == 5) loFRx = 400125000;
-            else if (WriteData.sysInfo.FreqScope == 6) loFRx = 320125000;
-            else if (WriteData.sysInfo.FreqScope == 7) loFRx = 350125000;
-            else if (WriteData.sysInfo.FreqScope == 8) loFRx = 136125000;
-            else if (WriteData.sysInfo.FreqScope == 9) loFRx = 150125000;
-            else loFRx = 400125000;
-            return loFRx;
         }
 
         /// <summary>
@@ -100,25 +56,9 @@ namespace IntercomProgramSoft
         private void addNewChannelData()
         {
             int actIndex = WriteData.actchn;
-            UInt32 loFRx = getResonFreq();
+            UInt32 loFRx = DMRAnaChannelInfo.getResonFreq();
             channelName();
-            int len = channelCapacity();
-            int _chNum = 1;
-            bool used = true;
-            while (used)
-            {
-                used = false;
-                for (int i = 0; i < len; i++)
-                {
-                    if (WriteData.channels[i].ChNum == (ushort)_chNum)
-                    {
-                        used = true;
-                        _chNum++;
-                        break;
-                    }
-                }
-            }
-            WriteData.channels[actIndex].ChNum = (ushort)_chNum;//信道序号
+            WriteData.channels[actIndex].ChNum = DMRAnaChannelInfo.nextChNum();//信道序号
             WriteData.channels[actIndex].ChType = (byte)WriteData.AddPriChType;//3 数字优先, 4 模拟优先
             WriteData.channels[actIndex].ChScanList = 0;
             WriteData.channels[actIndex].ChAutoScan = 0;
