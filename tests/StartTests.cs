@@ -11,11 +11,6 @@ namespace IntercomProgramSoft.Tests
     // 启动、文件保存与打开、记录大小
     public class StartTests
     {
-        static string[] Texts(TreeNode node)
-        {
-            return node.Nodes.Cast<TreeNode>().Select(n => n.Text.TrimEnd('\0')).ToArray();
-        }
-
         [Fact]
         public void StartShowsTheTreeAndTheModelFromDataIni()
         {
@@ -25,13 +20,13 @@ namespace IntercomProgramSoft.Tests
                 TreeView tree = Ui.Field<TreeView>(form, "treeView1");
                 TreeNode root = tree.Nodes[0];
                 Assert.Equal("无屏无键盘", root.Text);
-                Assert.Equal(new[] { "机身信息", "信道信息", "常规设置", "DMR业务", "扫描信息", "数显应急", "语音加密" }, Texts(root));
-                Assert.Equal(new[] { "数字信道", "模拟信道", "区域设置" }, Texts(root.Nodes[1]));
-                Assert.Equal(new[] { "数字信道1", "模拟信道1" }, new[] { Texts(root.Nodes[1].Nodes[0])[0], Texts(root.Nodes[1].Nodes[1])[0] });
-                Assert.Equal(new[] { "系统设定", "按键设置", "提示音" }, Texts(root.Nodes[2]));
-                Assert.Equal(new[] { "基本设置", "联系人", "接收组列表" }, Texts(root.Nodes[3]));
-                Assert.Equal(new[] { "列表 1" }, Texts(root.Nodes[3].Nodes[2]));
-                Assert.Equal(new[] { "扫描 1" }, Texts(root.Nodes[4]));
+                Assert.Equal(new[] { "机身信息", "信道信息", "常规设置", "DMR业务", "扫描信息", "数显应急", "语音加密" }, Ui.Texts(root));
+                Assert.Equal(new[] { "数字信道", "模拟信道", "区域设置" }, Ui.Texts(root.Nodes[1]));
+                Assert.Equal(new[] { "数字信道1", "模拟信道1" }, new[] { Ui.Texts(root.Nodes[1].Nodes[0])[0], Ui.Texts(root.Nodes[1].Nodes[1])[0] });
+                Assert.Equal(new[] { "系统设定", "按键设置", "提示音" }, Ui.Texts(root.Nodes[2]));
+                Assert.Equal(new[] { "基本设置", "联系人", "接收组列表" }, Ui.Texts(root.Nodes[3]));
+                Assert.Equal(new[] { "列表 1" }, Ui.Texts(root.Nodes[3].Nodes[2]));
+                Assert.Equal(new[] { "扫描 1" }, Ui.Texts(root.Nodes[4]));
                 Assert.StartsWith("D643", form.Text);
                 Assert.Equal("D643", Encoding.ASCII.GetString(WriteData.sysInfo.Protype).TrimEnd('\0'));
                 Assert.Equal(2, WriteData.sysInfo.ChannelGroupNum);

@@ -45,6 +45,9 @@ namespace IntercomProgramSoft.Tests
         {
             Exception error = null;
             ManualResetEvent done = new ManualResetEvent(false);
+            // 没有初值的字段先清零，再重跑静态构造赋初值
+            foreach (FieldInfo f in typeof(WriteData).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
             typeof(WriteData).TypeInitializer.Invoke(null, null);
             jobs.Add(() =>
             {
@@ -80,6 +83,13 @@ namespace IntercomProgramSoft.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             return queue;
+        }
+
+        public static string[] Texts(TreeNode node)
+        {
+            List<string> texts = new List<string>();
+            foreach (TreeNode child in node.Nodes) texts.Add(child.Text.TrimEnd('\0'));
+            return texts.ToArray();
         }
 
         public static T Field<T>(object owner, string name)

@@ -1,0 +1,269 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace IntercomProgramSoft.Tests
+{
+    // 树的右键“添加”与各编辑界面的检查
+    public class EditorTests
+    {
+        static string Name(byte[] name)
+        {
+            return Encoding.Unicode.GetString(name).TrimEnd('\0');
+        }
+
+        static TreeNode Node(Form1 form, params int[] path)
+        {
+            TreeNode node = Ui.Field<TreeView>(form, "treeView1").Nodes[path[0]];
+            foreach (int i in path.Skip(1)) node = node.Nodes[i];
+            return node;
+        }
+
+        // 像用户一样：在节点上按下右键，再点右键菜单的“添加”
+        static void RightClickAdd(Form1 form, TreeNode header)
+        {
+            TreeView tree = Ui.Field<TreeView>(form, "treeView1");
+            header.EnsureVisible();
+            Ui.Call(form, "treeView1_MouseDown", tree, new MouseEventArgs(MouseButtons.Right, 1, header.Bounds.X + 2, header.Bounds.Y + 2, 0));
+            Ui.Click(form, "添加ToolStripMenuItem");
+        }
+
+        // 像用户一样左键点击树节点，打开对应的编辑界面
+        static void ClickNode(Form1 form, TreeNode node)
+        {
+            Ui.Call(form, "treeView1_NodeMouseClick", Ui.Field<TreeView>(form, "treeView1"), new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+        }
+
+        [Fact]
+        public void DigitalChannelAddTakesTheNextFreeSlotAndNumber()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                RightClickAdd(form, Node(form, 0, 1, 0));
+                sChannel added = WriteData.channels[2];
+                Assert.Equal(new object[] { 3, 1, "数字信道2", 400125000u }, new object[] { (int)added.ChNum, (int)added.ChType, Name(added.ChName), added.ChRxFreq });
+                Assert.Equal(new[] { "数字信道1", "数字信道2" }, Ui.Texts(Node(form, 0, 1, 0)));
+            });
+        }
+
+        [Fact]
+        public void AnalogChannelAddTakesTheNextFreeSlotAndNumber()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                RightClickAdd(form, Node(form, 0, 1, 1));
+                sChannel added = WriteData.channels[2];
+                Assert.Equal(new object[] { 3, 2, "模拟信道2", 3 }, new object[] { (int)added.ChNum, (int)added.ChType, Name(added.ChName), (int)added.ChInterval });
+                Assert.Equal(new[] { "模拟信道1", "模拟信道2" }, Ui.Texts(Node(form, 0, 1, 1)));
+            });
+        }
+
+        [Fact]
+        public void MixedSectionsAddDigitalAndAnalogPriorityChannels()
+        {
+            Ui.WriteIni(mix: "OpEn");
+            Ui.Run(form =>
+            {
+                Assert.Equal(new[] { "数字信道", "模拟信道", "混合数字优先信道", "混合模拟优先信道", "区域设置" }, Ui.Texts(Node(form, 0, 1)));
+                RightClickAdd(form, Node(form, 0, 1, 2));
+                RightClickAdd(form, Node(form, 0, 1, 3));
+                Assert.Equal(new object[] { 5, 3, "数字优先2" }, new object[] { (int)WriteData.channels[4].ChNum, (int)WriteData.channels[4].ChType, Name(WriteData.channels[4].ChName) });
+                Assert.Equal(new object[] { 6, 4, "模拟优先2" }, new object[] { (int)WriteData.channels[5].ChNum, (int)WriteData.channels[5].ChType, Name(WriteData.channels[5].ChName) });
+                Assert.Equal(new[] { "数字优先1", "数字优先2" }, Ui.Texts(Node(form, 0, 1, 2)));
+                Assert.Equal(new[] { "模拟优先1", "模拟优先2" }, Ui.Texts(Node(form, 0, 1, 3)));
+            });
+        }
+
+        [Fact]
+        public void GroupListAddMakesListTwoUnderTheRxListNode()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                TreeNode header = Node(form, 0, 3, 2);
+                Assert.Equal("接收组列表", header.Text);
+                RightClickAdd(form, header);
+                Assert.Equal(2, WriteData.groupLists[1].GroupListNum);
+                Assert.Equal("列表 2", Name(WriteData.groupLists[1].GroupListName));
+                Assert.Equal(new[] { "列表 1", "列表 2" }, Ui.Texts(header));
+            });
+        }
+
+        [Fact]
+        public void ScanAddMakesScanListTwo()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                RightClickAdd(form, Node(form, 0, 4));
+                Assert.Equal(2, WriteData.scanlist2_210[1].ScanListNum);
+                Assert.Equal("扫描 2", Name(WriteData.scanlist2_210[1].ScanListName));
+                Assert.Equal(new[] { "扫描 1", "扫描 2" }, Ui.Texts(Node(form, 0, 4)));
+            });
+        }
+
+        [Fact]
+        public void ZoneAddStopsAtTheTwoZonesOfTheModel()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                TreeNode header = Node(form, 0, 1, 2);
+                Assert.Equal("区域设置", header.Text);
+                RightClickAdd(form, header);
+                Assert.Equal(1, WriteData.zones[0].ZoneNum);
+                Assert.Equal("区域1", Name(WriteData.zones[0].ZoneName));
+                Assert.Equal(new[] { "区域1" }, Ui.Texts(header));
+
+                RightClickAdd(form, header);
+                RightClickAdd(form, header);
+                Assert.Equal(new[] { 1, 2, 0 }, new[] { (int)WriteData.zones[0].ZoneNum, WriteData.zones[1].ZoneNum, WriteData.zones[2].ZoneNum });
+                Assert.Equal(new[] { "区域1", "区域2" }, Ui.Texts(header));
+            });
+        }
+
+        [Fact]
+        public void EnglishAddsUseEnglishNamesAndTheFullRefusalIsEnglish()
+        {
+            Ui.WriteIni(language: "English");
+            Ui.Run(form =>
+            {
+                TreeNode analog = Node(form, 0, 1, 1);
+                Assert.Equal("Analog channel", analog.Text);
+                RightClickAdd(form, analog);
+                Assert.Equal("Analog 2", Encoding.ASCII.GetString(WriteData.channels[2].ChName).TrimEnd('\0'));
+                Assert.Equal(new[] { "Analog 1", "Analog 2" }, Ui.Texts(analog));
+                RightClickAdd(form, Node(form, 0, 1, 2));
+                Assert.Equal("Zone 1", Encoding.ASCII.GetString(WriteData.zones[0].ZoneName).TrimEnd('\0'));
+                Assert.Equal(new[] { "Zone 1" }, Ui.Texts(Node(form, 0, 1, 2)));
+
+                // 再添加 29 个填满 32 个信道，之后的添加被拒绝
+                for (int i = 0; i < 29; i++) RightClickAdd(form, analog);
+                Assert.Equal("Analog 31", Encoding.ASCII.GetString(WriteData.channels[31].ChName).TrimEnd('\0'));
+                Ui.Dialog refused = Ui.OnMessage();
+                RightClickAdd(form, Node(form, 0, 1, 0));
+                Assert.Equal("channel already added,no added", refused.Text);
+                Assert.Equal(new[] { "Digital 1" }, Ui.Texts(Node(form, 0, 1, 0)));
+            });
+        }
+
+        [Fact]
+        public void DigitalChannelEditorRejectsClashingOrEmptyNamesAndOutOfBandFrequencies()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                ClickNode(form, Node(form, 0, 1, 0, 0));
+                DMRDigChannelInfo editor = Ui.Field<DMRDigChannelInfo>(form, "DigChannelInfo");
+                TextBox name = Ui.Field<TextBox>(editor, "ChnameTextBox");
+                Assert.True(editor.Visible);
+                Assert.Equal("数字信道1", name.Text);
+
+                name.Text = "模拟信道1";
+                Ui.Dialog clash = Ui.OnMessage();
+                Ui.Call(editor, "ChnameTextBox_Leave", name, EventArgs.Empty);
+                Assert.Equal("信道名已存在，请重新修改", clash.Text);
+                Assert.Equal("数字信道1", name.Text);
+                Assert.Equal("数字信道1", Name(WriteData.channels[0].ChName));
+
+                name.Text = "";
+                Ui.Dialog empty = Ui.OnMessage();
+                Ui.Call(editor, "ChnameTextBox_Leave", name, EventArgs.Empty);
+                Assert.Equal("信道别名不合理", empty.Text);
+                Assert.Equal("数字信道1", Name(WriteData.channels[0].ChName));
+
+                TextBox rx = Ui.Field<TextBox>(editor, "RxFreqTextBox");
+                TextBox tx = Ui.Field<TextBox>(editor, "TxFreqTextBox");
+                rx.Text = "430.5";
+                Ui.Call(editor, "RxFreqTextBox_Leave", rx, EventArgs.Empty);
+                Assert.Equal(430500000u, WriteData.channels[0].ChRxFreq);
+                rx.Text = "480";
+                Ui.Call(editor, "RxFreqTextBox_Leave", rx, EventArgs.Empty);
+                Assert.Equal("400.125000", rx.Text);
+                Assert.Equal(400125000u, WriteData.channels[0].ChRxFreq);
+                tx.Text = "399";
+                Ui.Call(editor, "TxFreqTextBox_Leave", tx, EventArgs.Empty);
+                Assert.Equal("400.125000", tx.Text);
+                Assert.Equal(400125000u, WriteData.channels[0].ChTxFreq);
+            });
+        }
+
+        [Fact]
+        public void ContactsRejectIdsOverTheLimitOrDuplicatedAndKeepAllCall()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                ClickNode(form, Node(form, 0, 3, 1));
+                Form10 contacts = Ui.Field<Form10>(form, "frm10");
+                DataGridView grid = contacts.dataGridView1;
+                Assert.True(Ui.Until(() => grid.RowCount == 2));
+                Ui.Field<Button>(contacts, "button1").PerformClick();
+                Assert.Equal(new object[] { 3, 2, "联系人 2", 0x2u }, new object[] { (int)WriteData.contacts[2].ContactNum, (int)WriteData.contacts[2].CallType, Name(WriteData.contacts[2].ContactName), WriteData.contacts[2].CallID });
+                Assert.Equal("2", grid.Rows[2].Cells[2].Value.ToString());
+
+                // 像编辑单元格那样：开始编辑、填值、结束编辑；被拒时应答消息框
+                Func<string, bool, string> editId = (id, refused) =>
+                {
+                    Ui.Call(contacts, "dataGridView1_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(2, 2));
+                    grid.Rows[2].Cells[2].Value = id;
+                    Ui.Dialog message = refused ? Ui.OnMessage() : null;
+                    Ui.Call(contacts, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(2, 2));
+                    return refused ? message.Text : null;
+                };
+                Assert.Equal("超出上限的值", editId("16776416", true));
+                Assert.Equal("2", grid.Rows[2].Cells[2].Value.ToString());
+                Assert.Equal("呼叫ID重复，请重新输入", editId("1", true));
+                Assert.Equal("2", grid.Rows[2].Cells[2].Value.ToString());
+                Assert.Equal(0x2u, WriteData.contacts[2].CallID);
+                editId("16776415", false);
+                Assert.Equal(0x16776415u, WriteData.contacts[2].CallID);
+
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                Ui.Dialog kept = Ui.OnMessage();
+                Ui.Field<Button>(contacts, "button3").PerformClick();
+                Assert.Equal("需要有一个全呼联系人 !", kept.Text);
+                Assert.Equal(3, grid.RowCount);
+                Assert.Equal(new object[] { 1, 3 }, new object[] { (int)WriteData.contacts[0].ContactNum, (int)WriteData.contacts[0].CallType });
+            });
+        }
+
+        [Fact]
+        public void VoiceKeysStayBetweenOneAndThirty()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                ClickNode(form, Node(form, 0, 6));
+                Form12 keys = Ui.Field<Form12>(form, "frm12");
+                DataGridView grid = Ui.Field<DataGridView>(keys, "dataGridView1");
+                Button add = Ui.Field<Button>(keys, "button1"), remove = Ui.Field<Button>(keys, "button3");
+                Assert.Equal(1, grid.RowCount);
+
+                grid.Rows[0].Selected = true;
+                remove.PerformClick();
+                Assert.Equal(1, grid.RowCount);
+                Assert.Equal(1, WriteData.vockeys[0].Voicekeynum);
+
+                for (int i = 0; i < 29; i++) add.PerformClick();
+                Assert.Equal(30, grid.RowCount);
+                Assert.Equal(new object[] { 30, "加密 30" }, new object[] { (int)WriteData.vockeys[29].Voicekeynum, Name(WriteData.vockeys[29].Voicekeyname) });
+                Assert.False(add.Enabled);
+                Ui.Call(keys, "button1_Click", add, EventArgs.Empty);
+                Assert.Equal(30, grid.RowCount);
+
+                grid.ClearSelection();
+                grid.Rows[29].Selected = true;
+                remove.PerformClick();
+                Assert.Equal(29, grid.RowCount);
+                Assert.Equal(0, WriteData.vockeys[29].Voicekeynum);
+                Assert.True(add.Enabled);
+            });
+        }
+    }
+}
