@@ -557,13 +557,13 @@ namespace IntercomProgramSoft
         // 结束读写频：停止计时、关闭串口、取消后台任务并复位计数
         private void exitRW()
         {
-            timer.Stop();
-            if (serialPort1.IsOpen)
-            {
-                serialPort1.Close();
-            }
-            bkWorker.CancelAsync();
-            bkWorkerbywrite.CancelAsync();
+            notifyFormClose();
+            resetRWCount();
+        }
+
+        // 复位读写频计数，下一次从第0步开始
+        private void resetRWCount()
+        {
             WriteData.readModel = 0;
             WriteData.channelModel = 0;
             WriteData.ChArrarNum = 0;

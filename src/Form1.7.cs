@@ -949,10 +949,7 @@ namespace IntercomProgramSoft
                 serialPort1.Write(effect, 0, effect.Length);
             }
 
-            WriteData.readModel = 0;
-            WriteData.channelModel = 0;
-            WriteData.ChArrarNum = 0;
-            WriteData.modelFlag = 0;
+            resetRWCount();
             if (bkWorker.IsBusy)
             {
                 bkWorker.ReportProgress(100);
