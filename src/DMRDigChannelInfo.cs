@@ -293,7 +293,7 @@ namespace IntercomProgramSoft
 				WriteData.channels[1].ChEmgCallInd = 0;
 				if(WriteData.DigAnaPri == "OpEn"){
 					if(WriteData.language == "English"){
-						WriteData.channels[2].ChName = System.Text.Encoding.ASCII.GetBytes("DigPro 1".PadRight(16, '\0'));
+						WriteData.channels[2].ChName = System.Text.Encoding.Unicode.GetBytes("DigPro 1".PadRight(8, '\0'));
 					}
 					else{
 						WriteData.channels[2].ChName = Encoding.Unicode.GetBytes("数字优先1".PadRight(8 ,'\0'));
@@ -339,7 +339,7 @@ namespace IntercomProgramSoft
 					WriteData.channels[2].ChEmgAlamInd = 1;
 					WriteData.channels[2].ChEmgCallInd = 1;
 					if(WriteData.language == "English"){
-						WriteData.channels[3].ChName = System.Text.Encoding.ASCII.GetBytes("AnaPro 1".PadRight(16, '\0'));
+						WriteData.channels[3].ChName = System.Text.Encoding.Unicode.GetBytes("AnaPro 1".PadRight(8, '\0'));
 					}
 					else{
 						WriteData.channels[3].ChName = Encoding.Unicode.GetBytes("模拟优先1".PadRight(8 ,'\0'));

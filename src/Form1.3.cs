@@ -349,10 +349,12 @@ namespace IntercomProgramSoft
                     WriteData.AddNodeType = 4;
                     break;
                 case "混合数字优先信道":
+                case "DCHP":
                     nodeAt.ContextMenuStrip = this.contextMenuStrip1;
                     WriteData.AddNodeType = 5;
                     break;
                 case "混合模拟优先信道":
+                case "ACHP":
                     nodeAt.ContextMenuStrip = this.contextMenuStrip1;
                     WriteData.AddNodeType = 6;
                     break;

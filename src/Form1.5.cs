@@ -64,9 +64,8 @@ namespace IntercomProgramSoft
                     datas = reader.ReadBytes(Marshal.SizeOf(WriteData.sysInfo));
                     object test1 = new sSYSInfo(1);
                     ByteArrayToStructure(datas, ref test1, 0);
-                    WriteData.sysInfo = (sSYSInfo)test1;
                     // Protype holds ASCII text with NUL padding, unlike the UTF-16 version field.
-                    string Protypechengfam = Encoding.ASCII.GetString(WriteData.sysInfo.Protype);
+                    string Protypechengfam = Encoding.ASCII.GetString(((sSYSInfo)test1).Protype);
                     string openFileType = Protypechengfam.TrimEnd('\0');
 
                     //机型不兼容时不能打开
@@ -104,8 +103,8 @@ namespace IntercomProgramSoft
                         }
                     }
 
-                    // Returning here leaves the settings in memory untouched, because sysInfo is
-                    // the only section past the header that has been overwritten.
+                    // Returning here leaves the settings in memory untouched: the file's sysInfo
+                    // is stored only once its model is accepted.
                     if (!IsSameProtype) //型号保存错误的情况
                     {
                         reader.Close();
@@ -122,6 +121,7 @@ namespace IntercomProgramSoft
                     }
                     else
                     {
+                        WriteData.sysInfo = (sSYSInfo)test1;
                         datas = reader.ReadBytes(Marshal.SizeOf(WriteData.sysSet));
                         object test2 = new sSYSSet(1);
                         ByteArrayToStructure(datas, ref test2, 0);
