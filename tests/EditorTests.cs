@@ -30,9 +30,10 @@ namespace IntercomProgramSoft.Tests
             Ui.Click(form, "添加ToolStripMenuItem");
         }
 
-        // 像用户一样左键点击树节点，打开对应的编辑界面
+        // 像用户一样左键点击树节点（焦点先到树上），打开对应的编辑界面
         static void ClickNode(Form1 form, TreeNode node)
         {
+            Ui.Field<TreeView>(form, "treeView1").Focus();
             Ui.Call(form, "treeView1_NodeMouseClick", Ui.Field<TreeView>(form, "treeView1"), new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
         }
 
@@ -75,6 +76,19 @@ namespace IntercomProgramSoft.Tests
                 Assert.Equal(new object[] { 6, 4, "模拟优先2" }, new object[] { (int)WriteData.channels[5].ChNum, (int)WriteData.channels[5].ChType, Name(WriteData.channels[5].ChName) });
                 Assert.Equal(new[] { "数字优先1", "数字优先2" }, Ui.Texts(Node(form, 0, 1, 2)));
                 Assert.Equal(new[] { "模拟优先1", "模拟优先2" }, Ui.Texts(Node(form, 0, 1, 3)));
+            });
+        }
+
+        [Fact]
+        public void EnglishMixedSectionsAddOnDchpAndReadTheirNames()
+        {
+            Ui.WriteIni(language: "English", mix: "OpEn");
+            Ui.Run(form =>
+            {
+                Assert.Equal("DCHP", Node(form, 0, 1, 2).Text);
+                RightClickAdd(form, Node(form, 0, 1, 2));
+                Assert.Equal(new[] { "DigPro 1", "DigPro 2" }, Ui.Texts(Node(form, 0, 1, 2)));
+                Assert.Equal(new[] { "AnaPro 1" }, Ui.Texts(Node(form, 0, 1, 3)));
             });
         }
 
@@ -148,6 +162,22 @@ namespace IntercomProgramSoft.Tests
                 RightClickAdd(form, Node(form, 0, 1, 0));
                 Assert.Equal("channel already added,no added", refused.Text);
                 Assert.Equal(new[] { "Digital 1" }, Ui.Texts(Node(form, 0, 1, 0)));
+            });
+        }
+
+        [Fact]
+        public void DigitalChannelEditorFollowsTheClickedNode()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                RightClickAdd(form, Node(form, 0, 1, 0));
+                RightClickAdd(form, Node(form, 0, 1, 0));
+                TextBox name = Ui.Field<TextBox>(Ui.Field<DMRDigChannelInfo>(form, "DigChannelInfo"), "ChnameTextBox");
+                ClickNode(form, Node(form, 0, 1, 0, 0));
+                Assert.Equal("数字信道1", name.Text);
+                ClickNode(form, Node(form, 0, 1, 0, 2));
+                Assert.Equal("数字信道3", name.Text);
             });
         }
 

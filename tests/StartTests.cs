@@ -45,6 +45,8 @@ namespace IntercomProgramSoft.Tests
                 WriteData.contacts[1].CallID = 0x4321;
                 WriteData.zones[0].ZoneNum = 1;
                 WriteData.zones[0].ZoneName = Encoding.Unicode.GetBytes("区域1".PadRight(8, '\0'));
+                WriteData.groupLists[1].GroupListNum = 2;
+                WriteData.groupLists[1].GroupListName = Encoding.Unicode.GetBytes("列表 2".PadRight(8, '\0'));
                 Ui.OnFile(path);
                 Ui.Click(form, "保存ToolStripMenuItem");
                 Assert.Equal(34 + 50 + Marshal.SizeOf(typeof(sSYSSet)) + 14 + 26 + 4 + 64 * 50 + 1024 * Marshal.SizeOf(typeof(sChannel))
@@ -65,6 +67,7 @@ namespace IntercomProgramSoft.Tests
                 Assert.EndsWith(path, form.Text);
                 TreeView tree = Ui.Field<TreeView>(form, "treeView1");
                 Assert.Equal("数字信道1", tree.Nodes[0].Nodes[1].Nodes[0].Nodes[0].Text);
+                Assert.Equal(new[] { "列表 1", "列表 2" }, Ui.Texts(tree.Nodes[0].Nodes[3].Nodes[2]));
             });
         }
 
@@ -97,6 +100,7 @@ namespace IntercomProgramSoft.Tests
                 Ui.Click(form, "打开ToolStripMenuItem");
                 Assert.Equal("保存数据的机型不匹配，该保存文件的机型为D750, 请重新检查", refused.Text);
                 Assert.Equal(0x999u, WriteData.contacts[1].CallID);
+                Assert.Equal("D644", Encoding.ASCII.GetString(WriteData.sysInfo.Protype).TrimEnd('\0'));
             });
         }
 
