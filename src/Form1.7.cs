@@ -944,10 +944,7 @@ namespace IntercomProgramSoft
             byte[] effect = StructureToByteArray(WriteData.pcEffectReq);
             WriteData.pcEffectReq.msgTail.crc = BLCrc16CcittEncode(effect, 4, effect.Length - 8);
             effect = StructureToByteArray(WriteData.pcEffectReq);
-            if (serialPort1.IsOpen)
-            {
-                serialPort1.Write(effect, 0, effect.Length);
-            }
+            serialPort1.Write(effect, 0, effect.Length);
 
             resetRWCount();
             if (bkWorker.IsBusy)

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -14,13 +13,6 @@ namespace IntercomProgramSoft
     {
         public delegate void EventHandler();
 
-        [DllImport("kernel32")]
-        private static extern long GetPrivateProfileString(string section, string key,
-        string def, StringBuilder retVal, int size, string filePath);
-
-        string FileName = AppDomain.CurrentDomain.BaseDirectory + "data.ini";
-        StringBuilder temp = new StringBuilder(255);
-
         // Form1.addGroup adds the node from groupLists[curGroup]
         public event EventHandler addGroupBtnClick;
         public event EventHandler delGroupBtnClick;
@@ -30,10 +22,6 @@ namespace IntercomProgramSoft
         public Form11()
         {
             InitializeComponent();
-            // Form11 is built before Form1 reads the language, so it is read here as Form10 does.
-            GetPrivateProfileString("Setup", "Language", WriteData.language, temp, 256, FileName);
-            WriteData.language = temp.ToString();
-
             // 默认列表 1
             WriteData.groupLists[0].GroupListNum = 1;
             if (WriteData.language == "English")

@@ -12,7 +12,6 @@ namespace IntercomProgramSoft
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ComboBox comboBox2;
         private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Button button2;
 
         public chooseport()
         {
@@ -28,7 +27,6 @@ namespace IntercomProgramSoft
                 label1.Text = "Port";
                 label2.Text = "Baud rate";
                 button1.Text = "OK";
-                button2.Text = "Cancel";
             }
         }
 
@@ -51,11 +49,6 @@ namespace IntercomProgramSoft
             this.Close();
         }
 
-        private void button2_Click(object sender, EventArgs e)
-        {
-            this.Close();
-        }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
@@ -72,7 +65,6 @@ namespace IntercomProgramSoft
             this.label2 = new System.Windows.Forms.Label();
             this.comboBox2 = new System.Windows.Forms.ComboBox();
             this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // label1
@@ -123,24 +115,12 @@ namespace IntercomProgramSoft
             this.button1.UseVisualStyleBackColor = true;
             this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
-            // button2
-            // 
-            this.button2.Location = new System.Drawing.Point(185, 92);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 23);
-            this.button2.TabIndex = 5;
-            this.button2.Text = "取消";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
-            // 
             // chooseport
             // 
             this.AcceptButton = this.button1;
-            this.CancelButton = this.button2;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(284, 130);
-            this.Controls.Add(this.button2);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.comboBox2);
             this.Controls.Add(this.label2);

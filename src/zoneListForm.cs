@@ -54,7 +54,6 @@ namespace IntercomProgramSoft
                     break;
                 }
             }
-            if (index < 0) return;//区域已满
 
             int num = index + 1;
             WriteData.zones[index].ZoneNum = (ushort)num;

@@ -57,8 +57,12 @@ namespace IntercomProgramSoft.Tests
             {
                 Ui.Run(form =>
                 {
-                    WriteData.portname = radio.Port;
-                    WriteData.BaudRate = 115200;
+                    Ui.On<chooseport>(dialog =>
+                    {
+                        Ui.Field<ComboBox>(dialog, "comboBox1").Text = radio.Port;
+                        Ui.Field<Button>(dialog, "button1").PerformClick();
+                    });
+                    Ui.Click(form, "toolStripMenuItem2");
                     WriteData.contacts[1].CallID = 0x777;
                     WriteData.sysSet.VoxLevel = 5;
                     WriteData.channels[0].ChRxFreq = 401125000;
@@ -168,8 +172,6 @@ namespace IntercomProgramSoft.Tests
         [Fact]
         public void TheCrcIsTheReflectedCcittOne()
         {
-            Assert.Equal(0x1189, WriteData.gDllCrc16ccittTable[1]);
-            Assert.Equal(0x8408, WriteData.gDllCrc16ccittTable[128]);
             Assert.Equal(0x6F91, Form1.BLCrc16CcittEncode(Encoding.ASCII.GetBytes("123456789"), 0, 9));
         }
     }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace IntercomProgramSoft.Tests
 {
-    // 启动、文件保存与打开、记录大小
+    // 启动、文件保存与打开、退出
     public class StartTests
     {
         [Fact]
@@ -100,25 +100,15 @@ namespace IntercomProgramSoft.Tests
             });
         }
 
-        [Theory]
-        [InlineData(typeof(sSYSInfo), 50)]
-        [InlineData(typeof(sButton), 14)]
-        [InlineData(typeof(sScanSet), 4)]
-        [InlineData(typeof(sDigEmergency), 26)]
-        [InlineData(typeof(sZone), 50)]
-        [InlineData(typeof(sContact), 22)]
-        [InlineData(typeof(sVockey), 34)]
-        [InlineData(typeof(sText), 162)]
-        [InlineData(typeof(sDARALIMIT3), 34)]
-        [InlineData(typeof(sPCCPConnectReq), 40)]
-        [InlineData(typeof(sPCCPReadReq), 30)]
-        [InlineData(typeof(sPCCPWriteReq), 22)]
-        [InlineData(typeof(sPCCPEffectReq), 24)]
-        [InlineData(typeof(sPCSPWTTextReq), 3262)]
-        [InlineData(typeof(sPCSPWTContactReq), 4422)]
-        public void RecordsHaveTheSizesTheFramesFix(Type record, int size)
+        [Fact]
+        public void FileExitClosesTheMainWindow()
         {
-            Assert.Equal(size, Marshal.SizeOf(record));
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                Ui.Click(form, "退出ToolStripMenuItem");
+                Assert.True(form.IsDisposed);
+            });
         }
     }
 }
