@@ -429,6 +429,9 @@ namespace IntercomProgramSoft
                     if (dataGridView1.Rows.Count <= i)
                     {
                         dataGridView1.Rows.Add();
+                        // Mono begins an edit of the first cell as the first row is added, before its
+                        // value is set; ending it uncommitted keeps its empty text out of the contact.
+                        dataGridView1.CancelEdit();
                     }
                     dataGridView1.Rows[i].Cells[0].Value = Encoding.Unicode.GetString(WriteData.contacts[i].ContactName).TrimEnd('\0');
                     if (WriteData.contacts[i].CallType == 1)
@@ -574,7 +577,7 @@ namespace IntercomProgramSoft
                 if (e.ColumnIndex == 0)  //显示的第一列
                 {
                     k = 0;
-                    if (dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value == null)
+                    if (string.IsNullOrEmpty(Convert.ToString(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value)))
                     {
                         if (WriteData.language == "English")
                         {
@@ -653,7 +656,7 @@ namespace IntercomProgramSoft
                 {
                     
                     k = 0;
-                    if (dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value == null)
+                    if (string.IsNullOrEmpty(Convert.ToString(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value)))
                     {
                         if (WriteData.language == "English")
                         {

@@ -193,7 +193,7 @@ namespace IntercomProgramSoft.Tests
         }
 
         [Fact]
-        public void ContactsRejectIdsOverTheLimitOrDuplicatedAndKeepAllCall()
+        public void ContactsRejectEmptyNamesAndEmptyOverTheLimitOrDuplicatedIdsAndKeepAllCall()
         {
             Ui.WriteIni();
             Ui.Run(form =>
@@ -202,25 +202,32 @@ namespace IntercomProgramSoft.Tests
                 Form10 contacts = Ui.Field<Form10>(form, "frm10");
                 DataGridView grid = contacts.dataGridView1;
                 Assert.True(Ui.Until(() => grid.RowCount == 2));
+                Assert.Equal("全呼联系人", grid.Rows[0].Cells[0].Value);
+                Assert.Equal("全呼联系人", Name(WriteData.contacts[0].ContactName));
                 Ui.Field<Button>(contacts, "button1").PerformClick();
                 Assert.Equal(new object[] { 3, 2, "联系人 2", 0x2u }, new object[] { (int)WriteData.contacts[2].ContactNum, (int)WriteData.contacts[2].CallType, Name(WriteData.contacts[2].ContactName), WriteData.contacts[2].CallID });
                 Assert.Equal("2", grid.Rows[2].Cells[2].Value.ToString());
 
-                // 像编辑单元格那样：开始编辑、填值、结束编辑；被拒时应答消息框
-                Func<string, bool, string> editId = (id, refused) =>
+                // 像编辑单元格那样：开始编辑、填值、结束编辑；被拒时应答消息框（Mono 下清空的单元格为 ""）
+                Func<int, string, bool, string> edit = (column, text, refused) =>
                 {
-                    Ui.Call(contacts, "dataGridView1_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(2, 2));
-                    grid.Rows[2].Cells[2].Value = id;
+                    Ui.Call(contacts, "dataGridView1_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(column, 2));
+                    grid.Rows[2].Cells[column].Value = text;
                     Ui.Dialog message = refused ? Ui.OnMessage() : null;
-                    Ui.Call(contacts, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(2, 2));
+                    Ui.Call(contacts, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(column, 2));
                     return refused ? message.Text : null;
                 };
-                Assert.Equal("超出上限的值", editId("16776416", true));
+                Assert.Equal("别名禁止设为空字符", edit(0, "", true));
+                Assert.Equal("联系人 2", grid.Rows[2].Cells[0].Value);
+                Assert.Equal("联系人 2", Name(WriteData.contacts[2].ContactName));
+                Assert.Equal("ID禁止设为空", edit(2, "", true));
                 Assert.Equal("2", grid.Rows[2].Cells[2].Value.ToString());
-                Assert.Equal("呼叫ID重复，请重新输入", editId("1", true));
+                Assert.Equal("超出上限的值", edit(2, "16776416", true));
+                Assert.Equal("2", grid.Rows[2].Cells[2].Value.ToString());
+                Assert.Equal("呼叫ID重复，请重新输入", edit(2, "1", true));
                 Assert.Equal("2", grid.Rows[2].Cells[2].Value.ToString());
                 Assert.Equal(0x2u, WriteData.contacts[2].CallID);
-                editId("16776415", false);
+                edit(2, "16776415", false);
                 Assert.Equal(0x16776415u, WriteData.contacts[2].CallID);
 
                 grid.ClearSelection();
