@@ -88,6 +88,7 @@ namespace IntercomProgramSoft.Tests
                         Assert.Equal(written, Snapshot());
                         TreeView tree = Ui.Field<TreeView>(form, "treeView1");
                         Assert.Equal("数字信道1", tree.Nodes[0].Nodes[1].Nodes[0].Nodes[0].Text);
+                        Assert.True(Ui.Until(() => Ui.Texts(tree.Nodes[0].Nodes[3].Nodes[2]).SequenceEqual(new[] { "列表 1" }), 5));
                     }
                     Assert.False(message.Seen);
                 });

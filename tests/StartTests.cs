@@ -67,7 +67,7 @@ namespace IntercomProgramSoft.Tests
                 Assert.EndsWith(path, form.Text);
                 TreeView tree = Ui.Field<TreeView>(form, "treeView1");
                 Assert.Equal("数字信道1", tree.Nodes[0].Nodes[1].Nodes[0].Nodes[0].Text);
-                Assert.Equal(new[] { "列表 1", "列表 2" }, Ui.Texts(tree.Nodes[0].Nodes[3].Nodes[2]));
+                Assert.True(Ui.Until(() => Ui.Texts(tree.Nodes[0].Nodes[3].Nodes[2]).SequenceEqual(new[] { "列表 1", "列表 2" }), 5));
             });
         }
 
