@@ -23,11 +23,10 @@ namespace IntercomProgramSoft
             foreach (Form child in new Form[] { frm2, frm3, frm4, frm5, frm7, frm8, frm9, frm10, frm11, frm12, uselessf, menusetform, textform,
                 channelInfoForm, DigChannelInfo, AnaChannelInfo, zonelistForm, MixChannel, zaxian, frm14, setup })
             {
-                Form form = child;
-                form.Activated += (s, a) => activeChild = form;
-                form.VisibleChanged += (s, a) =>
+                child.Activated += (s, a) => activeChild = child;
+                child.VisibleChanged += (s, a) =>
                 {
-                    Form next = form.Visible ? form : this.ActiveMdiChild;
+                    Form next = child.Visible ? child : this.ActiveMdiChild;
                     if (next != null && next != activeChild)
                         typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(next, new object[] { EventArgs.Empty });
                     activeChild = next;
