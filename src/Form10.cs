@@ -824,10 +824,13 @@ namespace IntercomProgramSoft
                 if (dataGridView1.RowCount > i)
                 {
                     // Removes from the end so earlier row indexes stay valid while deleting.
+                    // These rows only follow the data: the delete's linkage (dataGridView1_RowsRemoved) is not run.
+                    dataGridView1.RowsRemoved -= dataGridView1_RowsRemoved;
                     for (int j = dataGridView1.RowCount - 1; j > i - 1; j--)
                     {
                         dataGridView1.Rows.RemoveAt(j);
                     }
+                    dataGridView1.RowsRemoved += dataGridView1_RowsRemoved;
                 }
 
             }

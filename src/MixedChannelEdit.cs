@@ -119,7 +119,8 @@ namespace IntercomProgramSoft
             int loN = 1;
             while (true)
             {
-                string name = prefix + loN.ToString();
+                // 8 characters at most (the size of ChName): the English prefix is cut as far as the number needs
+                string name = prefix.Substring(0, Math.Min(prefix.Length, 8 - loN.ToString().Length)) + loN.ToString();
                 bool iFind = false;
                 for (int i = 0; i < WriteData.actchn; i++)
                 {

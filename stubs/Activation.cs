@@ -6,6 +6,9 @@
 // - Activated of the MDI child that becomes the active one when a child is shown or hidden. Mono raises it only for a
 //   child whose handle is new or that holds no control to focus, and it first fires Leave on the control that had the
 //   focus in that child. Raised here before Mono handles the show or hide, so the child reloads first, as on Windows.
+// - The stacking of that child: Mono moves a child being shown to the front of the MDI client's controls before its
+//   window is mapped, where the X11 driver leaves the stacking as it was, and does not restack it once the index is
+//   unchanged. Updated again once the show has been handled.
 using System;
 using System.Reflection;
 using System.Windows.Forms;
@@ -30,6 +33,7 @@ namespace IntercomProgramSoft
                     if (next != null && next != activeChild)
                         typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(next, new object[] { EventArgs.Empty });
                     activeChild = next;
+                    if (next != null) this.BeginInvoke((MethodInvoker)(() => typeof(Control).GetMethod("UpdateZOrder", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(next, null)));
                 };
             }
             base.OnLoad(e);

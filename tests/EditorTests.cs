@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -89,6 +90,12 @@ namespace IntercomProgramSoft.Tests
                 RightClickAdd(form, Node(form, 0, 1, 2));
                 Assert.Equal(new[] { "DigPro 1", "DigPro 2" }, Ui.Texts(Node(form, 0, 1, 2)));
                 Assert.Equal(new[] { "AnaPro 1" }, Ui.Texts(Node(form, 0, 1, 3)));
+                // 第十个起名字仍放得进 ChName（8 个字符），且与前面的都不同
+                for (int i = 0; i < 8; i++) RightClickAdd(form, Node(form, 0, 1, 2));
+                sChannel[] dchp = WriteData.channels.Where(c => c.ChNum != 0 && c.ChType == 3).ToArray();
+                Assert.Equal(10, dchp.Length);
+                Assert.All(dchp, c => Assert.Equal(16, c.ChName.Length));
+                Assert.Equal(10, dchp.Select(c => Name(c.ChName)).Distinct().Count());
             });
         }
 
@@ -178,6 +185,36 @@ namespace IntercomProgramSoft.Tests
                 Assert.Equal("数字信道1", name.Text);
                 ClickNode(form, Node(form, 0, 1, 0, 2));
                 Assert.Equal("数字信道3", name.Text);
+            });
+        }
+
+        [DllImport("libX11")]
+        static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")]
+        static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+
+        // 窗体在 X 中的叠放位置（0 在最下）。Mono 下 Handle 是客户区窗口，它的父窗口（框架）才与其他子窗体同层
+        static int Stacking(IntPtr display, Form form)
+        {
+            IntPtr root, frame, mdiClient, children;
+            int count;
+            XQueryTree(display, form.Handle, out root, out frame, out children, out count);
+            XQueryTree(display, frame, out root, out mdiClient, out children, out count);
+            XQueryTree(display, mdiClient, out root, out mdiClient, out children, out count);
+            return Enumerable.Range(0, count).First(i => Marshal.ReadIntPtr(children, i * IntPtr.Size) == frame);
+        }
+
+        [Fact]
+        public void AFirstClickOnContactsBringsTheContactsEditorInFront()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                IntPtr display = XOpenDisplay(IntPtr.Zero);
+                Form front = Ui.Field<Form>(form, "frm2"), contacts = Ui.Field<Form10>(form, "frm10");
+                Assert.True(front.Visible);
+                ClickNode(form, Node(form, 0, 3, 1));
+                Assert.True(Ui.Until(() => Stacking(display, contacts) > Stacking(display, front), 5));
             });
         }
 

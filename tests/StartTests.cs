@@ -72,6 +72,44 @@ namespace IntercomProgramSoft.Tests
         }
 
         [Fact]
+        public void OpenWithMoreContactRowsShownKeepsTheListsAndChannelContactsAndDeleteStillRenumbers()
+        {
+            Ui.WriteIni();
+            string path = Path.Combine(Path.GetTempPath(), "contacts.dat");
+            File.Delete(path);
+            Ui.Run(form =>
+            {
+                WriteData.groupLists[0].ConNum[0] = 2;
+                WriteData.groupLists[0].GroupListMenNum = 1;
+                int[] txContacts = WriteData.channels.Take(2).Select(c => (int)c.ChTxContact).ToArray();
+                Ui.OnFile(path);
+                Ui.Click(form, "保存ToolStripMenuItem");
+
+                TreeView tree = Ui.Field<TreeView>(form, "treeView1");
+                tree.Focus();
+                Ui.Call(form, "treeView1_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(tree.Nodes[0].Nodes[3].Nodes[1], MouseButtons.Left, 1, 0, 0));
+                Form10 contacts = Ui.Field<Form10>(form, "frm10");
+                DataGridView grid = contacts.dataGridView1;
+                Ui.Field<Button>(contacts, "button1").PerformClick();
+                Ui.Field<Button>(contacts, "button1").PerformClick();
+                Assert.Equal(4, grid.RowCount);
+
+                Ui.OnFile(path);
+                Ui.OnMessage();
+                Ui.Click(form, "打开ToolStripMenuItem");
+                Assert.True(Ui.Until(() => grid.RowCount == 2, 5));
+                Assert.Equal(new object[] { 1, 2, 0 }, new object[] { (int)WriteData.groupLists[0].GroupListMenNum, (int)WriteData.groupLists[0].ConNum[0], (int)WriteData.groupLists[0].ConNum[1] });
+                Assert.Equal(txContacts, WriteData.channels.Take(2).Select(c => (int)c.ChTxContact).ToArray());
+
+                // 用户的“删除”照旧：列表里用到它的成员被删去
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                Ui.Field<Button>(contacts, "button3").PerformClick();
+                Assert.Equal(new object[] { 0, 0 }, new object[] { (int)WriteData.groupLists[0].GroupListMenNum, (int)WriteData.groupLists[0].ConNum[0] });
+            });
+        }
+
+        [Fact]
         public void OpenRefusesAFileOfAnotherDataVersionOrModel()
         {
             Ui.WriteIni();
