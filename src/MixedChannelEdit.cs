@@ -101,9 +101,9 @@ namespace IntercomProgramSoft
         }
 
         /// <summary>
-        /// Picks the first 数字优先n / 模拟优先n ("DigPro n" / "AnaPro n") not used by a channel
-        /// before actchn. Both languages store UTF-16, since Channel_flush reads types 3 and 4
-        /// as UTF-16.
+        /// Picks the first 数字优先n / 模拟优先n ("DigPro n" / "AnaPro n", the English prefix cut as far as the
+        /// number needs to fit the 8 characters of ChName) not used by a channel before actchn. Both languages
+        /// store UTF-16, since Channel_flush reads types 3 and 4 as UTF-16.
         /// </summary>
         private void channelName()//设置混合信道名字
         {
@@ -119,7 +119,6 @@ namespace IntercomProgramSoft
             int loN = 1;
             while (true)
             {
-                // 8 characters at most (the size of ChName): the English prefix is cut as far as the number needs
                 string name = prefix.Substring(0, Math.Min(prefix.Length, 8 - loN.ToString().Length)) + loN.ToString();
                 bool iFind = false;
                 for (int i = 0; i < WriteData.actchn; i++)
