@@ -339,6 +339,11 @@ namespace IntercomProgramSoft
                         // the All Call entry.
                         WriteData.channels[k].ChTxContact = 1;
                     }
+                    else if (WriteData.channels[k].ChTxContact > delContactNum)
+                    {
+                        // Contacts above the deleted one move down by one, as the group-list members do.
+                        WriteData.channels[k].ChTxContact--;
+                    }
                 }
                 for (k = 0; k < 32; k++)
                 {

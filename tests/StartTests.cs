@@ -101,11 +101,13 @@ namespace IntercomProgramSoft.Tests
                 Assert.Equal(new object[] { 1, 2, 0 }, new object[] { (int)WriteData.groupLists[0].GroupListMenNum, (int)WriteData.groupLists[0].ConNum[0], (int)WriteData.groupLists[0].ConNum[1] });
                 Assert.Equal(txContacts, WriteData.channels.Take(2).Select(c => (int)c.ChTxContact).ToArray());
 
-                // 用户的“删除”照旧：列表里用到它的成员被删去
+                // 用户的“删除”照旧：列表里用到它的成员被删去，信道仍指向原来的联系人
+                Ui.Field<Button>(contacts, "button1").PerformClick();
+                WriteData.channels[0].ChTxContact = 3;
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
                 Ui.Field<Button>(contacts, "button3").PerformClick();
-                Assert.Equal(new object[] { 0, 0 }, new object[] { (int)WriteData.groupLists[0].GroupListMenNum, (int)WriteData.groupLists[0].ConNum[0] });
+                Assert.Equal(new object[] { 0, 0, 2 }, new object[] { (int)WriteData.groupLists[0].GroupListMenNum, (int)WriteData.groupLists[0].ConNum[0], (int)WriteData.channels[0].ChTxContact });
             });
         }
 
