@@ -448,12 +448,13 @@ namespace IntercomProgramSoft
         /// <summary>
         /// obj must be a boxed struct of the wire type; it is replaced with a new boxed value. len
         /// bytes are copied from startoffset. A failed copy is written to the console and not
-        /// rethrown.
+        /// rethrown; obj then keeps the value passed in.
         /// </summary>
         public static void ByteArrayToStructure(byte[] bytearray, ref object obj, int startoffset)
         {
             int len = System.Runtime.InteropServices.Marshal.SizeOf(obj);
             IntPtr i = System.Runtime.InteropServices.Marshal.AllocHGlobal(len);
+            System.Runtime.InteropServices.Marshal.StructureToPtr(obj, i, false);
 
             obj = System.Runtime.InteropServices.Marshal.PtrToStructure(i, obj.GetType());
 

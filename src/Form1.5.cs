@@ -507,9 +507,12 @@ namespace IntercomProgramSoft
         {
             if (WriteData.system == "DMR")
             {
-                // The DMR delete always uses child 2, even when addZone placed the zone under
-                // child 4.
-                treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes[WriteData.delZoneDMR].Remove();
+                // The DMR delete uses the node addZone adds to: child 4 when DigAnaPri is "OpEn",
+                // otherwise child 2.
+                if (WriteData.DigAnaPri == "OpEn")
+                    treeView1.Nodes[0].Nodes[1].Nodes[4].Nodes[WriteData.delZoneDMR].Remove();
+                else
+                    treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes[WriteData.delZoneDMR].Remove();
             }
             else
             {

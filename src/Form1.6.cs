@@ -292,10 +292,8 @@ namespace IntercomProgramSoft
                                             // give "V2.1.3".
                                             byte subver = buff[25];
                                             string over = subver.ToString();
-                                            String strhex = Convert.ToString(ver, 16);
-                                            // Expects byte 24 to give two hex digits (0x10 to
-                                            // 0xFF). A single digit leaves no character at index
-                                            // 1.
+                                            // Padded to two hex digits, so 0x05 gives "05".
+                                            String strhex = Convert.ToString(ver, 16).PadLeft(2, '0');
                                             string hexme = strhex.Substring(0, 1);
                                             string hexyou = strhex.Substring(1, 1);
 
@@ -496,7 +494,7 @@ namespace IntercomProgramSoft
                                             acceptSPPCSCANLISTCnf(buff);
                                             ushort number4 = 64;
                                             // The scan list block holds 32 structs. Zones follow
-                                            // as type 0x0A with count 16.
+                                            // as type 0x0A with count 64.
                                             crcVerification(buff, Marshal.SizeOf(WriteData.scanlist1_210) * 32 + 26, 0x000a, number4);
                                             WriteData.readModel++;
                                             timer.Start();
@@ -507,7 +505,7 @@ namespace IntercomProgramSoft
 
                                             acceptSPPCZONECnf(buff);
                                             ushort num5 = 16;
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.zone) * 16 + 26, 0x000b, num5);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.zone) * 64 + 26, 0x000b, num5);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
@@ -600,7 +598,7 @@ namespace IntercomProgramSoft
                                             byte ver = buff[24];
                                             byte subver = buff[25];
                                             string over = subver.ToString();
-                                            String strhex = Convert.ToString(ver, 16);
+                                            String strhex = Convert.ToString(ver, 16).PadLeft(2, '0');
                                             string hexme = strhex.Substring(0, 1);
                                             string hexyou = strhex.Substring(1, 1);
 
@@ -1128,15 +1126,14 @@ namespace IntercomProgramSoft
                                     }
                                 case 24://加密读说明需要密钥，软件没有密钥读数据
                                     {
-                                        // This reads the shared buffer by absolute offset, so it
-                                        // relies on the frame having been copied there starting at
-                                        // index 0.
-                                        if (WriteData.buffer[14] == 0x01)
+                                        // buff holds the frame from index 0, realigned if it
+                                        // arrived after stray bytes.
+                                        if (buff[14] == 0x01)
                                         {
                                             timer.Stop();
                                             //结果
                                             //DM315New写频软件加读次数
-                                            if (WriteData.changeWrite == 0x01 && WriteData.buffer[18] == 0x00)
+                                            if (WriteData.changeWrite == 0x01 && buff[18] == 0x00)
                                             {
                                                 sendPCSPUPKEYDATAReqOFWrite();
                                             }

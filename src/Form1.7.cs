@@ -101,10 +101,10 @@ namespace IntercomProgramSoft
             else
             {
                 WriteData.psReadReq.Module = module;
-                WriteData.PCSPReadReq = StructureToByteArray(WriteData.psReadReq);
-                // WriteKey is set after the first serialization, so the checksum is taken over the
-                // earlier key value. Only the second serialization carries the new key.
+                // WriteKey is set before the first serialization, so the checksum covers the key
+                // that is sent.
                 WriteData.psReadReq.WriteKey = WriteData.passWord;//passworld checkbox
+                WriteData.PCSPReadReq = StructureToByteArray(WriteData.psReadReq);
                 // This frame is 26 bytes: the CRC covers bytes 4 to 21, and the last 4 bytes hold
                 // the tail.
                 WriteData.psReadReq.msgTail.crc = BLCrc16CcittEncode(WriteData.PCSPReadReq, 4, 18);

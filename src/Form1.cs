@@ -177,8 +177,8 @@ namespace IntercomProgramSoft
             // softName must be at least 12 characters long, or Substring throws while the form is
             // still being constructed.
             toolStripStatusLabel3.Text = WriteData.softName.Substring(1, 11);
-            // The worker and timer handlers update controls from other threads. This switch stops
-            // WinForms from raising the cross-thread exception for those calls.
+            // The serial port's receive handler shows the key dialog from its own thread. This
+            // switch stops WinForms from raising the cross-thread exception for that call.
             Control.CheckForIllegalCrossThreadCalls = false;
 
             // Both workers report progress and accept cancellation, because the error handlers
@@ -223,7 +223,8 @@ namespace IntercomProgramSoft
             channelChange += new Form1.EventHandler(channelInfoForm.channelChange);
             readVersion += new Form1.EventHandler(frm2.acceptVersionCnf);
             readCnf += new Form1.EventHandler(frm12.readCnf);
-            // Elapsed fires on a thread-pool thread, not the UI thread.
+            // Elapsed is raised on the UI thread, through the form.
+            timer.SynchronizingObject = this;
             timer.Elapsed += new System.Timers.ElapsedEventHandler(timer1_Tick);
             close += new Form1.EventHandler(frm3.sss);
             pswadd += new Form1.EventHandler(frm3.addindata_psw);

@@ -7,7 +7,7 @@ connect / read / write / effect frames, keeping a memory of written blocks.
 
 Start:
     python3 stubs/radio.py PATH [--model D644] [--groups 2] [--key N]
-                                [--silent] [--log FILE]
+                                [--version X.Y.Z] [--silent] [--log FILE]
 
 Type PATH into the program's port dialog. The stub prints "ready PATH" once
 the link exists, logs one line per handled request (stderr or --log FILE)
@@ -57,9 +57,10 @@ def build_frame(msg_id, fields):
 
 
 class Radio:
-    def __init__(self, model, groups, key, log):
+    def __init__(self, model, groups, key, log, version=None):
         self.model = model.encode('ascii')[:8]
         self.key = key
+        self.version = version
         self.log = log
         self.mem = {}  # address -> bytearray
         sysinfo = bytearray(50)
@@ -104,12 +105,16 @@ class Radio:
             _flag, ctype, protype, read_key = struct.unpack_from('<IH8sI', frame, 14)
             if protype.rstrip(b'\0') != self.model:
                 status = b'\xff\x02'
+            elif self.version is not None:
+                status = b'\xff\x00'
             elif self.key is not None and read_key != self.key:
                 status = b'\xff\x01'
             else:
                 status = b'\x00\xff'
             self.note('connect type=%d status=%s' % (ctype, status.hex()))
-            return build_frame(0x1150, status + self.model.ljust(8, b'\0') + bytes(2))
+            # [24] the program version's last two digits as hex nibbles, [25] its first
+            major, minor, patch = map(int, (self.version or '0.0.0').split('.'))
+            return build_frame(0x1150, status + self.model.ljust(8, b'\0') + bytes([minor << 4 | patch, major]))
         if msg_id == READ and len(frame) >= 30:
             addr, items, length, _key, group = struct.unpack_from('<HHHIH', frame, 14)
             self.note('read addr=%d items=%d len=%d group=%d' % (addr, items, length, group))
@@ -162,12 +167,13 @@ def main():
     ap.add_argument('--model', default='D644')
     ap.add_argument('--groups', type=int, default=2)
     ap.add_argument('--key', type=int, default=None)
+    ap.add_argument('--version', default=None, help='the program version the radio asks for (X.Y.Z)')
     ap.add_argument('--silent', action='store_true')
     ap.add_argument('--log', default=None)
     args = ap.parse_args()
 
     log = open(args.log, 'w') if args.log else sys.stderr
-    radio = Radio(args.model, args.groups, args.key, log)
+    radio = Radio(args.model, args.groups, args.key, log, args.version)
 
     master, slave = os.openpty()
     tty.setraw(slave)  # raw, no echo; the slave fd stays open on purpose

@@ -115,6 +115,27 @@ namespace IntercomProgramSoft.Tests
         }
 
         [Fact]
+        public void ARadioThatAsksForAnotherVersionNamesItOnReadAndWrite()
+        {
+            Ui.WriteIni();
+            using (Radio radio = new Radio("--version 2.0.5"))
+            {
+                Ui.Run(form =>
+                {
+                    WriteData.portname = radio.Port;
+                    WriteData.BaudRate = 115200;
+                    foreach (string item in new[] { "toolStripMenuItem3", "toolStripMenuItem4" })
+                    {
+                        Ui.Dialog refused = Ui.OnMessage();
+                        Ui.Click(form, item);
+                        Assert.Equal("版本不匹配，请使用 V2.0.5 写频软件", refused.Text);
+                    }
+                    Assert.Equal(new[] { "connect type=0 status=ff00", "connect type=1 status=ff00" }, radio.Requests().Distinct().ToArray());
+                });
+            }
+        }
+
+        [Fact]
         public void ARadioWithAReadKeyIsReadOnceTheKeyIsGiven()
         {
             Ui.WriteIni();
@@ -152,6 +173,8 @@ namespace IntercomProgramSoft.Tests
                     Stopwatch time = Stopwatch.StartNew();
                     Ui.Click(form, "toolStripMenuItem3");
                     Assert.Equal("连接失败，请重试", failed.Text);
+                    // 超时由界面线程处理
+                    Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, failed.ThreadId);
                     Assert.InRange(time.ElapsedMilliseconds, 4500, 30000);
                     Assert.False(Ui.Field<System.IO.Ports.SerialPort>(form, "serialPort1").IsOpen);
                 });

@@ -121,11 +121,12 @@ namespace IntercomProgramSoft.Tests
             return condition();
         }
 
-        /// <summary>一个被应答的对话框：显示的文字，和是否出现过。</summary>
+        /// <summary>一个被应答的对话框：显示的文字，是否出现过，和显示它的线程。</summary>
         public class Dialog
         {
             public volatile bool Seen;
             public string Text;
+            public int ThreadId;
         }
 
         /// <summary>应答下一个消息框（系统消息框或 MSG_Show），按“确定”，记下其文字。</summary>
@@ -175,7 +176,7 @@ namespace IntercomProgramSoft.Tests
                         if (f.IsHandleCreated && f.Visible && f.Modal && match(f))
                         {
                             dialog.Seen = true;
-                            f.BeginInvoke((MethodInvoker)(() => answer(f, dialog)));
+                            f.BeginInvoke((MethodInvoker)(() => { dialog.ThreadId = Thread.CurrentThread.ManagedThreadId; answer(f, dialog); }));
                             break;
                         }
                     }
