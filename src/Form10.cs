@@ -384,7 +384,7 @@ namespace IntercomProgramSoft
                 WriteData.contacts[index].ContactNum = 0;
                 // Renumbers the later contacts before moving them down one slot, so each keeps
                 // ContactNum equal to its new index plus one.
-                for (k = index + 1; k < 200 - 1; k++)
+                for (k = index + 1; k < 200; k++)
                 {
                     if (WriteData.contacts[k].ContactNum != 0)
                     {
@@ -846,10 +846,11 @@ namespace IntercomProgramSoft
             // Agregar el evento KeyPress al mostrarse el control del Cell 
             if (dataGridView1.CurrentCellAddress.X == 2)
             {
-                // Only the Call ID column gets the key filter; the handler is added each time the
-                // editor is shown.
+                // Only the Call ID column gets the key filter; the editor is reused, so the handler
+                // is removed before it is added again.
                 CellEdit = (DataGridViewTextBoxEditingControl)e.Control;
                 CellEdit.SelectAll();
+                CellEdit.KeyPress -= new KeyPressEventHandler(Cells_KeyPress);
                 CellEdit.KeyPress += new KeyPressEventHandler(Cells_KeyPress); 
             }
         }

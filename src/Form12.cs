@@ -239,9 +239,12 @@ namespace IntercomProgramSoft
             }
             else
             {
-                for (int i = 0; i < dataGridView1.SelectedRows.Count; i++)
+                // The selection is taken once, as removing rows changes it; the last key left is
+                // not removed.
+                DataGridViewSelectedRowCollection selected = dataGridView1.SelectedRows;
+                for (int i = 0; i < selected.Count && dataGridView1.RowCount > 1; i++)
                 {
-                    dataGridView1.Rows.Remove(dataGridView1.SelectedRows[i]);
+                    dataGridView1.Rows.Remove(selected[i]);
                 }
                 // The slots are re-packed from the grid, so the removed entries don't stay in
                 // WriteData.
@@ -749,8 +752,8 @@ namespace IntercomProgramSoft
         #region  DataGridView控件限制输入
         private void dataGridView1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Only backspace (8), digits and '.' get through, so key nibbles are decimal digits.
-            if (((e.KeyChar != 8) && (!char.IsDigit(e.KeyChar))) && (e.KeyChar != '.'))
+            // Only backspace (8) and digits get through, so key nibbles are decimal digits.
+            if ((e.KeyChar != 8) && (!char.IsDigit(e.KeyChar)))
             {
                 e.Handled = true;
             }

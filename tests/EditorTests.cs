@@ -337,6 +337,22 @@ namespace IntercomProgramSoft.Tests
                 Assert.Equal(29, grid.RowCount);
                 Assert.Equal(0, WriteData.vockeys[29].Voicekeynum);
                 Assert.True(add.Enabled);
+
+                // 选中不相邻的几行一起删除：都删去；全选删除：留下一个
+                grid.ClearSelection();
+                foreach (int i in new[] { 1, 3, 5 }) grid.Rows[i].Selected = true;
+                remove.PerformClick();
+                Assert.Equal(26, grid.RowCount);
+                Assert.Equal(new[] { "加密 1", "加密 3", "加密 5", "加密 7" }, Enumerable.Range(0, 4).Select(i => Name(WriteData.vockeys[i].Voicekeyname)).ToArray());
+                grid.SelectAll();
+                remove.PerformClick();
+                Assert.Equal(new object[] { 1, 1, 0 }, new object[] { grid.RowCount, (int)WriteData.vockeys[0].Voicekeynum, (int)WriteData.vockeys[1].Voicekeynum });
+
+                // 密钥栏只收数字：小数点不进（它不能按十六进制解析）
+                KeyPressEventArgs dot = new KeyPressEventArgs('.'), digit = new KeyPressEventArgs('7');
+                Ui.Call(keys, "dataGridView1_KeyPress", grid, dot);
+                Ui.Call(keys, "dataGridView1_KeyPress", grid, digit);
+                Assert.Equal(new[] { true, false }, new[] { dot.Handled, digit.Handled });
             });
         }
     }
