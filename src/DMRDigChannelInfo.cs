@@ -86,6 +86,8 @@ namespace IntercomProgramSoft
 
 		private string FileName = AppDomain.CurrentDomain.BaseDirectory + "data.ini";
 		private StringBuilder temp = new StringBuilder(255);
+		// The scan list number behind each item of ScanlistcomboBox (item 0, "none", is 0).
+		private byte[] ScanListNumOfItem = new byte[33];
 		/// <summary>
 		/// Raised nowhere in this class; a non-null subscriber only acts as the switch that lets
 		/// AddChannelButton_DIG build the new channel and raise modifyfreqevent.
@@ -208,7 +210,7 @@ namespace IntercomProgramSoft
 			WriteData.channels[0].ChTalkaround = 0;
 			WriteData.channels[0].ChMode = 0;
 			WriteData.channels[0].ChTxPower = 1;
-			WriteData.channels[0].ChTOTTime = 180;
+			WriteData.channels[0].ChTOTTime = 18;
 			WriteData.channels[0].ChTOTRekeyDelay = 0;
 			WriteData.channels[0].ChPreTOTtime = 0;
 			WriteData.channels[0].ChResettime = 0;
@@ -254,7 +256,7 @@ namespace IntercomProgramSoft
 				WriteData.channels[1].ChTalkaround = 0;
 				WriteData.channels[1].ChMode = 0;
 				WriteData.channels[1].ChTxPower = 1;
-				WriteData.channels[1].ChTOTTime = 180;
+				WriteData.channels[1].ChTOTTime = 18;
 				WriteData.channels[1].ChTOTRekeyDelay = 0;
 				WriteData.channels[1].ChPreTOTtime = 0;
 				WriteData.channels[1].ChResettime = 0;
@@ -306,7 +308,7 @@ namespace IntercomProgramSoft
 					WriteData.channels[2].ChTalkaround = 0;
 					WriteData.channels[2].ChMode = 0;
 					WriteData.channels[2].ChTxPower = 1;
-					WriteData.channels[2].ChTOTTime = 180;
+					WriteData.channels[2].ChTOTTime = 18;
 					WriteData.channels[2].ChTOTRekeyDelay = 0;
 					WriteData.channels[2].ChPreTOTtime = 0;
 					WriteData.channels[2].ChResettime = 0;
@@ -352,7 +354,7 @@ namespace IntercomProgramSoft
 					WriteData.channels[3].ChTalkaround = 0;
 					WriteData.channels[3].ChMode = 0;
 					WriteData.channels[3].ChTxPower = 1;
-					WriteData.channels[3].ChTOTTime = 180;
+					WriteData.channels[3].ChTOTTime = 18;
 					WriteData.channels[3].ChTOTRekeyDelay = 0;
 					WriteData.channels[3].ChPreTOTtime = 0;
 					WriteData.channels[3].ChResettime = 0;
@@ -1418,9 +1420,9 @@ namespace IntercomProgramSoft
 			comboBox2.Text = comboBox2.Items[WriteData.channels[chIndex].ChDigPoliteInCall].ToString();//接听条件
 			Byte[] loBytes=new Byte[24];
 			loBytes = WriteData.channels[WriteData.actchn].ChName;
-			// The name is always decoded as UTF-16, even in English mode where it was stored as
-			// ASCII. channelname is what the name box reverts to on an invalid entry.
-			String loStr = Encoding.Unicode.GetString(loBytes);
+			// The name is decoded as it was stored: ASCII in English mode, UTF-16 otherwise.
+			// channelname is what the name box reverts to on an invalid entry.
+			String loStr = (WriteData.language == "English") ? Encoding.ASCII.GetString(loBytes) : Encoding.Unicode.GetString(loBytes);
 			WriteData.channelname = loStr.TrimEnd('\0');//保存当前信道名字
 			this.Text = ChnameTextBox.Text;//设置当前窗口标题
 			TalkAroundCheckBox.Enabled = (WriteData.channels[WriteData.actchn].ChMode != 0);
@@ -1434,16 +1436,18 @@ namespace IntercomProgramSoft
 			int i;
 			for(i=0;i<32;i++){
 				// The list ends at the first entry whose ScanListNum is 0. Lists with no channels
-				// are skipped, so an item's position can differ from its list number.
+				// are skipped, so an item's position can differ from its list number; the number
+				// is kept in ScanListNumOfItem.
 				if(WriteData.scanlist2_210[i].ScanListNum == 0)break;				
 				if(WriteData.scanlist2_210[i].ScanChnum > 0){
+					ScanListNumOfItem[ScanlistcomboBox.Items.Count] = WriteData.scanlist2_210[i].ScanListNum;
 					ScanlistcomboBox.Items.Add(Encoding.Unicode.GetString(WriteData.scanlist2_210[i].ScanListName));//扫描列表
 				}
 			}
-			// If the stored scan list index is past the rebuilt list, the channel is reset to
+			// If the stored scan list is not in the rebuilt list, the channel is reset to
 			// "none" (0).
 			try{
-				ScanlistcomboBox.Text = ScanlistcomboBox.Items[WriteData.channels[WriteData.actchn].ChScanList].ToString();//扫描列表
+				ScanlistcomboBox.Text = ScanlistcomboBox.Items[Array.IndexOf(ScanListNumOfItem, WriteData.channels[WriteData.actchn].ChScanList, 0, ScanlistcomboBox.Items.Count)].ToString();//扫描列表
 			}
 			catch{
 				WriteData.channels[WriteData.actchn].ChScanList = 0;
@@ -1491,14 +1495,14 @@ namespace IntercomProgramSoft
 				if(WriteData.contacts[i].ContactNum <= 0)break;	
 				ResidComboBox.Items.Add(Encoding.Unicode.GetString(WriteData.contacts[i].ContactName));//联系人
 			}
-			// A contact index past the list falls back to 1. That itself throws if no contacts
-			// exist, because the list then only holds "None".
+			// A contact index past the list falls back to 1, or to "None" (0) if no contacts
+			// exist.
 			try{
 				ResidComboBox.Text = ResidComboBox.Items[WriteData.channels[chIndex].ChTxContact].ToString() ;//通话联系人
 			}
 			catch{
-				WriteData.channels[chIndex].ChTxContact = 1;
-				ResidComboBox.Text = ResidComboBox.Items[1].ToString() ;//通话联系人
+				WriteData.channels[chIndex].ChTxContact = (byte)((ResidComboBox.Items.Count > 1) ? 1 : 0);
+				ResidComboBox.Text = ResidComboBox.Items[WriteData.channels[chIndex].ChTxContact].ToString() ;//通话联系人
 			}
 
 			PoliteComboBox.Text = PoliteComboBox.Items[WriteData.channels[chIndex].ChPolite].ToString() ;//发射功能
@@ -1507,8 +1511,7 @@ namespace IntercomProgramSoft
 			try{
 				// The stored byte is multiplied back into seconds. A stored value above 60 gives
 				// more than the 600 maximum, so the setter throws and the catch shows 180.
-				// LoadChdata and addNewChannelData store 180 directly, so those channels land in
-				// the catch.
+				// LoadChdata and addNewChannelData store 18, i.e. 180 s.
 				TOTTimeNumericUpDown.Value = WriteData.channels[chIndex].ChTOTTime*10;
 			}
 			catch{
@@ -1559,7 +1562,7 @@ namespace IntercomProgramSoft
 				VoiceEncComboBox.Items.Add("无");
 			}
 			// Up to 30 keys, stopping at the first with Voicekeynum 0. A stored index past the
-			// list leaves the previous text shown.
+			// list is reset to "none" (0).
 			for(i=0;i<30;i++){
 				if(WriteData.vockeys[i].Voicekeynum == 0)break;
 				VoiceEncComboBox.Items.Add(Encoding.Unicode.GetString(WriteData.vockeys[i].Voicekeyname));//语音加密
@@ -1568,6 +1571,8 @@ namespace IntercomProgramSoft
 				VoiceEncComboBox.Text = VoiceEncComboBox.Items[WriteData.channels[WriteData.actchn].ChVoiceEncryption].ToString() ;//语音加密
 			}
 			catch{
+				WriteData.channels[WriteData.actchn].ChVoiceEncryption = 0;
+				VoiceEncComboBox.Text = VoiceEncComboBox.Items[0].ToString();
 			}
 
 			if(ScanlistcomboBox.Text != ScanlistcomboBox.Items[0].ToString()){				
@@ -1740,11 +1745,11 @@ namespace IntercomProgramSoft
 					e.Handled = true;
 				}
 			}
-			// Enter commits at once. Its exception is not caught here, unlike the Leave path,
-			// which falls back to the band default.
+			// Enter commits at once, through the Leave path, which falls back to the band
+			// default if the text does not parse.
 			if(e.KeyChar == '\r')
 			{
-				RxFreqTextBoxUI2Data();
+				RxFreqTextBox_Leave(sender, e);
 			}
 		}
 
@@ -1938,7 +1943,7 @@ namespace IntercomProgramSoft
 			}
 			if(e.KeyChar == '\r')
 			{
-				TxFreqTextBoxUI2Data();
+				TxFreqTextBox_Leave(sender, e);
 			}
 		}
 
@@ -2253,7 +2258,7 @@ namespace IntercomProgramSoft
 			WriteData.channels[actIndex].ChTalkaround = 0;
 			WriteData.channels[actIndex].ChMode = 0;
 			WriteData.channels[actIndex].ChTxPower = 1;//高功率
-			WriteData.channels[actIndex].ChTOTTime = 180;
+			WriteData.channels[actIndex].ChTOTTime = 18;
 			WriteData.channels[actIndex].ChTOTRekeyDelay = 0;
 			WriteData.channels[actIndex].ChPreTOTtime = 0;
 			WriteData.channels[actIndex].ChResettime = 0;
@@ -2396,9 +2401,14 @@ namespace IntercomProgramSoft
 			for(i=0;i<32;i++){
 				for(int j=0;j<16;j++){
 					// Channel numbers sit at the odd positions of ScanListChannel, so entry j is
-					// at j*2+1. Only the member count is decreased; the entry itself stays.
+					// at j*2+1. The entry is removed and later ones shift left, as in the zone below.
 					if(chNum == WriteData.scanlist2_210[i].ScanListChannel[(j*2)+1]){
 						WriteData.scanlist2_210[i].ScanChnum = (byte)(WriteData.scanlist2_210[i].ScanChnum - 1);
+						for(int k = j*2; k < 30; k ++){
+							WriteData.scanlist2_210[i].ScanListChannel[k] = WriteData.scanlist2_210[i].ScanListChannel[k+2];
+						}
+						WriteData.scanlist2_210[i].ScanListChannel[30] = 0;
+						WriteData.scanlist2_210[i].ScanListChannel[31] = 0;
 						break;
 					}
 				}
@@ -2418,7 +2428,7 @@ namespace IntercomProgramSoft
 			try{
 				byte[] loBytes = new Byte[24];
 				loBytes = WriteData.channels[WriteData.actchn].ChName;
-				string loStr = Encoding.Unicode.GetString(loBytes);
+				string loStr = (WriteData.language == "English") ? Encoding.ASCII.GetString(loBytes) : Encoding.Unicode.GetString(loBytes);
 				WriteData.delChannelName = loStr.TrimEnd('\0');//保存当前信道名字
 			}
 			catch{
@@ -2537,7 +2547,7 @@ namespace IntercomProgramSoft
 
 		private void ScanlistcomboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			WriteData.channels[WriteData.actchn].ChScanList = (byte)ScanlistcomboBox.SelectedIndex;
+			WriteData.channels[WriteData.actchn].ChScanList = ScanListNumOfItem[ScanlistcomboBox.SelectedIndex];
 			// Choosing "none" disables auto scan and unchecks it, which also stores ChAutoScan 0.
 			if(ScanlistcomboBox.Text == ScanlistcomboBox.Items[0].ToString())
 			{
@@ -2614,8 +2624,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(ScanlistcomboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2628,8 +2639,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(ModeComboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2642,8 +2654,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(comboBox3.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2656,8 +2669,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(DigSlotComboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2670,8 +2684,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(DigCCIndexComboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2684,8 +2699,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(RevGrpComboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2698,8 +2714,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(ResidComboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2712,8 +2729,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(PoliteComboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2726,8 +2744,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(PowerlevelComboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2740,8 +2759,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(EmergencyComboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2754,8 +2774,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(VoiceEncComboBox.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2768,8 +2789,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(comboBox2.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2782,8 +2804,9 @@ namespace IntercomProgramSoft
 			{
 				e.DrawBackground();
 				e.DrawFocusRectangle();
+				using(SolidBrush loBrush = new SolidBrush(e.ForeColor))
 				e.Graphics.DrawString(comboBox1.Items[e.Index].ToString(),e.Font,
-					new SolidBrush(e.ForeColor),e.Bounds.X,e.Bounds.Y+3);
+					loBrush,e.Bounds.X,e.Bounds.Y+3);
 			}
 		}
 
@@ -2847,19 +2870,30 @@ namespace IntercomProgramSoft
 		private void textBox1_Leave(object sender, System.EventArgs e)
 		{
 			double TxLimitUp = 470.0;
+			double TxLimitDown = 400.0;
 			if(WriteData.IntercomModel == "D702" || WriteData.IntercomModel == "D703" || WriteData.IntercomModel == "PD628S"){
 				TxLimitUp = 480.000000;
 			}
-			if(textBox1.Text == ""){
+			// The band's limits, as in RxFreqTextBoxUI2Data and button1_Click.
+			if(WriteData.sysInfo.FreqScope == 1){ TxLimitDown = 136.0; TxLimitUp = 174.0; }
+			else if(WriteData.sysInfo.FreqScope == 2){ TxLimitDown = 350.0; TxLimitUp = 390.0; }
+			else if(WriteData.sysInfo.FreqScope == 3){ TxLimitDown = 400.0; TxLimitUp = 470.0; }
+			else if(WriteData.sysInfo.FreqScope == 4){ TxLimitDown = 400.0; TxLimitUp = 480.0; }
+			else if(WriteData.sysInfo.FreqScope == 5){ TxLimitDown = 400.0; TxLimitUp = 520.0; }
+			else if(WriteData.sysInfo.FreqScope == 6){ TxLimitDown = 320.0; TxLimitUp = 400.0; }
+			else if(WriteData.sysInfo.FreqScope == 7){ TxLimitDown = 350.0; TxLimitUp = 400.0; }
+			else if(WriteData.sysInfo.FreqScope == 8){ TxLimitDown = 136.0; TxLimitUp = 150.0; }
+			else if(WriteData.sysInfo.FreqScope == 9){ TxLimitDown = 150.0; TxLimitUp = 174.0; }
+			// A lone '-' (the start of a negative offset) counts as empty; it does not parse.
+			if(textBox1.Text == "" || textBox1.Text == "-"){
 				textBox1.Text = "0.000000";
 			}
 			double offsetfreq = Convert.ToDouble(textBox1.Text);
 			double RxFreq = Convert.ToDouble(RxFreqTextBox.Text);
 			double TxUpFreq = TxLimitUp - RxFreq;
-			// The offset is clamped to [400 - Rx, TxLimitUp - Rx] using fixed 400..470/480 limits,
-			// whatever FreqScope is. For example, with Rx 460 and a top of 470 the offset is held
-			// between -60 and 10.
-			double TxDownFreq = 400.0 - RxFreq;
+			// The offset is clamped to [TxLimitDown - Rx, TxLimitUp - Rx], the band's limits. For
+			// example, with Rx 460 in 400..470 the offset is held between -60 and 10.
+			double TxDownFreq = TxLimitDown - RxFreq;
 			if(offsetfreq > TxUpFreq)
 			{
 				offsetfreq = TxUpFreq;

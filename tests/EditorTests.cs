@@ -48,6 +48,8 @@ namespace IntercomProgramSoft.Tests
                 sChannel added = WriteData.channels[2];
                 Assert.Equal(new object[] { 3, 1, "数字信道2", 400125000u }, new object[] { (int)added.ChNum, (int)added.ChType, Name(added.ChName), added.ChRxFreq });
                 Assert.Equal(new[] { "数字信道1", "数字信道2" }, Ui.Texts(Node(form, 0, 1, 0)));
+                // 超时时间以 10 秒为单位存放：默认的与新增的都是 180 秒
+                Assert.Equal(new[] { 18, 18 }, new[] { (int)WriteData.channels[0].ChTOTTime, (int)added.ChTOTTime });
             });
         }
 
@@ -153,6 +155,16 @@ namespace IntercomProgramSoft.Tests
             Ui.WriteIni(language: "English");
             Ui.Run(form =>
             {
+                // 英文下名字以 ASCII 存放，空名字退回原来的名字
+                ClickNode(form, Node(form, 0, 1, 0, 0));
+                DMRDigChannelInfo editor = Ui.Field<DMRDigChannelInfo>(form, "DigChannelInfo");
+                TextBox name = Ui.Field<TextBox>(editor, "ChnameTextBox");
+                name.Text = "";
+                Ui.Dialog empty = Ui.OnMessage();
+                Ui.Call(editor, "ChnameTextBox_Leave", name, EventArgs.Empty);
+                Assert.Equal("The channel name is unreasonable", empty.Text);
+                Assert.Equal("Digital 1", name.Text);
+
                 TreeNode analog = Node(form, 0, 1, 1);
                 Assert.Equal("Analog channel", analog.Text);
                 RightClickAdd(form, analog);
@@ -256,6 +268,63 @@ namespace IntercomProgramSoft.Tests
                 Ui.Call(editor, "TxFreqTextBox_Leave", tx, EventArgs.Empty);
                 Assert.Equal("400.125000", tx.Text);
                 Assert.Equal(400125000u, WriteData.channels[0].ChTxFreq);
+
+                // 回车与离开一样：读不成数的文字回到频段的默认频率
+                rx.Text = ".";
+                Ui.Call(editor, "RxFreqTextBox_KeyPress", rx, new KeyPressEventArgs('\r'));
+                Assert.Equal("400.125000", rx.Text);
+                tx.Text = ".";
+                Ui.Call(editor, "TxFreqTextBox_KeyPress", tx, new KeyPressEventArgs('\r'));
+                Assert.Equal("400.125000", tx.Text);
+
+                // 偏移限在所选频段之内（136-174 MHz）
+                WriteData.sysInfo.FreqScope = 1;
+                rx.Text = "150";
+                Ui.Call(editor, "RxFreqTextBox_Leave", rx, EventArgs.Empty);
+                TextBox offset = Ui.Field<TextBox>(editor, "textBox1");
+                offset.Text = "-20";
+                Ui.Call(editor, "textBox1_Leave", offset, EventArgs.Empty);
+                Assert.Equal("-14.000000", offset.Text);
+                offset.Text = "5";
+                Ui.Call(editor, "textBox1_Leave", offset, EventArgs.Empty);
+                Assert.Equal("5.000000", offset.Text);
+                offset.Text = "-"; // 只有负号：当作空，不出错
+                Ui.Call(editor, "textBox1_Leave", offset, EventArgs.Empty);
+                Assert.Equal("0.000000", offset.Text);
+            });
+        }
+
+        [Fact]
+        public void DigitalChannelScanListsAndContactsStayInStep()
+        {
+            Ui.WriteIni();
+            Ui.Run(form =>
+            {
+                RightClickAdd(form, Node(form, 0, 4));
+                RightClickAdd(form, Node(form, 0, 1, 0));
+                // 扫描 1 没有信道，扫描 2 有信道 3 和 1；信道 1 选扫描 2
+                WriteData.scanlist2_210[1].ScanChnum = 2;
+                byte[] members = WriteData.scanlist2_210[1].ScanListChannel;
+                members[1] = 3;
+                members[3] = 1;
+                WriteData.channels[0].ChScanList = 2;
+                DMRDigChannelInfo editor = Ui.Field<DMRDigChannelInfo>(form, "DigChannelInfo");
+                ComboBox scan = Ui.Field<ComboBox>(editor, "ScanlistcomboBox");
+                ClickNode(form, Node(form, 0, 1, 0, 0));
+                Assert.Equal("扫描 2", scan.Text.TrimEnd('\0'));
+                scan.SelectedIndex = 0;
+                scan.SelectedIndex = 1;
+                Assert.Equal(2, WriteData.channels[0].ChScanList);
+
+                // 删除信道 3：它从扫描 2 里移出
+                ClickNode(form, Node(form, 0, 1, 0, 1));
+                Ui.Call(editor, "delChannelButton_Click", editor, EventArgs.Empty);
+                Assert.Equal(new[] { 1, 1, 0 }, new[] { WriteData.scanlist2_210[1].ScanChnum, members[1], members[3] }.Select(b => (int)b));
+
+                // 没有联系人时，信道的联系人显示为“无”
+                for (int i = 0; i < 200; i++) WriteData.contacts[i] = new sContact(1);
+                ClickNode(form, Node(form, 0, 1, 0, 0));
+                Assert.Equal(new object[] { "无", 0 }, new object[] { Ui.Field<ComboBox>(editor, "ResidComboBox").Text, (int)WriteData.channels[0].ChTxContact });
             });
         }
 
