@@ -66,7 +66,7 @@ namespace IntercomProgramSoft
             WriteData.channels[actIndex].ChTalkaround = 0;
             WriteData.channels[actIndex].ChMode = 0;
             WriteData.channels[actIndex].ChTxPower = 1;
-            WriteData.channels[actIndex].ChTOTTime = 180;
+            WriteData.channels[actIndex].ChTOTTime = 18;
             WriteData.channels[actIndex].ChTOTRekeyDelay = 0;
             WriteData.channels[actIndex].ChPreTOTtime = 0;
             WriteData.channels[actIndex].ChResettime = 0;

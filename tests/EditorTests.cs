@@ -61,7 +61,7 @@ namespace IntercomProgramSoft.Tests
             {
                 RightClickAdd(form, Node(form, 0, 1, 1));
                 sChannel added = WriteData.channels[2];
-                Assert.Equal(new object[] { 3, 2, "模拟信道2", 3 }, new object[] { (int)added.ChNum, (int)added.ChType, Name(added.ChName), (int)added.ChInterval });
+                Assert.Equal(new object[] { 3, 2, "模拟信道2", 3, 18 }, new object[] { (int)added.ChNum, (int)added.ChType, Name(added.ChName), (int)added.ChInterval, (int)added.ChTOTTime });
                 Assert.Equal(new[] { "模拟信道1", "模拟信道2" }, Ui.Texts(Node(form, 0, 1, 1)));
             });
         }
