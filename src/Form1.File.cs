@@ -210,8 +210,8 @@ namespace IntercomProgramSoft
 
                         reader.Close();
                         openStream.Close();
-                        uselessf.Show();
-                        uselessf.Hide();
+                        refreshForm.Show();
+                        refreshForm.Hide();
                         // The UI is reloaded from the new data first, and then judgeChmode
                         // recomputes the channel modes.
                         dataReload();
@@ -224,7 +224,7 @@ namespace IntercomProgramSoft
                         {
                             MessageBox.Show("打开成功", "提示");
                             WriteData.sysSet.CPWriteKey = WriteData.PassWord;
-                            z();
+                            reloadChannels();
                         }
                     }
                 }
@@ -274,7 +274,7 @@ namespace IntercomProgramSoft
             // Saving only runs when the system is DMR.
             if (WriteData.system == "DMR")
             {
-                y();
+                setChModes();
 
                 string dataVer = "V1.0.4";
                 // Padding to 8 characters gives a 16-byte UTF-16 field. This is the same value the

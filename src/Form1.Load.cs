@@ -119,7 +119,7 @@ namespace IntercomProgramSoft
             frm10.MdiParent = this;
             frm11.MdiParent = this;
             frm12.MdiParent = this;
-            uselessf.MdiParent = this;
+            refreshForm.MdiParent = this;
             menusetform.MdiParent = this;
             textform.MdiParent = this;
             channelInfoForm.MdiParent = this;
@@ -149,8 +149,8 @@ namespace IntercomProgramSoft
 
             chooseform.StartPosition = FormStartPosition.CenterScreen;
             changePassWord.StartPosition = FormStartPosition.CenterScreen;
-            // uselessf uses Manual placement, so its Location property decides where it appears.
-            uselessf.StartPosition = FormStartPosition.Manual;
+            // refreshForm uses Manual placement, so its Location property decides where it appears.
+            refreshForm.StartPosition = FormStartPosition.Manual;
             menusetform.StartPosition = FormStartPosition.CenterScreen;
             textform.StartPosition = FormStartPosition.CenterScreen;
             setmicspkform.StartPosition = FormStartPosition.CenterScreen;

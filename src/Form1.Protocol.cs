@@ -279,8 +279,8 @@ namespace IntercomProgramSoft
                         bkWorkerbywrite.CancelAsync();
                     }
                     // This runs whether or not the model matched, so the write session continues
-                    // its next step through v.
-                    v.Invoke();
+                    // its next step through continueWrite.
+                    continueWrite.Invoke();
                 }
                 #endregion
             }

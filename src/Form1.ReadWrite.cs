@@ -70,8 +70,8 @@ namespace IntercomProgramSoft
                                 index++;
                             }
                         }                  
-                        uselessf.Show();
-                        uselessf.Hide();
+                        refreshForm.Show();
+                        refreshForm.Hide();
                         AnaChannelInfo.Hide();
                         frm2.Hide();
                         frm3.Hide();
@@ -117,8 +117,8 @@ namespace IntercomProgramSoft
                                     index++;
                                 }
                             }
-                            uselessf.Show();
-                            uselessf.Hide();
+                            refreshForm.Show();
+                            refreshForm.Hide();
                             DigChannelInfo.Hide();
                             frm2.Hide();
                             frm3.Hide();
@@ -140,8 +140,8 @@ namespace IntercomProgramSoft
                         {
                             // Zone nodes pass their own index as the zone number.
                             WriteData.actZone = e.Node.Index;
-                            uselessf.Show();
-                            uselessf.Hide();
+                            refreshForm.Show();
+                            refreshForm.Hide();
                             zonelistForm.Show();
                             zonelistForm.Activate(); 
                         }
@@ -152,8 +152,8 @@ namespace IntercomProgramSoft
                         if (WriteData.DigAnaPri == "Close")
                         {
                             WriteData.actZone = e.Node.Index;
-                            uselessf.Show();
-                            uselessf.Hide();
+                            refreshForm.Show();
+                            refreshForm.Hide();
                             zonelistForm.Show();
                             zonelistForm.Activate(); 
                         }
@@ -182,8 +182,8 @@ namespace IntercomProgramSoft
                                 }
                             }
 
-                            uselessf.Show();
-                            uselessf.Hide();
+                            refreshForm.Show();
+                            refreshForm.Hide();
                             AnaChannelInfo.Hide();
                             frm2.Hide();
                             frm3.Hide();
@@ -227,8 +227,8 @@ namespace IntercomProgramSoft
                                 index++;
                             }
                         }
-                        uselessf.Show();
-                        uselessf.Hide();
+                        refreshForm.Show();
+                        refreshForm.Hide();
                         AnaChannelInfo.Hide();
                         
                         frm2.Hide();
@@ -252,8 +252,8 @@ namespace IntercomProgramSoft
                     else if(e.Node.Parent == this.treeView1.Nodes[0].Nodes[1].Nodes[4])    /*自由*/
                     {
                         WriteData.actZone = e.Node.Index;
-                        uselessf.Show();
-                        uselessf.Hide();
+                        refreshForm.Show();
+                        refreshForm.Hide();
                         zonelistForm.Show();
                         zonelistForm.Activate(); 
                     }
@@ -264,14 +264,14 @@ namespace IntercomProgramSoft
                     // index is the zone.
                     WriteData.actchn = e.Node.Index;
                     WriteData.actZone = e.Node.Parent.Index;
-                    uselessf.Show();
-                    uselessf.Hide();
+                    refreshForm.Show();
+                    refreshForm.Hide();
                     channelInfoForm.Show();
                     channelInfoForm.Activate();                    
-                    // u is invoked only when it has been assigned.
-                    if (u != null)
+                    // channelInfoShown is invoked only when it has been assigned.
+                    if (channelInfoShown != null)
                     {
-                        u.Invoke();
+                        channelInfoShown.Invoke();
                     }                	
                 }
             }
@@ -321,16 +321,16 @@ namespace IntercomProgramSoft
                     // The scan-list editor reads curScanList, so it is set before the form is
                     // shown.
                     WriteData.curScanList = e.Node.Index;
-                    uselessf.Show();
-                    uselessf.Hide();
+                    refreshForm.Show();
+                    refreshForm.Hide();
                     frm7.Show();
                     frm7.Activate();
                 }
                 else
                 {
                     WriteData.curScanList = e.Node.Index;
-                    uselessf.Show();
-                    uselessf.Hide();
+                    refreshForm.Show();
+                    refreshForm.Hide();
                     frm7.Show();
                     frm7.Activate();
                 }       
@@ -370,8 +370,8 @@ namespace IntercomProgramSoft
             {
                 // curGroup takes the node's position under area management.
                 WriteData.curGroup = e.Node.Index;
-                uselessf.Show();
-                uselessf.Hide();
+                refreshForm.Show();
+                refreshForm.Hide();
                 frm11.Show();
                 frm11.Activate();
             }
@@ -409,11 +409,11 @@ namespace IntercomProgramSoft
         }
 
         /// <summary>
-        /// Closing this form ends the whole application once x has been invoked.
+        /// Closing this form ends the whole application once closeSession has been invoked.
         /// </summary>
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            x.Invoke();
+            closeSession.Invoke();
             e.Cancel = false;
             // Mono raises FormClosing again from inside Application.Exit; only the first call exits.
             if (e.CloseReason != CloseReason.ApplicationExitCall) Application.Exit();
@@ -601,17 +601,17 @@ namespace IntercomProgramSoft
 
         private void databywrite()
         {
-            uselessf.Show();
+            refreshForm.Show();
             // A pswnull of 1 skips this write once and clears the flag, so the next call goes
             // through.
             if (WriteData.pswnull == 1)
             {
-                uselessf.Hide();
+                refreshForm.Hide();
                 WriteData.pswnull = 0;
             }
             else
             {
-                uselessf.Hide();
+                refreshForm.Hide();
                 if (WriteData.portname == "")
                 {
                     if (WriteData.language == "English")
@@ -787,7 +787,7 @@ namespace IntercomProgramSoft
         }
         
         /// <summary>
-        /// Child nodes are cleared before w is invoked. DMR clears the digital and analog channel
+        /// Child nodes are cleared before reloadChannels is invoked. DMR clears the digital and analog channel
         /// lists and area management; otherwise all channel groups and the scan lists are cleared.
         /// </summary>
         public void dataReload()
@@ -804,9 +804,9 @@ namespace IntercomProgramSoft
                 treeView1.Nodes[0].Nodes[4].Nodes.Clear();
                 treeView1.Nodes[0].Nodes[3].Nodes[2].Nodes.Clear();
             }
-            w.Invoke();
-            uselessf.Show();
-            uselessf.Hide();
+            reloadChannels.Invoke();
+            refreshForm.Show();
+            refreshForm.Hide();
         }
         
         private int ProcessProgress(object sender, DoWorkEventArgs e)

@@ -388,7 +388,7 @@ namespace IntercomProgramSoft
                         MessageBox.Show("信道添加已满，禁止添加", "警告");
                     return;
                 }
-                this.ab();
+                this.OnAddDigChannelData();
             }
             else if (WriteData.AddNodeType == 2)
             {
@@ -400,7 +400,7 @@ namespace IntercomProgramSoft
                         MessageBox.Show("信道添加已满，禁止添加", "警告");
                     return;
                 }
-                this.aa();
+                this.OnAddAnaChannelData();
             }
             else if (WriteData.AddNodeType == 5)
             {
@@ -412,11 +412,11 @@ namespace IntercomProgramSoft
                         MessageBox.Show("信道添加已满，禁止添加", "警告");
                     return;
                 }
-                // AddPriChType tells ac which mixed-priority type to create: 3 for
+                // AddPriChType tells OnAddPriChannelData which mixed-priority type to create: 3 for
                 // digital-priority and 4 for analog-priority, matching the ChType values in
                 // Channel_flush.
                 WriteData.AddPriChType = 3;
-                this.ac();
+                this.OnAddPriChannelData();
             }
             else if (WriteData.AddNodeType == 6)
             {
@@ -429,12 +429,12 @@ namespace IntercomProgramSoft
                     return;
                 }
                 WriteData.AddPriChType = 4;
-                this.ac();
+                this.OnAddPriChannelData();
             }
             else if (WriteData.AddNodeType == 3)
-                this.ad();
+                this.OnAddGroupData();
             else if (WriteData.AddNodeType == 4)
-                this.ae();
+                this.OnAddScanData();
             else if (WriteData.AddNodeType == 7)
             {
                 // Zone capacity is 1, or 2 for the D644/D643/D632/D641 family. When it is full,
@@ -444,7 +444,7 @@ namespace IntercomProgramSoft
                     zoneLimit = 2;
                 if ((int)WriteData.zones[zoneLimit - 1].ZoneNum != 0)
                     return;
-                this.af();
+                this.OnAddZoneData();
             }
             // This reset runs only on the paths that do not return early. After a refused add,
             // AddNodeType stays set.
@@ -452,32 +452,32 @@ namespace IntercomProgramSoft
         }
 
         // 右键添加：由各编辑界面完成添加
-        private void ab()
+        private void OnAddDigChannelData()
         {
             if (AddDigChannelData != null) AddDigChannelData();
         }
 
-        private void aa()
+        private void OnAddAnaChannelData()
         {
             if (AddAnaChannelData != null) AddAnaChannelData();
         }
 
-        private void ac()
+        private void OnAddPriChannelData()
         {
             if (AddPriChannelData != null) AddPriChannelData();
         }
 
-        private void ad()
+        private void OnAddGroupData()
         {
             if (AddGroupData != null) AddGroupData();
         }
 
-        private void ae()
+        private void OnAddScanData()
         {
             if (AddScanData != null) AddScanData();
         }
 
-        private void af()
+        private void OnAddZoneData()
         {
             if (AddZoneData != null) AddZoneData();
         }

@@ -33,13 +33,12 @@ namespace IntercomProgramSoft
         private static extern long GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
 
         // 用于刷新MDI子窗体
-        private Form uselessf = new Form();
-        private Form1.EventHandler u;
-        private Form1.EventHandler v;
-        private Form1.EventHandler w;
-        private Form1.EventHandler x;
-        private Form1.EventHandler y;
-        private Form1.EventHandler z;
+        private Form refreshForm = new Form();
+        private Form1.EventHandler channelInfoShown;
+        private Form1.EventHandler continueWrite;
+        private Form1.EventHandler reloadChannels;
+        private Form1.EventHandler closeSession;
+        private Form1.EventHandler setChModes;
 
 
         private System.ComponentModel.IContainer components = null;
@@ -256,11 +255,10 @@ namespace IntercomProgramSoft
             AddZoneData += new Form1.EventHandler(zonelistForm.addZoneAlldata);
 
 
-            v = new Form1.EventHandler(judgeAsingleslot);
-            w = new Form1.EventHandler(Channel_flush);
-            x = new Form1.EventHandler(notifyFormClose);
-            y = new Form1.EventHandler(judgeChmode);
-            z = new Form1.EventHandler(Channel_flush);
+            continueWrite = new Form1.EventHandler(judgeAsingleslot);
+            reloadChannels = new Form1.EventHandler(Channel_flush);
+            closeSession = new Form1.EventHandler(notifyFormClose);
+            setChModes = new Form1.EventHandler(judgeChmode);
 
             // Both progress forms share one close handler.
             notifyForm.formClose+=new ProgessbarForm.EventHandler(notifyFormClose);

@@ -23,7 +23,7 @@ namespace IntercomProgramSoft
         {
             this.EnabledChanged += (s, a) => { if (this.Enabled) this.BeginInvoke((MethodInvoker)(() => this.OnActivated(a))); };
             // Before Form1_Load makes them MDI children, so that these handlers run before Mono's
-            foreach (Form child in new Form[] { frm2, frm3, frm4, frm5, frm7, frm8, frm9, frm10, frm11, frm12, uselessf, menusetform, textform,
+            foreach (Form child in new Form[] { frm2, frm3, frm4, frm5, frm7, frm8, frm9, frm10, frm11, frm12, refreshForm, menusetform, textform,
                 channelInfoForm, DigChannelInfo, AnaChannelInfo, zonelistForm, MixChannel, zaxian, frm14, setup })
             {
                 child.Activated += (s, a) => activeChild = child;
