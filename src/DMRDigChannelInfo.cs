@@ -1795,74 +1795,74 @@ namespace IntercomProgramSoft
 			}
 		}
 		private void RxFreqTextBoxUI2Data(){
-			double lovalue1 = 400.000000;
-			double lovalue2 = 470.000000;
+			double limitLow = 400.000000;
+			double limitHigh = 470.000000;
 			string strLimitLow = "400.125000";
 			// This model override only lasts if FreqScope is not 1..9. The chain below always
 			// overwrites both limits, including in its final else.
 			if(WriteData.IntercomModel == "D702" || WriteData.IntercomModel == "D703" || WriteData.IntercomModel == "PD628S"){
-				lovalue1 = 400.000000;
-				lovalue2 = 480.000000;
+				limitLow = 400.000000;
+				limitHigh = 480.000000;
 				strLimitLow = "400.125000";
 			}
 			if(WriteData.sysInfo.FreqScope == 1){
-				lovalue1 = 136.000000;
-				lovalue2 = 174.000000;
+				limitLow = 136.000000;
+				limitHigh = 174.000000;
 				strLimitLow = "136.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 2){
-				lovalue1 = 350.000000;
-				lovalue2 = 390.000000;
+				limitLow = 350.000000;
+				limitHigh = 390.000000;
 				strLimitLow = "350.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 3){
-				lovalue1 = 400.000000;
-				lovalue2 = 470.000000;
+				limitLow = 400.000000;
+				limitHigh = 470.000000;
 				strLimitLow = "400.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 4){
-				lovalue1 = 400.000000;
-				lovalue2 = 480.000000;
+				limitLow = 400.000000;
+				limitHigh = 480.000000;
 				strLimitLow = "400.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 5){
-				lovalue1 = 400.000000;
-				lovalue2 = 520.000000;
+				limitLow = 400.000000;
+				limitHigh = 520.000000;
 				strLimitLow = "400.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 6){
-				lovalue1 = 320.000000;
-				lovalue2 = 400.000000;
+				limitLow = 320.000000;
+				limitHigh = 400.000000;
 				strLimitLow = "320.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 7){
-				lovalue1 = 350.000000;
-				lovalue2 = 400.000000;
+				limitLow = 350.000000;
+				limitHigh = 400.000000;
 				strLimitLow = "350.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 8){
-				lovalue1 = 136.000000;
-				lovalue2 = 150.000000;
+				limitLow = 136.000000;
+				limitHigh = 150.000000;
 				strLimitLow = "136.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 9){
-				lovalue1 = 150.000000;
-				lovalue2 = 174.000000;
+				limitLow = 150.000000;
+				limitHigh = 174.000000;
 				strLimitLow = "150.125000";
 			}
 			else{
-				lovalue1 = 400.000000;
-				lovalue2 = 470.000000;
+				limitLow = 400.000000;
+				limitHigh = 470.000000;
 				strLimitLow = "400.125000";
 			}
 			if(RxFreqTextBox.Text == ""){
 				RxFreqTextBox.Text = 0.ToString();
 			}
-			// The text is parsed in the current culture. A value outside [lovalue1, lovalue2] is
+			// The text is parsed in the current culture. A value outside [limitLow, limitHigh] is
 			// replaced by the band's lowest entry, not clamped to the nearest edge. For example,
 			// 480 in band 3 (400..470) becomes 400.125000.
 			double lovalue = Convert.ToDouble(RxFreqTextBox.Text);
-			if(lovalue < lovalue1 || lovalue > lovalue2){
+			if(lovalue < limitLow || lovalue > limitHigh){
 				RxFreqTextBox.Text = strLimitLow;
 			}
 			WriteData.channels[WriteData.actchn].ChRxFreq = (UInt32)(Convert.ToDouble(RxFreqTextBox.Text)*1000000.0);
@@ -1988,69 +1988,69 @@ namespace IntercomProgramSoft
 		}
 
 		private void TxFreqTextBoxUI2Data(){
-			double lovalue1 = 400.000000;
-			double lovalue2 = 470.000000;
+			double limitLow = 400.000000;
+			double limitHigh = 470.000000;
 			string strLimitLow = "400.125000";
 			// Same as the receive side: the 480 upper limit is overwritten by the FreqScope chain
 			// that follows.
 			if(WriteData.IntercomModel == "D702" || WriteData.IntercomModel == "D703" || WriteData.IntercomModel == "PD628S"){
-				lovalue2 = 480.000000;
+				limitHigh = 480.000000;
 			}
 			if(WriteData.sysInfo.FreqScope == 1){
-				lovalue1 = 136.000000;
-				lovalue2 = 174.000000;
+				limitLow = 136.000000;
+				limitHigh = 174.000000;
 				strLimitLow = "136.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 2){
-				lovalue1 = 350.000000;
-				lovalue2 = 390.000000;
+				limitLow = 350.000000;
+				limitHigh = 390.000000;
 				strLimitLow = "350.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 3){
-				lovalue1 = 400.000000;
-				lovalue2 = 470.000000;
+				limitLow = 400.000000;
+				limitHigh = 470.000000;
 				strLimitLow = "400.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 4){
-				lovalue1 = 400.000000;
-				lovalue2 = 480.000000;
+				limitLow = 400.000000;
+				limitHigh = 480.000000;
 				strLimitLow = "400.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 5){
-				lovalue1 = 400.000000;
-				lovalue2 = 520.000000;
+				limitLow = 400.000000;
+				limitHigh = 520.000000;
 				strLimitLow = "400.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 6){
-				lovalue1 = 320.000000;
-				lovalue2 = 400.000000;
+				limitLow = 320.000000;
+				limitHigh = 400.000000;
 				strLimitLow = "320.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 7){
-				lovalue1 = 350.000000;
-				lovalue2 = 400.000000;
+				limitLow = 350.000000;
+				limitHigh = 400.000000;
 				strLimitLow = "350.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 8){
-				lovalue1 = 136.000000;
-				lovalue2 = 150.000000;
+				limitLow = 136.000000;
+				limitHigh = 150.000000;
 				strLimitLow = "136.125000";
 			}
 			else if(WriteData.sysInfo.FreqScope == 9){
-				lovalue1 = 150.000000;
-				lovalue2 = 174.000000;
+				limitLow = 150.000000;
+				limitHigh = 174.000000;
 				strLimitLow = "150.125000";
 			}
 			else{
-				lovalue1 = 400.000000;
-				lovalue2 = 470.000000;
+				limitLow = 400.000000;
+				limitHigh = 470.000000;
 				strLimitLow = "400.125000";
 			}
 			if(TxFreqTextBox.Text == ""){
 				TxFreqTextBox.Text = 0.ToString();
 			}
 			double lovalue = Convert.ToDouble(TxFreqTextBox.Text);
-			if(lovalue < lovalue1 || lovalue > lovalue2){
+			if(lovalue < limitLow || lovalue > limitHigh){
 				TxFreqTextBox.Text = strLimitLow;
 			}
 			WriteData.channels[WriteData.actchn].ChTxFreq = (UInt32)(Convert.ToDouble(TxFreqTextBox.Text)*1000000.0);
