@@ -102,7 +102,7 @@ namespace IntercomProgramSoft
                 used = false;
                 for (int i = 0; i < len; i++)
                 {
-                    if (WriteData.channels[i].ChNum == (ushort)_chNum)
+                    if (WriteData.channels[i].ChNum == _chNum)
                     {
                         used = true;
                         _chNum++;

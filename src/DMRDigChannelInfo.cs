@@ -202,7 +202,7 @@ namespace IntercomProgramSoft
 			else{
 				WriteData.channels[0].ChName = Encoding.Unicode.GetBytes("数字信道1".PadRight(8 ,'\0'));
 			}
-			WriteData.channels[0].ChNum = (ushort)1;
+			WriteData.channels[0].ChNum = 1;
 			WriteData.channels[0].ChType = 1;
 			WriteData.channels[0].ChScanList = 0;
 			WriteData.channels[0].ChAutoScan = 0;
@@ -248,7 +248,7 @@ namespace IntercomProgramSoft
 				else{
 					WriteData.channels[1].ChName = Encoding.Unicode.GetBytes("模拟信道1".PadRight(8 ,'\0'));
 				}
-				WriteData.channels[1].ChNum = (ushort)2;
+				WriteData.channels[1].ChNum = 2;
 				WriteData.channels[1].ChType = 2;
 				WriteData.channels[1].ChScanList = 0;
 				WriteData.channels[1].ChAutoScan = 0;
@@ -300,7 +300,7 @@ namespace IntercomProgramSoft
 					else{
 						WriteData.channels[2].ChName = Encoding.Unicode.GetBytes("数字优先1".PadRight(8 ,'\0'));
 					}
-					WriteData.channels[2].ChNum = (ushort)3;
+					WriteData.channels[2].ChNum = 3;
 					WriteData.channels[2].ChType = 3;
 					WriteData.channels[2].ChScanList = 0;
 					WriteData.channels[2].ChAutoScan = 0;
@@ -346,7 +346,7 @@ namespace IntercomProgramSoft
 					else{
 						WriteData.channels[3].ChName = Encoding.Unicode.GetBytes("模拟优先1".PadRight(8 ,'\0'));
 					}
-					WriteData.channels[3].ChNum = (ushort)4;
+					WriteData.channels[3].ChNum = 4;
 					WriteData.channels[3].ChType = 4;
 					WriteData.channels[3].ChScanList = 0;
 					WriteData.channels[3].ChAutoScan = 0;
@@ -1418,8 +1418,7 @@ namespace IntercomProgramSoft
 			comboBox1.Text = comboBox1.Items[WriteData.channels[WriteData.actchn].ChTimingleaderPrefer].ToString();
 			comboBox1.Enabled=(WriteData.channels[WriteData.actchn].ChDcdm == 1);
 			comboBox2.Text = comboBox2.Items[WriteData.channels[chIndex].ChDigPoliteInCall].ToString();//接听条件
-			Byte[] loBytes=new Byte[24];
-			loBytes = WriteData.channels[WriteData.actchn].ChName;
+			Byte[] loBytes = WriteData.channels[WriteData.actchn].ChName;
 			// The name is decoded as it was stored: ASCII in English mode, UTF-16 otherwise.
 			// channelname is what the name box reverts to on an invalid entry.
 			String loStr = (WriteData.language == "English") ? Encoding.ASCII.GetString(loBytes) : Encoding.Unicode.GetString(loBytes);
@@ -2234,7 +2233,7 @@ namespace IntercomProgramSoft
 			while(flag > 0){
 				for(iLoop = 0; iLoop < Onechannl; iLoop ++)
 				{
-					if(WriteData.channels[iLoop].ChNum == (ushort)_chNum)
+					if(WriteData.channels[iLoop].ChNum == _chNum)
 					{
 						iFind = 1;
 						break;
@@ -2426,8 +2425,7 @@ namespace IntercomProgramSoft
 				}
 			}
 			try{
-				byte[] loBytes = new Byte[24];
-				loBytes = WriteData.channels[WriteData.actchn].ChName;
+				byte[] loBytes = WriteData.channels[WriteData.actchn].ChName;
 				string loStr = (WriteData.language == "English") ? Encoding.ASCII.GetString(loBytes) : Encoding.Unicode.GetString(loBytes);
 				WriteData.delChannelName = loStr.TrimEnd('\0');//保存当前信道名字
 			}
@@ -2499,7 +2497,7 @@ namespace IntercomProgramSoft
 		{
 			uint loFRx = getResonFreq();			
 			WriteData.channels[index].ChName = System.Text.Encoding.Unicode.GetBytes("".PadRight(8, '\0'));
-			WriteData.channels[index].ChNum = (ushort)(0);
+			WriteData.channels[index].ChNum = 0;
 			WriteData.channels[index].ChType = 0;//清为空信道
 			WriteData.channels[index].ChScanList = 0;
 			WriteData.channels[index].ChAutoScan = 0;
