@@ -2223,15 +2223,15 @@ namespace IntercomProgramSoft
 			int iFind = 0;
 			int flag = 1;
 			int _chNum = 1;
-			int Onechannl = 16;
+			int len = 16;
 			if(WriteData.chooseModel == "DMR有屏有键盘"){
-				Onechannl = 256;
+				len = 256;
 			}
 			else if(WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641"){
-				Onechannl = 32;
+				len = 32;
 			}
 			while(flag > 0){
-				for(iLoop = 0; iLoop < Onechannl; iLoop ++)
+				for(iLoop = 0; iLoop < len; iLoop ++)
 				{
 					if(WriteData.channels[iLoop].ChNum == _chNum)
 					{
@@ -2394,7 +2394,7 @@ namespace IntercomProgramSoft
 		{
 			
 			int len = ChannelCountInZone();
-			int DigCC = DigChannelCount();
+			int iDigCount = DigChannelCount();
 			int chNum = WriteData.channels[WriteData.actchn].ChNum;
 			int i;
 			for(i=0;i<32;i++){
@@ -2441,7 +2441,7 @@ namespace IntercomProgramSoft
 			}
 			// Moves to the next digital slot at or after the deleted one when one exists;
 			// otherwise it searches backwards.
-			if(WriteData.actchn < (DigCC - 1)){					
+			if(WriteData.actchn < (iDigCount - 1)){					
 				for(i= WriteData.actchn;i< _nMax;i++){//找到删除后那一个信道
 					if(WriteData.channels[i].ChType == 1){
 						WriteData.actchn = i;
