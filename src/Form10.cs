@@ -133,10 +133,6 @@ namespace IntercomProgramSoft
 
         private void Form10_Load(object sender, EventArgs e)
         {
-            uint tt = 4660;
-            string il = Convert.ToString(tt,16);
-            int w = int.Parse(il);
-
             if (WriteData.language == "English")
             {
                 this.Text = "Contact";
@@ -162,15 +158,6 @@ namespace IntercomProgramSoft
             {
                 int RowCount = dataGridView1.RowCount;
                 int index = 1; int k = 1;
-                int iempty = 200;
-                for (int i = 0; i < 200; i++)
-                {
-                    if (WriteData.contacts[i].ContactNum == 0)
-                    {
-                        iempty = i;
-                        break;
-                    }
-                }
 
                 int synbit = 0;
                 int neednum = 1;
@@ -501,19 +488,6 @@ namespace IntercomProgramSoft
                     }
                     else if (WriteData.contacts[i].CallType < 3 && WriteData.contacts[i].CallType >= 1)
                     {
-                        // The nibble array built from the ID bytes is not read afterwards; the
-                        // displayed text comes from the hex string below.
-                        byte[] bytes = new byte[4];
-                        byte[] gg = new byte[8];
-                        bytes = BitConverter.GetBytes(WriteData.contacts[i].CallID);
-                        gg[0] = (byte)((bytes[0] >> 4) & 0x0f);
-                        gg[1] = (byte)(bytes[0] & 0x0f);
-                        gg[2] = (byte)((bytes[1] >> 4) & 0x0f);
-                        gg[3] = (byte)(bytes[1] & 0x0f);
-                        gg[4] = (byte)((bytes[2] >> 4) & 0x0f);
-                        gg[5] = (byte)(bytes[2] & 0x0f);
-                        gg[6] = (byte)((bytes[3] >> 4) & 0x0f);
-                        gg[7] = (byte)(bytes[3] & 0x0f);
                         try
                         {
                             string ff = Convert.ToString(WriteData.contacts[i].CallID, 16);
@@ -576,7 +550,6 @@ namespace IntercomProgramSoft
             int k;
             string columna3data,columna1data;
             string temp;
-            int needoff1,needoff2; 
             if (WriteData.system == "DMR")
             {
                 if (e.ColumnIndex == 0)  //显示的第一列
