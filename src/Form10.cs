@@ -490,24 +490,23 @@ namespace IntercomProgramSoft
                     {
                         try
                         {
-                            string ff = Convert.ToString(WriteData.contacts[i].CallID, 16);
+                            string hexId = Convert.ToString(WriteData.contacts[i].CallID, 16);
 
-                            char[] str = ff.ToCharArray();
-                            int tr = 0;
-                            for(int k = 0;k < str.Length; k++)
+                            char[] hexChars = hexId.ToCharArray();
+                            int start = 0;
+                            for(int k = 0;k < hexChars.Length; k++)
                             {
-                                string change = str[k].ToString().ToUpper();
-                                if (change != "0")
+                                string digit = hexChars[k].ToString().ToUpper();
+                                if (digit != "0")
                                 {
-                                    tr = k;
+                                    start = k;
                                     break;
                                 }
                             }
                             // Strips leading zeros from the eight-digit hex form to show the
                             // digits the user typed; Substring throws when the hex string is
                             // shorter than eight digits, and the catch then shows it unpadded.
-                            string gg1 = ff.Substring(tr, 8 - tr);
-                            dataGridView1.Rows[i].Cells[2].Value = gg1;
+                            dataGridView1.Rows[i].Cells[2].Value = hexId.Substring(start, 8 - start);
                         }
                         catch
                         {
