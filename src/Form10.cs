@@ -159,10 +159,9 @@ namespace IntercomProgramSoft
                 int RowCount = dataGridView1.RowCount;
                 int index = 1; int k = 1;
 
-                int synbit = 0;
+                int idUsed = 0;
                 int neednum = 1;
-                int synbit1 = 1;
-                int now = 0;
+                int newId = 1;
                 // Finds the smallest positive ID not yet used by any contact from index 1 on; the
                 // loop ends by setting neednum negative once a free value is found.
                 while (neednum > 0)
@@ -172,24 +171,22 @@ namespace IntercomProgramSoft
                         // The stored CallID is printed in hex and then parsed as a decimal number,
                         // so an ID entered as decimal digits compares equal to the number the user
                         // typed; a stored value holding a hex letter makes int.Parse throw here.
-                        if (int.Parse(Convert.ToString(WriteData.contacts[i].CallID, 16)) == (synbit1))
+                        if (int.Parse(Convert.ToString(WriteData.contacts[i].CallID, 16)) == newId)
                         {
-                            synbit = 1;
+                            idUsed = 1;
                             break;
                         }
                     }
-                    if (synbit == 0)
+                    if (idUsed == 0)
                     {
-                        now = synbit1;
                         neednum = -10;
                     }
                     else
                     {
-                        synbit1++;
-                        synbit = 0;
+                        newId++;
+                        idUsed = 0;
                     }
                 }
-                synbit1 = now;
                 // Picks the lowest "user N" name not already in the grid; index is set negative to
                 // leave the loop once a row is added.
                 while (index > 0)
@@ -209,10 +206,10 @@ namespace IntercomProgramSoft
                             if (k == 1)
                             {
 
-                                string[] str = { "user " + index.ToString(), "Group Call", synbit1.ToString() };
+                                string[] str = { "user " + index.ToString(), "Group Call", newId.ToString() };
                                 // The new contact goes into the slot after the last grid row; the
                                 // leading "0" does not change the hex value parsed in addContact.
-                                addContact(dataGridView1.RowCount + 1, 2, "user " + index.ToString(), "0" + synbit1.ToString());
+                                addContact(dataGridView1.RowCount + 1, 2, "user " + index.ToString(), "0" + newId.ToString());
                                 dataGridView1.Rows.Add(str);
                                 index = -10;
                             }
@@ -231,8 +228,8 @@ namespace IntercomProgramSoft
                             if (k == 1)
                             {
 
-                                string[] str = { "联系人 " + index.ToString(), "组呼", synbit1.ToString() };
-                                addContact(dataGridView1.RowCount + 1, 2, "联系人 " + index.ToString(), "0" + synbit1.ToString());
+                                string[] str = { "联系人 " + index.ToString(), "组呼", newId.ToString() };
+                                addContact(dataGridView1.RowCount + 1, 2, "联系人 " + index.ToString(), "0" + newId.ToString());
                                 dataGridView1.Rows.Add(str);
                                 index = -10;
                             }
