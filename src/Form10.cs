@@ -563,7 +563,7 @@ namespace IntercomProgramSoft
                         }
                         // On an empty alias the name saved in CellBeginEdit is restored to both
                         // the data and the cell.
-                        WriteData.contacts[e.RowIndex].ContactName = Encoding.Unicode.GetBytes(WriteData.groupname.PadRight(8, '\0'));
+                        WriteData.contacts[e.RowIndex].ContactName = Encoding.Unicode.GetBytes(WriteData.contactNameBeforeEdit.PadRight(8, '\0'));
                         dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Encoding.Unicode.GetString(WriteData.contacts[e.RowIndex].ContactName).TrimEnd('\0');
                     }
                     else
@@ -588,7 +588,7 @@ namespace IntercomProgramSoft
                                     {
                                         MessageBox.Show("联系人名称重复，请重新输入", "警告");
                                     }
-                                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname;
+                                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.contactNameBeforeEdit;
                                     k = 1;
                                     break;
                                 }
@@ -617,7 +617,7 @@ namespace IntercomProgramSoft
                         {
                             Form1.MessageBox_show("只允许有一个全呼联系人", "警告");
                         }
-                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname2;
+                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.cellTextBeforeEdit;
                     }
                     else
                     {
@@ -640,7 +640,7 @@ namespace IntercomProgramSoft
                         {
                             MessageBox.Show("ID禁止设为空", "警告");
                         }
-                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname2;
+                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.cellTextBeforeEdit;
                     }
                     else if (Convert.ToUInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value) > 0xfffcdf)
                     {
@@ -652,7 +652,7 @@ namespace IntercomProgramSoft
                         {
                             MessageBox.Show("超出上限的值", "警告！");
                         }
-                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname2;
+                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.cellTextBeforeEdit;
                     }
                     else
                     {
@@ -679,7 +679,7 @@ namespace IntercomProgramSoft
                                     {
                                         MessageBox.Show("呼叫ID重复，请重新输入", "警告");
                                     }
-                                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname2;
+                                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.cellTextBeforeEdit;
                                     k = 1;
                                     break;
                                 }
@@ -777,8 +777,8 @@ namespace IntercomProgramSoft
         {
             // Saves the name and cell text before editing so CellEndEdit can restore them when
             // input is rejected.
-            WriteData.groupname = Encoding.Unicode.GetString(WriteData.contacts[e.RowIndex].ContactName).TrimEnd('\0');
-            WriteData.groupname2 = Convert.ToString(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+            WriteData.contactNameBeforeEdit = Encoding.Unicode.GetString(WriteData.contacts[e.RowIndex].ContactName).TrimEnd('\0');
+            WriteData.cellTextBeforeEdit = Convert.ToString(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
         }
 
         public void readCnf2()

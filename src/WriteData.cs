@@ -31,8 +31,8 @@ namespace IntercomProgramSoft
         public static string maintext = "";
         public static string channelname = "";
         public static string delChannelName = "";
-        public static string groupname = "";
-        public static string groupname2 = "";
+        public static string contactNameBeforeEdit = "";
+        public static string cellTextBeforeEdit = "";
 
         public static int AddNodeType;
         public static int AddPriChType;
