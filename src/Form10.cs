@@ -604,10 +604,10 @@ namespace IntercomProgramSoft
                 else if (e.ColumnIndex == 1)  //显示的第二列
                 {
                     
-                    int quhao = Column2.Items.IndexOf(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                    int typeIndex = Column2.Items.IndexOf(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     // Index 2 is All Call, which only contact 0 may have; the previous cell text
                     // saved at edit start is put back.
-                    if (quhao == 2)
+                    if (typeIndex == 2)
                     {
                         if (WriteData.language == "English")
                         {
@@ -736,8 +736,8 @@ namespace IntercomProgramSoft
                 }
                 else if (e.ColumnIndex == 1)
                 {
-                    int quhao = Column2.Items.IndexOf(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
-                    if (quhao == 0)
+                    int typeIndex = Column2.Items.IndexOf(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                    if (typeIndex == 0)
                     {
                         if (WriteData.language == "English")
                         {
@@ -749,7 +749,7 @@ namespace IntercomProgramSoft
                         }
                         dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Column2.Items[2];
                     }
-                    else if (quhao == 3)
+                    else if (typeIndex == 3)
                     {
                         if (WriteData.language == "English")
                         {
