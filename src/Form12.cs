@@ -178,14 +178,14 @@ namespace IntercomProgramSoft
                 // num to -10 makes the following num++ give -9, which ends the loop.
                 while (num > 0)
                 {
-                    int flag2 = 1;
+                    int nameFree = 1;
                     for (int i = 0; i < dataGridView1.RowCount; i++)
                     {
                         if (WriteData.language == "English")
                         {
                             if ("Key " + num.ToString() == dataGridView1.Rows[i].Cells[0].Value.ToString())
                             {
-                                flag2 = 0;
+                                nameFree = 0;
                                 break;
                             }
                         }
@@ -193,13 +193,13 @@ namespace IntercomProgramSoft
                         {
                             if ("加密 " + num.ToString() == dataGridView1.Rows[i].Cells[0].Value.ToString())
                             {
-                                flag2 = 0;
+                                nameFree = 0;
                                 break;
                             }
                         }
 
                     }
-                    if (flag2 == 1)
+                    if (nameFree == 1)
                     {
                         if (WriteData.language == "English")
                         {
