@@ -86,10 +86,8 @@ namespace IntercomProgramSoft
             WriteData.vockeys[index].Type = (byte)WriteData.voiceEncrypt;
             WriteData.vockeys[index].Voicekeyname = System.Text.Encoding.Unicode.GetBytes(name.PadRight(8, '\0'));
 
-            uint obj_uint = 0;
-            byte[] obj_a = new byte[4];
-            obj_uint = Convert.ToUInt32(key.ToString(), 16);
-            obj_a = BitConverter.GetBytes(obj_uint);
+            uint obj_uint = Convert.ToUInt32(key, 16);
+            byte[] obj_a = BitConverter.GetBytes(obj_uint);
             // Only an 8-digit key is written here. A shorter key leaves the key bytes unchanged.
             if (key.Length == 8)
             {
@@ -355,9 +353,9 @@ namespace IntercomProgramSoft
         /// </summary>
         public void updataviewDMR()//更新信息
         {
-            uint obj_uint = 0;
+            uint obj_uint;
             int j;
-            byte[] obj_a = new byte[4];
+            byte[] obj_a;
             for (int i = 0; i < dataGridView1.RowCount; i++)/*赋值,将dataGridView数据写入结构体*/
             {
                 // Slots are renumbered 1..RowCount from the grid order, so after a removal the
@@ -562,8 +560,8 @@ namespace IntercomProgramSoft
         {
             if (WriteData.system == "DMR")
             {
-                uint obj_uint = 0;
-                byte[] obj_a = new byte[4];
+                uint obj_uint;
+                byte[] obj_a;
                 if (e.ColumnIndex == 0)
                 {
                     // This path pads the name to 16 chars, so it stores 32 bytes, unlike the 16
