@@ -279,7 +279,7 @@ namespace IntercomProgramSoft
                             dataGridView1.Rows.Add();
                         }
                         dataGridView1.Rows[i].Cells[0].Value = (Encoding.Unicode.GetString(WriteData.vockeys[i].Voicekeyname)).TrimEnd('\0');
-                        string expUm = "";
+                        string digits = "";
                         if (WriteData.voiceEncrypt == 1)
                         {
 
@@ -306,14 +306,14 @@ namespace IntercomProgramSoft
                             {
                                 if (voicekeykeyArray[j * 2] != 0x0f)
                                 {
-                                    expUm += voicekeykeyArray[j * 2].ToString();
+                                    digits += voicekeykeyArray[j * 2].ToString();
                                 }
                                 if (voicekeykeyArray[j * 2 + 1] != 0x0f)
                                 {
-                                    expUm += voicekeykeyArray[j * 2 + 1].ToString();
+                                    digits += voicekeykeyArray[j * 2 + 1].ToString();
                                 }
                             }
-                            dataGridView1.Rows[i].Cells[1].Value = expUm;
+                            dataGridView1.Rows[i].Cells[1].Value = digits;
                         }
 
                     }
