@@ -142,18 +142,18 @@ namespace IntercomProgramSoft
 
                 dataGridView1.Rows.Clear();
                 // The name is padded to 16 chars with NULs before it is put in the cell.
-                string Column1_1 = Encoding.Unicode.GetString(Encoding.Unicode.GetBytes(("Key 1").PadRight(16, '\0')));
-                string Column1_2 = "12345678";
-                string[] row = { Column1_1, Column1_2 };
+                string keyName = Encoding.Unicode.GetString(Encoding.Unicode.GetBytes("Key 1".PadRight(16, '\0')));
+                string keyText = "12345678";
+                string[] row = { keyName, keyText };
                 dataGridView1.Rows.Add(row);
                 // This writes the default row into slot 0 and clears slots 1 to 29.
                 updataviewDMR();
             }
             else
             {
-                string Column1_1 = "加密 1";
-                string Column1_2 = "12345678";
-                string[] row = { Column1_1, Column1_2 };
+                string keyName = "加密 1";
+                string keyText = "12345678";
+                string[] row = { keyName, keyText };
                 dataGridView1.Rows.Add(row);
                 updataviewDMR();
             }
@@ -201,22 +201,22 @@ namespace IntercomProgramSoft
                     {
                         if (WriteData.language == "English")
                         {
-                            string Column1_1 = "Key " + num.ToString();
-                            string Column1_2 = "12345678";
-                            string[] row = { Column1_1, Column1_2 };
+                            string keyName = "Key " + num.ToString();
+                            string keyText = "12345678";
+                            string[] row = { keyName, keyText };
                             dataGridView1.Rows.Add(row);
                             // The default key "12345678" has 8 digits, so addVoiceKeyDMR stores
                             // it.
-                            if (WriteData.system == "DMR") { addVoiceKeyDMR(rowcount, rowcount + 1, Column1_1, Column1_2); }
+                            if (WriteData.system == "DMR") { addVoiceKeyDMR(rowcount, rowcount + 1, keyName, keyText); }
                             else { }
                         }
                         else
                         {
-                            string Column1_1 = "加密 " + num.ToString();
-                            string Column1_2 = "12345678";
-                            string[] row = { Column1_1, Column1_2 };
+                            string keyName = "加密 " + num.ToString();
+                            string keyText = "12345678";
+                            string[] row = { keyName, keyText };
                             dataGridView1.Rows.Add(row);
-                            if (WriteData.system == "DMR") { addVoiceKeyDMR(rowcount, rowcount + 1, Column1_1, Column1_2); }
+                            if (WriteData.system == "DMR") { addVoiceKeyDMR(rowcount, rowcount + 1, keyName, keyText); }
                             else { }
                         }
 
