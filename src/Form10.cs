@@ -133,10 +133,6 @@ namespace IntercomProgramSoft
 
         private void Form10_Load(object sender, EventArgs e)
         {
-            uint tt = 4660;
-            string il = Convert.ToString(tt,16);
-            int w = int.Parse(il);
-
             if (WriteData.language == "English")
             {
                 this.Text = "Contact";
@@ -162,20 +158,10 @@ namespace IntercomProgramSoft
             {
                 int RowCount = dataGridView1.RowCount;
                 int index = 1; int k = 1;
-                int iempty = 200;
-                for (int i = 0; i < 200; i++)
-                {
-                    if (WriteData.contacts[i].ContactNum == 0)
-                    {
-                        iempty = i;
-                        break;
-                    }
-                }
 
-                int synbit = 0;
+                int idUsed = 0;
                 int neednum = 1;
-                int synbit1 = 1;
-                int now = 0;
+                int newId = 1;
                 // Finds the smallest positive ID not yet used by any contact from index 1 on; the
                 // loop ends by setting neednum negative once a free value is found.
                 while (neednum > 0)
@@ -185,24 +171,22 @@ namespace IntercomProgramSoft
                         // The stored CallID is printed in hex and then parsed as a decimal number,
                         // so an ID entered as decimal digits compares equal to the number the user
                         // typed; a stored value holding a hex letter makes int.Parse throw here.
-                        if (int.Parse(Convert.ToString(WriteData.contacts[i].CallID, 16)) == (synbit1))
+                        if (int.Parse(Convert.ToString(WriteData.contacts[i].CallID, 16)) == newId)
                         {
-                            synbit = 1;
+                            idUsed = 1;
                             break;
                         }
                     }
-                    if (synbit == 0)
+                    if (idUsed == 0)
                     {
-                        now = synbit1;
                         neednum = -10;
                     }
                     else
                     {
-                        synbit1++;
-                        synbit = 0;
+                        newId++;
+                        idUsed = 0;
                     }
                 }
-                synbit1 = now;
                 // Picks the lowest "user N" name not already in the grid; index is set negative to
                 // leave the loop once a row is added.
                 while (index > 0)
@@ -222,10 +206,10 @@ namespace IntercomProgramSoft
                             if (k == 1)
                             {
 
-                                string[] str = { "user " + index.ToString(), "Group Call", synbit1.ToString() };
+                                string[] str = { "user " + index.ToString(), "Group Call", newId.ToString() };
                                 // The new contact goes into the slot after the last grid row; the
                                 // leading "0" does not change the hex value parsed in addContact.
-                                addContact(dataGridView1.RowCount + 1, 2, "user " + index.ToString(), "0" + synbit1.ToString());
+                                addContact(dataGridView1.RowCount + 1, 2, "user " + index.ToString(), "0" + newId.ToString());
                                 dataGridView1.Rows.Add(str);
                                 index = -10;
                             }
@@ -244,8 +228,8 @@ namespace IntercomProgramSoft
                             if (k == 1)
                             {
 
-                                string[] str = { "联系人 " + index.ToString(), "组呼", synbit1.ToString() };
-                                addContact(dataGridView1.RowCount + 1, 2, "联系人 " + index.ToString(), "0" + synbit1.ToString());
+                                string[] str = { "联系人 " + index.ToString(), "组呼", newId.ToString() };
+                                addContact(dataGridView1.RowCount + 1, 2, "联系人 " + index.ToString(), "0" + newId.ToString());
                                 dataGridView1.Rows.Add(str);
                                 index = -10;
                             }
@@ -501,39 +485,25 @@ namespace IntercomProgramSoft
                     }
                     else if (WriteData.contacts[i].CallType < 3 && WriteData.contacts[i].CallType >= 1)
                     {
-                        // The nibble array built from the ID bytes is not read afterwards; the
-                        // displayed text comes from the hex string below.
-                        byte[] bytes = new byte[4];
-                        byte[] gg = new byte[8];
-                        bytes = BitConverter.GetBytes(WriteData.contacts[i].CallID);
-                        gg[0] = (byte)((bytes[0] >> 4) & 0x0f);
-                        gg[1] = (byte)(bytes[0] & 0x0f);
-                        gg[2] = (byte)((bytes[1] >> 4) & 0x0f);
-                        gg[3] = (byte)(bytes[1] & 0x0f);
-                        gg[4] = (byte)((bytes[2] >> 4) & 0x0f);
-                        gg[5] = (byte)(bytes[2] & 0x0f);
-                        gg[6] = (byte)((bytes[3] >> 4) & 0x0f);
-                        gg[7] = (byte)(bytes[3] & 0x0f);
                         try
                         {
-                            string ff = Convert.ToString(WriteData.contacts[i].CallID, 16);
+                            string hexId = Convert.ToString(WriteData.contacts[i].CallID, 16);
 
-                            char[] str = ff.ToCharArray();
-                            int tr = 0;
-                            for(int k = 0;k < str.Length; k++)
+                            char[] hexChars = hexId.ToCharArray();
+                            int start = 0;
+                            for(int k = 0;k < hexChars.Length; k++)
                             {
-                                string change = str[k].ToString().ToUpper();
-                                if (change != "0")
+                                string digit = hexChars[k].ToString().ToUpper();
+                                if (digit != "0")
                                 {
-                                    tr = k;
+                                    start = k;
                                     break;
                                 }
                             }
                             // Strips leading zeros from the eight-digit hex form to show the
                             // digits the user typed; Substring throws when the hex string is
                             // shorter than eight digits, and the catch then shows it unpadded.
-                            string gg1 = ff.Substring(tr, 8 - tr);
-                            dataGridView1.Rows[i].Cells[2].Value = gg1;
+                            dataGridView1.Rows[i].Cells[2].Value = hexId.Substring(start, 8 - start);
                         }
                         catch
                         {
@@ -576,7 +546,6 @@ namespace IntercomProgramSoft
             int k;
             string columna3data,columna1data;
             string temp;
-            int needoff1,needoff2; 
             if (WriteData.system == "DMR")
             {
                 if (e.ColumnIndex == 0)  //显示的第一列
@@ -594,7 +563,7 @@ namespace IntercomProgramSoft
                         }
                         // On an empty alias the name saved in CellBeginEdit is restored to both
                         // the data and the cell.
-                        WriteData.contacts[e.RowIndex].ContactName = Encoding.Unicode.GetBytes(WriteData.groupname.PadRight(8, '\0'));
+                        WriteData.contacts[e.RowIndex].ContactName = Encoding.Unicode.GetBytes(WriteData.contactNameBeforeEdit.PadRight(8, '\0'));
                         dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Encoding.Unicode.GetString(WriteData.contacts[e.RowIndex].ContactName).TrimEnd('\0');
                     }
                     else
@@ -619,7 +588,7 @@ namespace IntercomProgramSoft
                                     {
                                         MessageBox.Show("联系人名称重复，请重新输入", "警告");
                                     }
-                                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname;
+                                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.contactNameBeforeEdit;
                                     k = 1;
                                     break;
                                 }
@@ -635,10 +604,10 @@ namespace IntercomProgramSoft
                 else if (e.ColumnIndex == 1)  //显示的第二列
                 {
                     
-                    int quhao = Column2.Items.IndexOf(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                    int typeIndex = Column2.Items.IndexOf(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     // Index 2 is All Call, which only contact 0 may have; the previous cell text
                     // saved at edit start is put back.
-                    if (quhao == 2)
+                    if (typeIndex == 2)
                     {
                         if (WriteData.language == "English")
                         {
@@ -648,7 +617,7 @@ namespace IntercomProgramSoft
                         {
                             Form1.MessageBox_show("只允许有一个全呼联系人", "警告");
                         }
-                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname2;
+                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.cellTextBeforeEdit;
                     }
                     else
                     {
@@ -671,7 +640,7 @@ namespace IntercomProgramSoft
                         {
                             MessageBox.Show("ID禁止设为空", "警告");
                         }
-                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname2;
+                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.cellTextBeforeEdit;
                     }
                     else if (Convert.ToUInt32(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value) > 0xfffcdf)
                     {
@@ -683,7 +652,7 @@ namespace IntercomProgramSoft
                         {
                             MessageBox.Show("超出上限的值", "警告！");
                         }
-                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname2;
+                        dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.cellTextBeforeEdit;
                     }
                     else
                     {
@@ -710,7 +679,7 @@ namespace IntercomProgramSoft
                                     {
                                         MessageBox.Show("呼叫ID重复，请重新输入", "警告");
                                     }
-                                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.groupname2;
+                                    dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = WriteData.cellTextBeforeEdit;
                                     k = 1;
                                     break;
                                 }
@@ -767,8 +736,8 @@ namespace IntercomProgramSoft
                 }
                 else if (e.ColumnIndex == 1)
                 {
-                    int quhao = Column2.Items.IndexOf(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
-                    if (quhao == 0)
+                    int typeIndex = Column2.Items.IndexOf(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                    if (typeIndex == 0)
                     {
                         if (WriteData.language == "English")
                         {
@@ -780,7 +749,7 @@ namespace IntercomProgramSoft
                         }
                         dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Column2.Items[2];
                     }
-                    else if (quhao == 3)
+                    else if (typeIndex == 3)
                     {
                         if (WriteData.language == "English")
                         {
@@ -808,8 +777,8 @@ namespace IntercomProgramSoft
         {
             // Saves the name and cell text before editing so CellEndEdit can restore them when
             // input is rejected.
-            WriteData.groupname = Encoding.Unicode.GetString(WriteData.contacts[e.RowIndex].ContactName).TrimEnd('\0');
-            WriteData.groupname2 = Convert.ToString(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+            WriteData.contactNameBeforeEdit = Encoding.Unicode.GetString(WriteData.contacts[e.RowIndex].ContactName).TrimEnd('\0');
+            WriteData.cellTextBeforeEdit = Convert.ToString(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
         }
 
         public void readCnf2()

@@ -86,10 +86,8 @@ namespace IntercomProgramSoft
             WriteData.vockeys[index].Type = (byte)WriteData.voiceEncrypt;
             WriteData.vockeys[index].Voicekeyname = System.Text.Encoding.Unicode.GetBytes(name.PadRight(8, '\0'));
 
-            uint obj_uint = 0;
-            byte[] obj_a = new byte[4];
-            obj_uint = Convert.ToUInt32(key.ToString(), 16);
-            obj_a = BitConverter.GetBytes(obj_uint);
+            uint obj_uint = Convert.ToUInt32(key, 16);
+            byte[] obj_a = BitConverter.GetBytes(obj_uint);
             // Only an 8-digit key is written here. A shorter key leaves the key bytes unchanged.
             if (key.Length == 8)
             {
@@ -144,18 +142,18 @@ namespace IntercomProgramSoft
 
                 dataGridView1.Rows.Clear();
                 // The name is padded to 16 chars with NULs before it is put in the cell.
-                string Column1_1 = Encoding.Unicode.GetString(Encoding.Unicode.GetBytes(("Key 1").PadRight(16, '\0')));
-                string Column1_2 = "12345678";
-                string[] row = { Column1_1, Column1_2 };
+                string keyName = Encoding.Unicode.GetString(Encoding.Unicode.GetBytes("Key 1".PadRight(16, '\0')));
+                string keyText = "12345678";
+                string[] row = { keyName, keyText };
                 dataGridView1.Rows.Add(row);
                 // This writes the default row into slot 0 and clears slots 1 to 29.
                 updataviewDMR();
             }
             else
             {
-                string Column1_1 = "加密 1";
-                string Column1_2 = "12345678";
-                string[] row = { Column1_1, Column1_2 };
+                string keyName = "加密 1";
+                string keyText = "12345678";
+                string[] row = { keyName, keyText };
                 dataGridView1.Rows.Add(row);
                 updataviewDMR();
             }
@@ -178,14 +176,14 @@ namespace IntercomProgramSoft
                 // num to -10 makes the following num++ give -9, which ends the loop.
                 while (num > 0)
                 {
-                    int flag2 = 1;
+                    int nameFree = 1;
                     for (int i = 0; i < dataGridView1.RowCount; i++)
                     {
                         if (WriteData.language == "English")
                         {
                             if ("Key " + num.ToString() == dataGridView1.Rows[i].Cells[0].Value.ToString())
                             {
-                                flag2 = 0;
+                                nameFree = 0;
                                 break;
                             }
                         }
@@ -193,32 +191,32 @@ namespace IntercomProgramSoft
                         {
                             if ("加密 " + num.ToString() == dataGridView1.Rows[i].Cells[0].Value.ToString())
                             {
-                                flag2 = 0;
+                                nameFree = 0;
                                 break;
                             }
                         }
 
                     }
-                    if (flag2 == 1)
+                    if (nameFree == 1)
                     {
                         if (WriteData.language == "English")
                         {
-                            string Column1_1 = "Key " + num.ToString();
-                            string Column1_2 = "12345678";
-                            string[] row = { Column1_1, Column1_2 };
+                            string keyName = "Key " + num.ToString();
+                            string keyText = "12345678";
+                            string[] row = { keyName, keyText };
                             dataGridView1.Rows.Add(row);
                             // The default key "12345678" has 8 digits, so addVoiceKeyDMR stores
                             // it.
-                            if (WriteData.system == "DMR") { addVoiceKeyDMR(rowcount, rowcount + 1, Column1_1, Column1_2); }
+                            if (WriteData.system == "DMR") { addVoiceKeyDMR(rowcount, rowcount + 1, keyName, keyText); }
                             else { }
                         }
                         else
                         {
-                            string Column1_1 = "加密 " + num.ToString();
-                            string Column1_2 = "12345678";
-                            string[] row = { Column1_1, Column1_2 };
+                            string keyName = "加密 " + num.ToString();
+                            string keyText = "12345678";
+                            string[] row = { keyName, keyText };
                             dataGridView1.Rows.Add(row);
-                            if (WriteData.system == "DMR") { addVoiceKeyDMR(rowcount, rowcount + 1, Column1_1, Column1_2); }
+                            if (WriteData.system == "DMR") { addVoiceKeyDMR(rowcount, rowcount + 1, keyName, keyText); }
                             else { }
                         }
 
@@ -281,7 +279,7 @@ namespace IntercomProgramSoft
                             dataGridView1.Rows.Add();
                         }
                         dataGridView1.Rows[i].Cells[0].Value = (Encoding.Unicode.GetString(WriteData.vockeys[i].Voicekeyname)).TrimEnd('\0');
-                        string expUm = "";
+                        string digits = "";
                         if (WriteData.voiceEncrypt == 1)
                         {
 
@@ -308,14 +306,14 @@ namespace IntercomProgramSoft
                             {
                                 if (voicekeykeyArray[j * 2] != 0x0f)
                                 {
-                                    expUm += voicekeykeyArray[j * 2].ToString();
+                                    digits += voicekeykeyArray[j * 2].ToString();
                                 }
                                 if (voicekeykeyArray[j * 2 + 1] != 0x0f)
                                 {
-                                    expUm += voicekeykeyArray[j * 2 + 1].ToString();
+                                    digits += voicekeykeyArray[j * 2 + 1].ToString();
                                 }
                             }
-                            dataGridView1.Rows[i].Cells[1].Value = expUm;
+                            dataGridView1.Rows[i].Cells[1].Value = digits;
                         }
 
                     }
@@ -355,9 +353,9 @@ namespace IntercomProgramSoft
         /// </summary>
         public void updataviewDMR()//更新信息
         {
-            uint obj_uint = 0;
+            uint obj_uint;
             int j;
-            byte[] obj_a = new byte[4];
+            byte[] obj_a;
             for (int i = 0; i < dataGridView1.RowCount; i++)/*赋值,将dataGridView数据写入结构体*/
             {
                 // Slots are renumbered 1..RowCount from the grid order, so after a removal the
@@ -562,8 +560,8 @@ namespace IntercomProgramSoft
         {
             if (WriteData.system == "DMR")
             {
-                uint obj_uint = 0;
-                byte[] obj_a = new byte[4];
+                uint obj_uint;
+                byte[] obj_a;
                 if (e.ColumnIndex == 0)
                 {
                     // This path pads the name to 16 chars, so it stores 32 bytes, unlike the 16
