@@ -640,14 +640,12 @@ namespace IntercomProgramSoft
         private void crcVerification(byte[] buffer_ex, int bufferlength, ushort moduleID, ushort items = 1)
         {
             byte[] crcbuffer = new byte[bufferlength];
-            byte[] tempCRC = new byte[4];
 
             Array.Copy(buffer_ex, crcbuffer, bufferlength);
             // Only the body is checked: the CRC starts at offset 4 and skips 8 bytes in total. For
             // example, a 64-byte buffer covers bytes 4 through 59, leaving out the 4-byte head and
             // the 4-byte tail.
             WriteData.Crc = BLCrc16CcittEncode(crcbuffer, 4, bufferlength - 8);
-            tempCRC = System.BitConverter.GetBytes(WriteData.Crc);
 
             sendReadReq(moduleID, items);
         }
@@ -660,7 +658,6 @@ namespace IntercomProgramSoft
         /// <param name="bufferlength"></param>
         private byte[] crcyanzheng_write(byte[] buffer_ex, int bufferlength)
         {
-            byte[] tempCRC = new byte[2];
             byte[] crcbuffer = new byte[bufferlength];
 
             Array.Copy(buffer_ex, crcbuffer, bufferlength);
@@ -670,9 +667,7 @@ namespace IntercomProgramSoft
 
             // The returned array has the size of WriteData.Crc's type and uses the machine's byte
             // order, which BitConverter follows.
-            tempCRC = System.BitConverter.GetBytes(WriteData.Crc);
-
-            return tempCRC;
+            return System.BitConverter.GetBytes(WriteData.Crc);
         }
 
     }
