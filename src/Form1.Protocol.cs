@@ -162,7 +162,7 @@ namespace IntercomProgramSoft
 
                 WriteData.SPPCUpDateKeyReq = StructureToByteArray(WriteData.psUpDateKey);
                 // 30-byte frame: the CRC covers bytes 4 to 25, and the last 4 bytes are the tail.
-                WriteData.psUpDateKey.msgTail.crc = (ushort)BLCrc16CcittEncode(WriteData.SPPCUpDateKeyReq, 4, 22);
+                WriteData.psUpDateKey.msgTail.crc = BLCrc16CcittEncode(WriteData.SPPCUpDateKeyReq, 4, 22);
                 WriteData.SPPCUpDateKeyReq = StructureToByteArray(WriteData.psUpDateKey);
                 serialPort1.Write(WriteData.SPPCUpDateKeyReq, 0, 30);
             }
@@ -298,9 +298,6 @@ namespace IntercomProgramSoft
         }
         private void sendSYSVERWrite()
         {
-            DateTime now = getcurrenttime();
-            int WCurrentChannelNum = getWChannelAr();
-
             int size = Marshal.SizeOf(WriteData.sysInfo);
             #region 发送写入请求命令
             // len counts everything after the first 6 bytes: 22 header + data + 4 tail - 6 = size
@@ -609,7 +606,7 @@ namespace IntercomProgramSoft
             #region 获取数据列表位置
             // Channel reads use readModel offset by 2 as the slot index. The confirmation handler
             // stores replies with an offset of 3.
-            int chanelPos = (int)(WriteData.readModel) - 2;
+            int chanelPos = (int)WriteData.readModel - 2;
             // The header fields are set by hand here, unlike the other requests, which rely on
             // values already in the struct.
             WriteData.psWTChannelReqs[chanelPos].msgHead.len = 0x592;
@@ -1016,17 +1013,6 @@ namespace IntercomProgramSoft
                 ByteArrayToStructure(buffer, ref temp, 0);
                 WriteData.psWTVockeyReq = (sPCSPWTVockeyReq)temp;
             }
-        }
-
-        private DateTime getcurrenttime()
-        {
-            return DateTime.Now;
-        }
-
-        // 需要写入的信道分组数
-        private int getWChannelAr()
-        {
-            return WriteData.sysInfo.ChannelGroupNum;
         }
         #endregion
 
