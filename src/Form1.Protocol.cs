@@ -664,10 +664,10 @@ namespace IntercomProgramSoft
         {
             int size = Marshal.SizeOf(WriteData.channel);
             // Each call writes the 16 channels of the current group, starting at ChArrarNum*16.
-            int num = WriteData.ChArrarNum*16;
+            int firstChannel = WriteData.ChArrarNum*16;
             // CHArr tells the handset which group of 16 this frame is for.
             WriteData.pcWriteReq.CHArr = (ushort)WriteData.ChArrarNum;
-            int isCccf = 1;
+            int firstRecord = 1;
             #region 发送写入请求命令
             WriteData.pcWriteReq.msgHead.len = (ushort)(size * 16 + 20);
             WriteData.pcWriteReq.msgHead.msgLen = (ushort)(size * 16 + 8);
@@ -680,18 +680,18 @@ namespace IntercomProgramSoft
 
             #region 组合数据和校验和发送
             byte[] data = null;
-            for (int i = num; i < num + 16; i++)
+            for (int i = firstChannel; i < firstChannel + 16; i++)
             {
                 data = StructureToByteArray(WriteData.channels[i]);
                 serialPort1.Write(data, 0, size); //写入数据
-                // isCccf marks the first record, so Channel_s is started fresh instead of appended
-                // to the last group.
-                if (isCccf == 0)
+                // firstRecord is 1 only for the first record, so Channel_s is started fresh instead of
+                // appended to the last group.
+                if (firstRecord == 0)
                     WriteData.Channel_s = copybyte(WriteData.Channel_s, data);
                 else
                 {
                     WriteData.Channel_s = data;
-                    isCccf = 0;
+                    firstRecord = 0;
                 }
             }
             byte[] temp = copybyte(writeCommand, WriteData.Channel_s);
