@@ -274,7 +274,7 @@ namespace IntercomProgramSoft
                                             {
                                                 // Starts the read chain with block type 1. Each
                                                 // result case below asks for the next type.
-                                                sendReadReq(1, 1);
+                                                sendReadReq(NVM.SYSINFO);
                                             }
                                             else
                                             {
@@ -412,63 +412,59 @@ namespace IntercomProgramSoft
                                             acceptSPPCSysInfoCnf(buff);
                                             WriteData.pswflag = 0;
                                             // The expected frame length is the payload struct size
-                                            // plus 26 bytes of header, fields and tail. The last
-                                            // two arguments are the next block type to request and
-                                            // its count.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.sysInfo) + 26, (ushort)0x0002, 0x0001);
+                                            // plus 26 bytes of header, fields and tail. The third
+                                            // argument is the next block type to request, and a
+                                            // fourth, when given, is its count.
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.sysInfo) + 26, NVM.SYSSET);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
                                         case 2:
                                             timer.Stop();
                                             acceptSPPCSYSSETCnf(buff);
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.sysSet) + 26, (ushort)0x0003, 0x0001);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.sysSet) + 26, NVM.BUTTON);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
                                         case 3:
                                             timer.Stop();
                                             acceptSPPCBUTTONCnf(buff);
-                                            ushort numberbutton = 30;
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.button) + 26, 4, numberbutton);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.button) + 26, NVM.VOCKEY, 30);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
                                         case 4:
                                             timer.Stop();
                                             acceptSPPCVOCKEYCnf(buff);
-                                            ushort numbervoc = 200;
                                             // The vockey block holds 30 vockey structs, so the
                                             // expected length is 30 times the struct size plus 26.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.vockey) * 30 + 26, 5, numbervoc);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.vockey) * 30 + 26, NVM.CONTACT, 200);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
                                         case 5:
                                             timer.Stop();
                                             acceptSPPCCONTACTCnf(buff);
-                                            ushort numbercon = 32;
                                             // The contact block holds 200 contact structs. The
                                             // next request is for block type 6 with count 32.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.contact) * 200 + 26, 6, numbercon);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.contact) * 200 + 26, NVM.GROUPLIST, 32);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
                                         case 6:
                                             timer.Stop();
                                             acceptSPPCGROUPCnf(buff);
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.groupList) * 32 + 26, 7, 1);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.groupList) * 32 + 26, NVM.DIGEME);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
                                         case 7:
                                             timer.Stop();
                                             acceptSPPCEMGCnf(buff);
-                                            ushort numberemg = 20;
                                             // After the emergency block, type 12 (text) is
                                             // requested before scan settings, so reading does not
                                             // follow numeric order.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.digEme) + 26, 12, numberemg);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.digEme) + 26, NVM.TEXT, 20);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
@@ -477,25 +473,23 @@ namespace IntercomProgramSoft
                                         case 12:
                                             timer.Stop();
                                             acceptTextCnf(buff);
-                                            sendReadReq(8, 1);//READ:SCANNERSET
+                                            sendReadReq(NVM.SCANSET);//READ:SCANNERSET
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
                                         case 8:
                                             timer.Stop();
                                             acceptSPPCSCANSETCnf(buff);
-                                            ushort numberr = 32;
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.scanset) + 26, 9, numberr);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.scanset) + 26, NVM.SCANLIST1_210, 32);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
                                         case 9:
                                             timer.Stop();
                                             acceptSPPCSCANLISTCnf(buff);
-                                            ushort number4 = 64;
                                             // The scan list block holds 32 structs. Zones follow
                                             // as type 0x0A with count 64.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.scanlist1_210) * 32 + 26, 0x000a, number4);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.scanlist1_210) * 32 + 26, NVM.ZONE, 64);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
@@ -504,8 +498,7 @@ namespace IntercomProgramSoft
                                             timer.Stop();
 
                                             acceptSPPCZONECnf(buff);
-                                            ushort num5 = 16;
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.zone) * 64 + 26, 0x000b, num5);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.zone) * 64 + 26, NVM.CHANNEL, 16);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
@@ -540,8 +533,7 @@ namespace IntercomProgramSoft
                                                         }
                                                     }
 
-                                                    ushort number2 = 16;
-                                                    sendReadReq(11, number2);
+                                                    sendReadReq(NVM.CHANNEL, 16);
                                                 }
                                             }
                                             break;
