@@ -406,7 +406,7 @@ namespace IntercomProgramSoft
                                     ushort readtype = (ushort)(buff[19] << 8 | buff[18]);//读的什么
                                     switch (readtype)
                                     {
-                                        case 1:
+                                        case NVM.SYSINFO:
                                             timer.Stop();
 
                                             acceptSPPCSysInfoCnf(buff);
@@ -419,21 +419,21 @@ namespace IntercomProgramSoft
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 2:
+                                        case NVM.SYSSET:
                                             timer.Stop();
                                             acceptSPPCSYSSETCnf(buff);
                                             crcVerification(buff, Marshal.SizeOf(WriteData.sysSet) + 26, NVM.BUTTON);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 3:
+                                        case NVM.BUTTON:
                                             timer.Stop();
                                             acceptSPPCBUTTONCnf(buff);
                                             crcVerification(buff, Marshal.SizeOf(WriteData.button) + 26, NVM.VOCKEY, 30);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 4:
+                                        case NVM.VOCKEY:
                                             timer.Stop();
                                             acceptSPPCVOCKEYCnf(buff);
                                             // The vockey block holds 30 vockey structs, so the
@@ -442,7 +442,7 @@ namespace IntercomProgramSoft
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 5:
+                                        case NVM.CONTACT:
                                             timer.Stop();
                                             acceptSPPCCONTACTCnf(buff);
                                             // The contact block holds 200 contact structs. The
@@ -451,14 +451,14 @@ namespace IntercomProgramSoft
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 6:
+                                        case NVM.GROUPLIST:
                                             timer.Stop();
                                             acceptSPPCGROUPCnf(buff);
                                             crcVerification(buff, Marshal.SizeOf(WriteData.groupList) * 32 + 26, NVM.DIGEME);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 7:
+                                        case NVM.DIGEME:
                                             timer.Stop();
                                             acceptSPPCEMGCnf(buff);
                                             // After the emergency block, type 12 (text) is
@@ -470,21 +470,21 @@ namespace IntercomProgramSoft
                                             break;
                                         // The text block is accepted without a CRC check, and scan
                                         // settings (type 8) are requested directly.
-                                        case 12:
+                                        case NVM.TEXT:
                                             timer.Stop();
                                             acceptTextCnf(buff);
                                             sendReadReq(NVM.SCANSET);//READ:SCANNERSET
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 8:
+                                        case NVM.SCANSET:
                                             timer.Stop();
                                             acceptSPPCSCANSETCnf(buff);
                                             crcVerification(buff, Marshal.SizeOf(WriteData.scanset) + 26, NVM.SCANLIST1_210, 32);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 9:
+                                        case NVM.SCANLIST1_210:
                                             timer.Stop();
                                             acceptSPPCSCANLISTCnf(buff);
                                             // The scan list block holds 32 structs. Zones follow
@@ -493,7 +493,7 @@ namespace IntercomProgramSoft
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 10:
+                                        case NVM.ZONE:
 
                                             timer.Stop();
 
@@ -502,7 +502,7 @@ namespace IntercomProgramSoft
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 11:
+                                        case NVM.CHANNEL:
                                             {
                                                 timer.Stop();
 
@@ -694,7 +694,7 @@ namespace IntercomProgramSoft
                                     ushort writetype = (ushort)(buff[17] << 8 | buff[16]);//读的什么
                                     switch (writetype)
                                     {
-                                        case 1:
+                                        case NVM.SYSINFO:
                                             {
                                                 timer.Stop();
                                                 // Clears the key state once the device accepts the
@@ -713,7 +713,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                             }
                                             break;
-                                        case 2:
+                                        case NVM.SYSSET:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -729,7 +729,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 3:
+                                        case NVM.BUTTON:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -745,7 +745,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 4:
+                                        case NVM.VOCKEY:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -761,7 +761,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 5:
+                                        case NVM.CONTACT:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -777,7 +777,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 6:
+                                        case NVM.GROUPLIST:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -793,7 +793,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 7:
+                                        case NVM.DIGEME:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -811,7 +811,7 @@ namespace IntercomProgramSoft
                                             }
                                         // The 0x0C acknowledgement moves on to scan settings
                                         // without a CRC check.
-                                        case 0x0c:
+                                        case NVM.TEXT:
                                             {
                                                 timer.Stop();
                                                 sendSCANSETWrite();
@@ -819,7 +819,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                             }
                                             break;
-                                        case 0x08:
+                                        case NVM.SCANSET:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -835,7 +835,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 0x09:
+                                        case NVM.SCANLIST1_210:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -851,7 +851,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 0x0a:
+                                        case NVM.ZONE:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -867,7 +867,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 0x0b:
+                                        case NVM.CHANNEL:
                                             {
                                                 timer.Stop();
                                                 // Channel writing ends once ChArrarNum reaches
