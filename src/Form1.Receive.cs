@@ -23,10 +23,9 @@ namespace IntercomProgramSoft
                 bkWorker.CancelAsync();
             }
 
-            byte[] buff = new byte[WriteData.buffer.Length];
-            // From here buff is the shared WriteData.buffer, not the array allocated above, so the
-            // read below appends to bytes kept from earlier events.
-            buff = WriteData.buffer;
+            // buff is the shared WriteData.buffer, so the read below appends to bytes kept from
+            // earlier events.
+            byte[] buff = WriteData.buffer;
             // Scratch array that receives the frame realigned to index 0, so the fixed offsets
             // used later (10, 14, 18 ...) are relative to the frame header.
             byte[] buff1 = new byte[18000];
@@ -237,7 +236,7 @@ namespace IntercomProgramSoft
                             // During the channel step (readModel 0x0B), channelModel holds the
                             // progress value directly. Otherwise progress is readModel * 84 / 12,
                             // so readModel 6 gives 42.
-                            bkWorker.ReportProgress((int)WriteData.channelModel);
+                            bkWorker.ReportProgress(WriteData.channelModel);
                         }
                         else
                         {
@@ -550,7 +549,7 @@ namespace IntercomProgramSoft
                     {
                         if (WriteData.readModel == 0x0b)
                         {
-                            bkWorkerbywrite.ReportProgress((int)WriteData.channelModel);
+                            bkWorkerbywrite.ReportProgress(WriteData.channelModel);
                         }
                         else
                         {
