@@ -31,7 +31,7 @@ namespace IntercomProgramSoft
             byte[] buff1 = new byte[18000];
             int i = 0;
             bool msgReceived = false;
-            bool panduan = false;
+            bool frameFound = false;
             // Waits so more of the reply arrives before reading, which lowers how often a frame is
             // split across events.
             Thread.Sleep(100);
@@ -87,12 +87,12 @@ namespace IntercomProgramSoft
                                     if (i - index - 6 == (ushort)(buff[index + 3] << 8 | buff[index + 2])) //判断长度
                                     {
                                         // A frame is complete. The offset is reset so the next
-                                        // reply fills from the start, and serialFlag and panduan
+                                        // reply fills from the start, and serialFlag and frameReceived
                                         // record that a frame arrived.
                                         WriteData.bufferOffset = 0;
                                         WriteData.serialFlag = 1;
-                                        WriteData.panduan = 1;
-                                        panduan = true;
+                                        WriteData.frameReceived = 1;
+                                        frameFound = true;
                                         i -= index;
                                         // Moves the frame to the start of buff1, dropping any
                                         // leading bytes before the header.
@@ -109,8 +109,8 @@ namespace IntercomProgramSoft
                                     {
                                         WriteData.bufferOffset = 0;
                                         WriteData.serialFlag = 1;
-                                        WriteData.panduan = 1;
-                                        panduan = true;
+                                        WriteData.frameReceived = 1;
+                                        frameFound = true;
                                         i -= index;
                                         Array.Copy(buff, index, buff1, 0, i);
                                         // Shifts the frame right by one byte to make room for the
@@ -137,8 +137,8 @@ namespace IntercomProgramSoft
                                 {
                                     WriteData.bufferOffset = 0;
                                     WriteData.serialFlag = 1;
-                                    WriteData.panduan = 1;
-                                    panduan = true;
+                                    WriteData.frameReceived = 1;
+                                    frameFound = true;
                                     i -= index;
                                     Array.Copy(buff, index, buff1, 0, i);
                                     // Appends the missing tail byte, so i becomes the full frame
@@ -154,8 +154,8 @@ namespace IntercomProgramSoft
                                 {
                                     WriteData.bufferOffset = 0;
                                     WriteData.serialFlag = 1;
-                                    WriteData.panduan = 1;
-                                    panduan = true;
+                                    WriteData.frameReceived = 1;
+                                    frameFound = true;
                                     i -= index;
                                     Array.Copy(buff, index, buff1, 0, i);
                                     for (int k = i; k > 0; k--)
@@ -185,10 +185,10 @@ namespace IntercomProgramSoft
                             exitRW();
                             return;
                         }
-                        // If no frame has been completed since panduan was last cleared, an
+                        // If no frame has been completed since frameReceived was last cleared, an
                         // unterminated buffer counts as a failed connection. Once a frame has
                         // arrived, partial data is left to accumulate until the next event.
-                        if (WriteData.panduan == 0)
+                        if (WriteData.frameReceived == 0)
                         {
                             try
                             {
@@ -207,7 +207,7 @@ namespace IntercomProgramSoft
                 }
             }
             // Parsing runs only when a complete frame was realigned into buff during this event.
-            if (panduan)
+            if (frameFound)
             {
                 if (WriteData.system == "DMR")
                 {
@@ -323,7 +323,7 @@ namespace IntercomProgramSoft
                                                 {
                                                     cleanSerialportData();
                                                     serialPort1.Write(WriteData.PCCPConnectReq, 0, WriteData.PCCPConnectReq.Length);
-                                                    WriteData.panduan = 0;
+                                                    WriteData.frameReceived = 0;
                                                     if (i == 30)
                                                     {
                                                         break;
@@ -611,7 +611,7 @@ namespace IntercomProgramSoft
                                                 {
                                                     cleanSerialportData();
                                                     serialPort1.Write(WriteData.PCCPConnectReq, 0, WriteData.PCCPConnectReq.Length);
-                                                    WriteData.panduan = 0;
+                                                    WriteData.frameReceived = 0;
                                                     if (i == 30)
                                                     {
                                                         break;

@@ -55,7 +55,7 @@ namespace IntercomProgramSoft
         public static byte[] buffer = new byte[18000];
         public static int bufferOffset;
         public static int serialFlag;
-        public static int panduan;
+        public static int frameReceived;
         public static int pswflag;
         public static int kkflag;
         public static int bbflag;
