@@ -284,22 +284,22 @@ namespace IntercomProgramSoft
                                         else if (buff[14] == 0xff && buff[15] == 0x00)
                                         {
                                             //版本不一致
-                                            byte ver = buff[24];
+                                            byte minorPatchByte = buff[24];
                                             // The required version is built from two bytes. Byte
                                             // 25 is printed in decimal and byte 24 as two hex
                                             // digits. For example, byte 25 = 2 and byte 24 = 0x13
                                             // give "V2.1.3".
-                                            byte subver = buff[25];
-                                            string over = subver.ToString();
+                                            byte majorByte = buff[25];
+                                            string major = majorByte.ToString();
                                             // Padded to two hex digits, so 0x05 gives "05".
-                                            String strhex = Convert.ToString(ver, 16).PadLeft(2, '0');
-                                            string hexme = strhex.Substring(0, 1);
-                                            string hexyou = strhex.Substring(1, 1);
+                                            String minorPatchHex = Convert.ToString(minorPatchByte, 16).PadLeft(2, '0');
+                                            string minor = minorPatchHex.Substring(0, 1);
+                                            string patch = minorPatchHex.Substring(1, 1);
 
                                             if (WriteData.language == "English")
-                                                MessageBox_show("Software version does not match，Please use V" + over + "." + hexme + "." + hexyou + " Cpsc.exe", "Error");
+                                                MessageBox_show("Software version does not match，Please use V" + major + "." + minor + "." + patch + " Cpsc.exe", "Error");
                                             else
-                                                MessageBox_show("版本不匹配，请使用 V" + over + "." + hexme + "." + hexyou + " 写频软件", "错误");
+                                                MessageBox_show("版本不匹配，请使用 V" + major + "." + minor + "." + patch + " 写频软件", "错误");
                                             exitRW();
                                         }
                                         else if (buff[14] == 0xff && buff[15] == 0x01)
@@ -351,11 +351,11 @@ namespace IntercomProgramSoft
                                         else if (buff[14] == 0xff && buff[15] == 0x02)
                                         {
                                             //型号不一致
-                                            byte[] cc = new byte[8];
+                                            byte[] modelBytes = new byte[8];
                                             for (int k = 0; k < 8; k++)
-                                                cc[k] = buff[16 + k];
-                                            string cc1 = System.Text.Encoding.ASCII.GetString(cc);
-                                            string cstr = cc1.TrimEnd(new char[] { '\0' });
+                                                modelBytes[k] = buff[16 + k];
+                                            string modelText = System.Text.Encoding.ASCII.GetString(modelBytes);
+                                            string cstr = modelText.TrimEnd('\0');
                                             if (cstr == "D750")
                                             {
                                                 cstr = "DM900";
@@ -586,17 +586,17 @@ namespace IntercomProgramSoft
                                         }
                                         else if (buff[14] == 0xff && buff[15] == 0x00)
                                         {
-                                            byte ver = buff[24];
-                                            byte subver = buff[25];
-                                            string over = subver.ToString();
-                                            String strhex = Convert.ToString(ver, 16).PadLeft(2, '0');
-                                            string hexme = strhex.Substring(0, 1);
-                                            string hexyou = strhex.Substring(1, 1);
+                                            byte minorPatchByte = buff[24];
+                                            byte majorByte = buff[25];
+                                            string major = majorByte.ToString();
+                                            String minorPatchHex = Convert.ToString(minorPatchByte, 16).PadLeft(2, '0');
+                                            string minor = minorPatchHex.Substring(0, 1);
+                                            string patch = minorPatchHex.Substring(1, 1);
 
                                             if (WriteData.language == "English")
-                                                MessageBox_show("Software version does not match，Please use V" + over + "." + hexme + "." + hexyou + " Cpsc.exe", "Error");
+                                                MessageBox_show("Software version does not match，Please use V" + major + "." + minor + "." + patch + " Cpsc.exe", "Error");
                                             else
-                                                System.Windows.Forms.MessageBox.Show("版本不匹配，请使用 V" + over + "." + hexme + "." + hexyou + " 写频软件", "错误");
+                                                System.Windows.Forms.MessageBox.Show("版本不匹配，请使用 V" + major + "." + minor + "." + patch + " 写频软件", "错误");
                                             exitRW();
                                         }
                                         else if (buff[14] == 0xff && buff[15] == 0x01)
@@ -634,11 +634,11 @@ namespace IntercomProgramSoft
                                         }
                                         else if (buff[14] == 0xff && buff[15] == 0x02)
                                         {
-                                            byte[] cc = new byte[8];
+                                            byte[] modelBytes = new byte[8];
                                             for (int k = 0; k < 8; k++)
-                                                cc[k] = buff[16 + k];
-                                            string cc1 = System.Text.Encoding.ASCII.GetString(cc);
-                                            string cstr = cc1.TrimEnd(new char[] { '\0' });
+                                                modelBytes[k] = buff[16 + k];
+                                            string modelText = System.Text.Encoding.ASCII.GetString(modelBytes);
+                                            string cstr = modelText.TrimEnd('\0');
                                             if (cstr == "D750")
                                             {
                                                 cstr = "DM900";
