@@ -162,7 +162,7 @@ namespace IntercomProgramSoft
 
                 WriteData.SPPCUpDateKeyReq = StructureToByteArray(WriteData.psUpDateKey);
                 // 30-byte frame: the CRC covers bytes 4 to 25, and the last 4 bytes are the tail.
-                WriteData.psUpDateKey.msgTail.crc = (ushort)BLCrc16CcittEncode(WriteData.SPPCUpDateKeyReq, 4, 22);
+                WriteData.psUpDateKey.msgTail.crc = BLCrc16CcittEncode(WriteData.SPPCUpDateKeyReq, 4, 22);
                 WriteData.SPPCUpDateKeyReq = StructureToByteArray(WriteData.psUpDateKey);
                 serialPort1.Write(WriteData.SPPCUpDateKeyReq, 0, 30);
             }
@@ -298,9 +298,6 @@ namespace IntercomProgramSoft
         }
         private void sendSYSVERWrite()
         {
-            DateTime now = getcurrenttime();
-            int WCurrentChannelNum = getWChannelAr();
-
             int size = Marshal.SizeOf(WriteData.sysInfo);
             #region 发送写入请求命令
             // len counts everything after the first 6 bytes: 22 header + data + 4 tail - 6 = size
@@ -609,7 +606,7 @@ namespace IntercomProgramSoft
             #region 获取数据列表位置
             // Channel reads use readModel offset by 2 as the slot index. The confirmation handler
             // stores replies with an offset of 3.
-            int chanelPos = (int)(WriteData.readModel) - 2;
+            int chanelPos = (int)WriteData.readModel - 2;
             // The header fields are set by hand here, unlike the other requests, which rely on
             // values already in the struct.
             WriteData.psWTChannelReqs[chanelPos].msgHead.len = 0x592;
@@ -667,10 +664,10 @@ namespace IntercomProgramSoft
         {
             int size = Marshal.SizeOf(WriteData.channel);
             // Each call writes the 16 channels of the current group, starting at ChArrarNum*16.
-            int num = WriteData.ChArrarNum*16;
+            int firstChannel = WriteData.ChArrarNum*16;
             // CHArr tells the handset which group of 16 this frame is for.
             WriteData.pcWriteReq.CHArr = (ushort)WriteData.ChArrarNum;
-            int isCccf = 1;
+            int firstRecord = 1;
             #region 发送写入请求命令
             WriteData.pcWriteReq.msgHead.len = (ushort)(size * 16 + 20);
             WriteData.pcWriteReq.msgHead.msgLen = (ushort)(size * 16 + 8);
@@ -683,18 +680,18 @@ namespace IntercomProgramSoft
 
             #region 组合数据和校验和发送
             byte[] data = null;
-            for (int i = num; i < num + 16; i++)
+            for (int i = firstChannel; i < firstChannel + 16; i++)
             {
                 data = StructureToByteArray(WriteData.channels[i]);
                 serialPort1.Write(data, 0, size); //写入数据
-                // isCccf marks the first record, so Channel_s is started fresh instead of appended
-                // to the last group.
-                if (isCccf == 0)
+                // firstRecord is 1 only for the first record, so Channel_s is started fresh instead of
+                // appended to the last group.
+                if (firstRecord == 0)
                     WriteData.Channel_s = copybyte(WriteData.Channel_s, data);
                 else
                 {
                     WriteData.Channel_s = data;
-                    isCccf = 0;
+                    firstRecord = 0;
                 }
             }
             byte[] temp = copybyte(writeCommand, WriteData.Channel_s);
@@ -1016,17 +1013,6 @@ namespace IntercomProgramSoft
                 ByteArrayToStructure(buffer, ref temp, 0);
                 WriteData.psWTVockeyReq = (sPCSPWTVockeyReq)temp;
             }
-        }
-
-        private DateTime getcurrenttime()
-        {
-            return DateTime.Now;
-        }
-
-        // 需要写入的信道分组数
-        private int getWChannelAr()
-        {
-            return WriteData.sysInfo.ChannelGroupNum;
         }
         #endregion
 

@@ -23,16 +23,15 @@ namespace IntercomProgramSoft
                 bkWorker.CancelAsync();
             }
 
-            byte[] buff = new byte[WriteData.buffer.Length];
-            // From here buff is the shared WriteData.buffer, not the array allocated above, so the
-            // read below appends to bytes kept from earlier events.
-            buff = WriteData.buffer;
+            // buff is the shared WriteData.buffer, so the read below appends to bytes kept from
+            // earlier events.
+            byte[] buff = WriteData.buffer;
             // Scratch array that receives the frame realigned to index 0, so the fixed offsets
             // used later (10, 14, 18 ...) are relative to the frame header.
             byte[] buff1 = new byte[18000];
             int i = 0;
             bool msgReceived = false;
-            bool panduan = false;
+            bool frameFound = false;
             // Waits so more of the reply arrives before reading, which lowers how often a frame is
             // split across events.
             Thread.Sleep(100);
@@ -88,12 +87,12 @@ namespace IntercomProgramSoft
                                     if (i - index - 6 == (ushort)(buff[index + 3] << 8 | buff[index + 2])) //判断长度
                                     {
                                         // A frame is complete. The offset is reset so the next
-                                        // reply fills from the start, and serialFlag and panduan
+                                        // reply fills from the start, and serialFlag and frameReceived
                                         // record that a frame arrived.
                                         WriteData.bufferOffset = 0;
                                         WriteData.serialFlag = 1;
-                                        WriteData.panduan = 1;
-                                        panduan = true;
+                                        WriteData.frameReceived = 1;
+                                        frameFound = true;
                                         i -= index;
                                         // Moves the frame to the start of buff1, dropping any
                                         // leading bytes before the header.
@@ -110,8 +109,8 @@ namespace IntercomProgramSoft
                                     {
                                         WriteData.bufferOffset = 0;
                                         WriteData.serialFlag = 1;
-                                        WriteData.panduan = 1;
-                                        panduan = true;
+                                        WriteData.frameReceived = 1;
+                                        frameFound = true;
                                         i -= index;
                                         Array.Copy(buff, index, buff1, 0, i);
                                         // Shifts the frame right by one byte to make room for the
@@ -138,8 +137,8 @@ namespace IntercomProgramSoft
                                 {
                                     WriteData.bufferOffset = 0;
                                     WriteData.serialFlag = 1;
-                                    WriteData.panduan = 1;
-                                    panduan = true;
+                                    WriteData.frameReceived = 1;
+                                    frameFound = true;
                                     i -= index;
                                     Array.Copy(buff, index, buff1, 0, i);
                                     // Appends the missing tail byte, so i becomes the full frame
@@ -155,8 +154,8 @@ namespace IntercomProgramSoft
                                 {
                                     WriteData.bufferOffset = 0;
                                     WriteData.serialFlag = 1;
-                                    WriteData.panduan = 1;
-                                    panduan = true;
+                                    WriteData.frameReceived = 1;
+                                    frameFound = true;
                                     i -= index;
                                     Array.Copy(buff, index, buff1, 0, i);
                                     for (int k = i; k > 0; k--)
@@ -186,10 +185,10 @@ namespace IntercomProgramSoft
                             exitRW();
                             return;
                         }
-                        // If no frame has been completed since panduan was last cleared, an
+                        // If no frame has been completed since frameReceived was last cleared, an
                         // unterminated buffer counts as a failed connection. Once a frame has
                         // arrived, partial data is left to accumulate until the next event.
-                        if (WriteData.panduan == 0)
+                        if (WriteData.frameReceived == 0)
                         {
                             try
                             {
@@ -208,7 +207,7 @@ namespace IntercomProgramSoft
                 }
             }
             // Parsing runs only when a complete frame was realigned into buff during this event.
-            if (panduan)
+            if (frameFound)
             {
                 if (WriteData.system == "DMR")
                 {
@@ -237,7 +236,7 @@ namespace IntercomProgramSoft
                             // During the channel step (readModel 0x0B), channelModel holds the
                             // progress value directly. Otherwise progress is readModel * 84 / 12,
                             // so readModel 6 gives 42.
-                            bkWorker.ReportProgress((int)WriteData.channelModel);
+                            bkWorker.ReportProgress(WriteData.channelModel);
                         }
                         else
                         {
@@ -274,7 +273,7 @@ namespace IntercomProgramSoft
                                             {
                                                 // Starts the read chain with block type 1. Each
                                                 // result case below asks for the next type.
-                                                sendReadReq(1, 1);
+                                                sendReadReq(NVM.SYSINFO);
                                             }
                                             else
                                             {
@@ -285,22 +284,22 @@ namespace IntercomProgramSoft
                                         else if (buff[14] == 0xff && buff[15] == 0x00)
                                         {
                                             //版本不一致
-                                            byte ver = buff[24];
+                                            byte minorPatchByte = buff[24];
                                             // The required version is built from two bytes. Byte
                                             // 25 is printed in decimal and byte 24 as two hex
                                             // digits. For example, byte 25 = 2 and byte 24 = 0x13
                                             // give "V2.1.3".
-                                            byte subver = buff[25];
-                                            string over = subver.ToString();
+                                            byte majorByte = buff[25];
+                                            string major = majorByte.ToString();
                                             // Padded to two hex digits, so 0x05 gives "05".
-                                            String strhex = Convert.ToString(ver, 16).PadLeft(2, '0');
-                                            string hexme = strhex.Substring(0, 1);
-                                            string hexyou = strhex.Substring(1, 1);
+                                            String minorPatchHex = Convert.ToString(minorPatchByte, 16).PadLeft(2, '0');
+                                            string minor = minorPatchHex.Substring(0, 1);
+                                            string patch = minorPatchHex.Substring(1, 1);
 
                                             if (WriteData.language == "English")
-                                                MessageBox_show("Software version does not match，Please use V" + over + "." + hexme + "." + hexyou + " Cpsc.exe", "Error");
+                                                MessageBox_show("Software version does not match，Please use V" + major + "." + minor + "." + patch + " Cpsc.exe", "Error");
                                             else
-                                                MessageBox_show("版本不匹配，请使用 V" + over + "." + hexme + "." + hexyou + " 写频软件", "错误");
+                                                MessageBox_show("版本不匹配，请使用 V" + major + "." + minor + "." + patch + " 写频软件", "错误");
                                             exitRW();
                                         }
                                         else if (buff[14] == 0xff && buff[15] == 0x01)
@@ -324,7 +323,7 @@ namespace IntercomProgramSoft
                                                 {
                                                     cleanSerialportData();
                                                     serialPort1.Write(WriteData.PCCPConnectReq, 0, WriteData.PCCPConnectReq.Length);
-                                                    WriteData.panduan = 0;
+                                                    WriteData.frameReceived = 0;
                                                     if (i == 30)
                                                     {
                                                         break;
@@ -352,11 +351,11 @@ namespace IntercomProgramSoft
                                         else if (buff[14] == 0xff && buff[15] == 0x02)
                                         {
                                             //型号不一致
-                                            byte[] cc = new byte[8];
+                                            byte[] modelBytes = new byte[8];
                                             for (int k = 0; k < 8; k++)
-                                                cc[k] = buff[16 + k];
-                                            string cc1 = System.Text.Encoding.ASCII.GetString(cc);
-                                            string cstr = cc1.TrimEnd(new char[] { '\0' });
+                                                modelBytes[k] = buff[16 + k];
+                                            string modelText = System.Text.Encoding.ASCII.GetString(modelBytes);
+                                            string cstr = modelText.TrimEnd('\0');
                                             if (cstr == "D750")
                                             {
                                                 cstr = "DM900";
@@ -406,110 +405,103 @@ namespace IntercomProgramSoft
                                     ushort readtype = (ushort)(buff[19] << 8 | buff[18]);//读的什么
                                     switch (readtype)
                                     {
-                                        case 1:
+                                        case NVM.SYSINFO:
                                             timer.Stop();
 
                                             acceptSPPCSysInfoCnf(buff);
                                             WriteData.pswflag = 0;
                                             // The expected frame length is the payload struct size
-                                            // plus 26 bytes of header, fields and tail. The last
-                                            // two arguments are the next block type to request and
-                                            // its count.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.sysInfo) + 26, (ushort)0x0002, 0x0001);
+                                            // plus 26 bytes of header, fields and tail. The third
+                                            // argument is the next block type to request, and a
+                                            // fourth, when given, is its count.
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.sysInfo) + 26, NVM.SYSSET);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 2:
+                                        case NVM.SYSSET:
                                             timer.Stop();
                                             acceptSPPCSYSSETCnf(buff);
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.sysSet) + 26, (ushort)0x0003, 0x0001);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.sysSet) + 26, NVM.BUTTON);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 3:
+                                        case NVM.BUTTON:
                                             timer.Stop();
                                             acceptSPPCBUTTONCnf(buff);
-                                            ushort numberbutton = 30;
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.button) + 26, 4, numberbutton);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.button) + 26, NVM.VOCKEY, 30);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 4:
+                                        case NVM.VOCKEY:
                                             timer.Stop();
                                             acceptSPPCVOCKEYCnf(buff);
-                                            ushort numbervoc = 200;
                                             // The vockey block holds 30 vockey structs, so the
                                             // expected length is 30 times the struct size plus 26.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.vockey) * 30 + 26, 5, numbervoc);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.vockey) * 30 + 26, NVM.CONTACT, 200);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 5:
+                                        case NVM.CONTACT:
                                             timer.Stop();
                                             acceptSPPCCONTACTCnf(buff);
-                                            ushort numbercon = 32;
                                             // The contact block holds 200 contact structs. The
                                             // next request is for block type 6 with count 32.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.contact) * 200 + 26, 6, numbercon);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.contact) * 200 + 26, NVM.GROUPLIST, 32);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 6:
+                                        case NVM.GROUPLIST:
                                             timer.Stop();
                                             acceptSPPCGROUPCnf(buff);
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.groupList) * 32 + 26, 7, 1);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.groupList) * 32 + 26, NVM.DIGEME);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 7:
+                                        case NVM.DIGEME:
                                             timer.Stop();
                                             acceptSPPCEMGCnf(buff);
-                                            ushort numberemg = 20;
                                             // After the emergency block, type 12 (text) is
                                             // requested before scan settings, so reading does not
                                             // follow numeric order.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.digEme) + 26, 12, numberemg);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.digEme) + 26, NVM.TEXT, 20);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
                                         // The text block is accepted without a CRC check, and scan
                                         // settings (type 8) are requested directly.
-                                        case 12:
+                                        case NVM.TEXT:
                                             timer.Stop();
                                             acceptTextCnf(buff);
-                                            sendReadReq(8, 1);//READ:SCANNERSET
+                                            sendReadReq(NVM.SCANSET);//READ:SCANNERSET
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 8:
+                                        case NVM.SCANSET:
                                             timer.Stop();
                                             acceptSPPCSCANSETCnf(buff);
-                                            ushort numberr = 32;
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.scanset) + 26, 9, numberr);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.scanset) + 26, NVM.SCANLIST1_210, 32);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 9:
+                                        case NVM.SCANLIST1_210:
                                             timer.Stop();
                                             acceptSPPCSCANLISTCnf(buff);
-                                            ushort number4 = 64;
                                             // The scan list block holds 32 structs. Zones follow
                                             // as type 0x0A with count 64.
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.scanlist1_210) * 32 + 26, 0x000a, number4);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.scanlist1_210) * 32 + 26, NVM.ZONE, 64);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 10:
+                                        case NVM.ZONE:
 
                                             timer.Stop();
 
                                             acceptSPPCZONECnf(buff);
-                                            ushort num5 = 16;
-                                            crcVerification(buff, Marshal.SizeOf(WriteData.zone) * 64 + 26, 0x000b, num5);
+                                            crcVerification(buff, Marshal.SizeOf(WriteData.zone) * 64 + 26, NVM.CHANNEL, 16);
                                             WriteData.readModel++;
                                             timer.Start();
                                             break;
-                                        case 11:
+                                        case NVM.CHANNEL:
                                             {
                                                 timer.Stop();
 
@@ -540,8 +532,7 @@ namespace IntercomProgramSoft
                                                         }
                                                     }
 
-                                                    ushort number2 = 16;
-                                                    sendReadReq(11, number2);
+                                                    sendReadReq(NVM.CHANNEL, 16);
                                                 }
                                             }
                                             break;
@@ -558,7 +549,7 @@ namespace IntercomProgramSoft
                     {
                         if (WriteData.readModel == 0x0b)
                         {
-                            bkWorkerbywrite.ReportProgress((int)WriteData.channelModel);
+                            bkWorkerbywrite.ReportProgress(WriteData.channelModel);
                         }
                         else
                         {
@@ -595,17 +586,17 @@ namespace IntercomProgramSoft
                                         }
                                         else if (buff[14] == 0xff && buff[15] == 0x00)
                                         {
-                                            byte ver = buff[24];
-                                            byte subver = buff[25];
-                                            string over = subver.ToString();
-                                            String strhex = Convert.ToString(ver, 16).PadLeft(2, '0');
-                                            string hexme = strhex.Substring(0, 1);
-                                            string hexyou = strhex.Substring(1, 1);
+                                            byte minorPatchByte = buff[24];
+                                            byte majorByte = buff[25];
+                                            string major = majorByte.ToString();
+                                            String minorPatchHex = Convert.ToString(minorPatchByte, 16).PadLeft(2, '0');
+                                            string minor = minorPatchHex.Substring(0, 1);
+                                            string patch = minorPatchHex.Substring(1, 1);
 
                                             if (WriteData.language == "English")
-                                                MessageBox_show("Software version does not match，Please use V" + over + "." + hexme + "." + hexyou + " Cpsc.exe", "Error");
+                                                MessageBox_show("Software version does not match，Please use V" + major + "." + minor + "." + patch + " Cpsc.exe", "Error");
                                             else
-                                                System.Windows.Forms.MessageBox.Show("版本不匹配，请使用 V" + over + "." + hexme + "." + hexyou + " 写频软件", "错误");
+                                                System.Windows.Forms.MessageBox.Show("版本不匹配，请使用 V" + major + "." + minor + "." + patch + " 写频软件", "错误");
                                             exitRW();
                                         }
                                         else if (buff[14] == 0xff && buff[15] == 0x01)
@@ -620,7 +611,7 @@ namespace IntercomProgramSoft
                                                 {
                                                     cleanSerialportData();
                                                     serialPort1.Write(WriteData.PCCPConnectReq, 0, WriteData.PCCPConnectReq.Length);
-                                                    WriteData.panduan = 0;
+                                                    WriteData.frameReceived = 0;
                                                     if (i == 30)
                                                     {
                                                         break;
@@ -643,11 +634,11 @@ namespace IntercomProgramSoft
                                         }
                                         else if (buff[14] == 0xff && buff[15] == 0x02)
                                         {
-                                            byte[] cc = new byte[8];
+                                            byte[] modelBytes = new byte[8];
                                             for (int k = 0; k < 8; k++)
-                                                cc[k] = buff[16 + k];
-                                            string cc1 = System.Text.Encoding.ASCII.GetString(cc);
-                                            string cstr = cc1.TrimEnd(new char[] { '\0' });
+                                                modelBytes[k] = buff[16 + k];
+                                            string modelText = System.Text.Encoding.ASCII.GetString(modelBytes);
+                                            string cstr = modelText.TrimEnd('\0');
                                             if (cstr == "D750")
                                             {
                                                 cstr = "DM900";
@@ -702,7 +693,7 @@ namespace IntercomProgramSoft
                                     ushort writetype = (ushort)(buff[17] << 8 | buff[16]);//读的什么
                                     switch (writetype)
                                     {
-                                        case 1:
+                                        case NVM.SYSINFO:
                                             {
                                                 timer.Stop();
                                                 // Clears the key state once the device accepts the
@@ -721,7 +712,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                             }
                                             break;
-                                        case 2:
+                                        case NVM.SYSSET:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -737,7 +728,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 3:
+                                        case NVM.BUTTON:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -753,7 +744,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 4:
+                                        case NVM.VOCKEY:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -769,7 +760,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 5:
+                                        case NVM.CONTACT:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -785,7 +776,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 6:
+                                        case NVM.GROUPLIST:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -801,7 +792,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 7:
+                                        case NVM.DIGEME:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -819,7 +810,7 @@ namespace IntercomProgramSoft
                                             }
                                         // The 0x0C acknowledgement moves on to scan settings
                                         // without a CRC check.
-                                        case 0x0c:
+                                        case NVM.TEXT:
                                             {
                                                 timer.Stop();
                                                 sendSCANSETWrite();
@@ -827,7 +818,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                             }
                                             break;
-                                        case 0x08:
+                                        case NVM.SCANSET:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -843,7 +834,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 0x09:
+                                        case NVM.SCANLIST1_210:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -859,7 +850,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 0x0a:
+                                        case NVM.ZONE:
                                             {
                                                 timer.Stop();
                                                 byte[] crcbf = crcyanzheng_write(buff, 24);
@@ -875,7 +866,7 @@ namespace IntercomProgramSoft
                                                 timer.Start();
                                                 break;
                                             }
-                                        case 0x0b:
+                                        case NVM.CHANNEL:
                                             {
                                                 timer.Stop();
                                                 // Channel writing ends once ChArrarNum reaches
