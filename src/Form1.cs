@@ -96,29 +96,24 @@ namespace IntercomProgramSoft
 
             // These marketed names map to four-character protocol codes. Any other model string is
             // sent as its own ASCII bytes, so the ini value doubles as the protocol code.
-            byte[] protype = new byte[8];
+            byte[] protype;
             WriteData.sysInfo.Protype = new byte[8];
-            string sss;
             if (WriteData.IntercomModel == "DM900" || WriteData.IntercomModel == "DM668D")
             {
-                sss = "D750";
-                protype = Encoding.ASCII.GetBytes(sss);
+                protype = Encoding.ASCII.GetBytes("D750");
             }
             else if (WriteData.IntercomModel == "APD Series")
             {
-                sss = "D644";//根据一期工程协议文档说明设定
-                protype = Encoding.ASCII.GetBytes(sss);
+                protype = Encoding.ASCII.GetBytes("D644");//根据一期工程协议文档说明设定
                 中文ToolStripMenuItem.Visible = false;
             }
             else if (WriteData.IntercomModel == "PD628S")
             {
-                sss = "D702";//根据一期工程协议文档说明设定
-                protype = Encoding.ASCII.GetBytes(sss);
+                protype = Encoding.ASCII.GetBytes("D702");//根据一期工程协议文档说明设定
             }
             else if (WriteData.IntercomModel == "500DMR")
             {
-                sss = "D320";//根据一期工程协议文档说明设定
-                protype = Encoding.ASCII.GetBytes(sss);
+                protype = Encoding.ASCII.GetBytes("D320");//根据一期工程协议文档说明设定
             }
             else { protype = Encoding.ASCII.GetBytes(WriteData.IntercomModel); }
 
