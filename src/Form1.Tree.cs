@@ -9,10 +9,6 @@ namespace IntercomProgramSoft
     {
         private void Form1_Activated(object sender, EventArgs e)
         {
-            int num1;
-            string str1;
-            int num2;
-            string str2;
             if (WriteData.system == "DMR")
             {
                 // The current SingleCall value is passed as the default, so a missing INI key
@@ -23,17 +19,17 @@ namespace IntercomProgramSoft
                 // Channel capacity per model: 256 for the D210/D781/D763/D710/D642 family, 32 for
                 // the D644/D643/D632/D641 family, and 16 for every other model. The same table
                 // appears in the add handler, and the two must stay in step.
-                num1 = 16;
-                if (WriteData.IntercomModel == "D210" || WriteData.IntercomModel == "D781" || (WriteData.IntercomModel == "D763" || WriteData.IntercomModel == "D710") || WriteData.IntercomModel == "D642")
-                    num1 = 256;
-                else if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || (WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641"))
-                    num1 = 32;
+                int channelCount = 16;
+                if (WriteData.IntercomModel == "D210" || WriteData.IntercomModel == "D781" || WriteData.IntercomModel == "D763" || WriteData.IntercomModel == "D710" || WriteData.IntercomModel == "D642")
+                    channelCount = 256;
+                else if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641")
+                    channelCount = 32;
                 // Any value other than "Open" clears the point-to-point call confirm flag on every
                 // channel slot up to the model's capacity, including empty slots.
                 if (WriteData.SingleCall != "Open")
                 {
-                    for (int index = 0; index < num1; ++index)
-                        WriteData.channels[index].ChP2PCallConfirm = (byte)0;
+                    for (int index = 0; index < channelCount; ++index)
+                        WriteData.channels[index].ChP2PCallConfirm = 0;
                 }
                 if (WriteData.language == "English")
                     this.treeView1.Nodes[0].Text = WriteData.choosemodel;
@@ -61,18 +57,17 @@ namespace IntercomProgramSoft
                 // Channel nodes are rebuilt from scratch before the other sections, which only add
                 // or rename nodes.
                 this.Channel_flush();
-                int num5 = AnachannelC();
                 // Group lists are stored contiguously. The first entry with GroupListNum 0 ends
                 // the list, so at most 32 are shown.
                 for (int index = 0; index < 32; ++index)
                 {
-                    if ((int)WriteData.groupLists[index].GroupListNum == 0)
+                    if (WriteData.groupLists[index].GroupListNum == 0)
                         break;
                     // The name is cut at its trailing NULs and padded back to 8 UTF-16 chars (16
                     // bytes). For example, "G1" is stored as "G1" plus six NULs. The tree text
                     // therefore keeps the NUL padding.
-                    str1 = Encoding.Unicode.GetString(WriteData.groupLists[index].GroupListName).TrimEnd(new char[1]);
-                    WriteData.groupLists[index].GroupListName = Encoding.Unicode.GetBytes(str1.PadRight(8, '\0'));
+                    string groupName = Encoding.Unicode.GetString(WriteData.groupLists[index].GroupListName).TrimEnd('\0');
+                    WriteData.groupLists[index].GroupListName = Encoding.Unicode.GetBytes(groupName.PadRight(8, '\0'));
                     // An existing node is reused and only renamed. A node is appended only when
                     // the tree has fewer nodes than entries. Extra nodes left from a longer
                     // earlier list are not removed here.
@@ -80,29 +75,28 @@ namespace IntercomProgramSoft
                         this.treeView1.Nodes[0].Nodes[3].Nodes[2].Nodes.Add(Encoding.Unicode.GetString(WriteData.groupLists[index].GroupListName));
                     this.treeView1.Nodes[0].Nodes[3].Nodes[2].Nodes[index].Text = Encoding.Unicode.GetString(WriteData.groupLists[index].GroupListName);
                 }
-                int num6 = this.GrouplistsC();
                 for (int index = 0; index < 32; ++index)
                 {
-                    if ((int)WriteData.scanlist2_210[index].ScanListNum == 0)
+                    if (WriteData.scanlist2_210[index].ScanListNum == 0)
                         break;
-                    str1 = Encoding.Unicode.GetString(WriteData.scanlist2_210[index].ScanListName).TrimEnd(new char[1]);
+                    string scanName = Encoding.Unicode.GetString(WriteData.scanlist2_210[index].ScanListName).TrimEnd('\0');
                     // The first three chars identify a default name. "扫描 " is two characters plus
                     // a space, so it compares equal to a 3-char prefix. Names shorter than 3 chars
                     // are compared whole.
-                    str2 = str1.Length >= 3 ? str1.Substring(0, 3) : str1;
+                    string prefix = scanName.Length >= 3 ? scanName.Substring(0, 3) : scanName;
                     // Default scan names are switched to the current UI language and keep their
                     // number. For example, "Scan 3" becomes "扫描 3" in Chinese mode. User-chosen
                     // names are left as they are.
                     if (WriteData.language == "English")
                     {
-                        if (str2 == "扫描 ")
-                            str1 = "Scan " + WriteData.scanlist2_210[index].ScanListNum.ToString();
+                        if (prefix == "扫描 ")
+                            scanName = "Scan " + WriteData.scanlist2_210[index].ScanListNum.ToString();
                     }
-                    else if (str2 == "Sca")
-                        str1 = "扫描 " + WriteData.scanlist2_210[index].ScanListNum.ToString();
+                    else if (prefix == "Sca")
+                        scanName = "扫描 " + WriteData.scanlist2_210[index].ScanListNum.ToString();
                     // Scan list names are padded to 16 UTF-16 chars (32 bytes), twice the group
                     // list name length.
-                    WriteData.scanlist2_210[index].ScanListName = Encoding.Unicode.GetBytes(str1.PadRight(16, '\0'));
+                    WriteData.scanlist2_210[index].ScanListName = Encoding.Unicode.GetBytes(scanName.PadRight(16, '\0'));
                     // When a node already exists at this position, the whole section is cleared
                     // and this entry is re-added as the first node with image 14.
                     if (this.treeView1.Nodes[0].Nodes[4].Nodes.Count <= index)
@@ -121,7 +115,7 @@ namespace IntercomProgramSoft
                 // is "Open", and child 1 otherwise.
                 for (int index = 0; index < 16; ++index)
                 {
-                    if ((int)WriteData.zones[index].ZoneNum == 0)
+                    if (WriteData.zones[index].ZoneNum == 0)
                         break;
                     // English mode decodes zone names as ASCII and trims trailing NULs. The
                     // Chinese branch below decodes them as UTF-16 without trimming.
@@ -132,27 +126,27 @@ namespace IntercomProgramSoft
                             if (WriteData.DigAnaPri == "OpEn")
                             {
                                 if (this.treeView1.Nodes[0].Nodes[1].Nodes[4].Nodes.Count <= index)
-                                    this.treeView1.Nodes[0].Nodes[1].Nodes[4].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd(new char[1]));
+                                    this.treeView1.Nodes[0].Nodes[1].Nodes[4].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd('\0'));
                                 else
                                 {
                                     this.treeView1.Nodes[0].Nodes[1].Nodes[4].Nodes.Clear();
-                                    this.treeView1.Nodes[0].Nodes[1].Nodes[4].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd(new char[1]));
+                                    this.treeView1.Nodes[0].Nodes[1].Nodes[4].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd('\0'));
                                 }
                             }
                             else if (this.treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes.Count <= index)
-                                this.treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd(new char[1]));
+                                this.treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd('\0'));
                             else
                             {
                                 this.treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes.Clear();
-                                this.treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd(new char[1]));
+                                this.treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd('\0'));
                             }
                         }
                         else if (this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Count <= index)
-                            this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd(new char[1]));
+                            this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd('\0'));
                         else
                         {
                             this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Clear();
-                            this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd(new char[1]));
+                            this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Add(Encoding.ASCII.GetString(WriteData.zones[index].ZoneName).TrimEnd('\0'));
                         }
                     }
                     else if (WriteData.AnaChannelEd == "Open")
@@ -208,25 +202,25 @@ namespace IntercomProgramSoft
                 {
                     // Zonecharlnum is both the number of channels in the zone and the end marker:
                     // 0 stops the zone loop.
-                    num2 = (int)WriteData.psWTZoneReq.zonewf[index].Zonecharlnum;
-                    if (num2 == 0)
+                    int zoneChannelCount = (int)WriteData.psWTZoneReq.zonewf[index].Zonecharlnum;
+                    if (zoneChannelCount == 0)
                         break;
                     if (this.treeView1.Nodes[0].Nodes[1].Nodes.Count <= index)
-                        this.treeView1.Nodes[0].Nodes[1].Nodes.Add(Encoding.Unicode.GetString(WriteData.psWTZoneReq.zonewf[index].ZoneName).TrimEnd(new char[1]));
-                    this.treeView1.Nodes[0].Nodes[1].Nodes[index].Text = Encoding.Unicode.GetString(WriteData.psWTZoneReq.zonewf[index].ZoneName).TrimEnd(new char[1]);
+                        this.treeView1.Nodes[0].Nodes[1].Nodes.Add(Encoding.Unicode.GetString(WriteData.psWTZoneReq.zonewf[index].ZoneName).TrimEnd('\0'));
+                    this.treeView1.Nodes[0].Nodes[1].Nodes[index].Text = Encoding.Unicode.GetString(WriteData.psWTZoneReq.zonewf[index].ZoneName).TrimEnd('\0');
                     // Channel names come from psWTChannelReqs at the same index as the zone, one
                     // child per channel up to Zonecharlnum.
-                    for (int index1 = 0; index1 < num2; ++index1)
+                    for (int index1 = 0; index1 < zoneChannelCount; ++index1)
                     {
                         if (this.treeView1.Nodes[0].Nodes[1].Nodes[index].Nodes.Count <= index1)
-                            this.treeView1.Nodes[0].Nodes[1].Nodes[index].Nodes.Add(Encoding.Unicode.GetString(WriteData.psWTChannelReqs[index].chwf[index1].chname).TrimEnd(new char[1]));
-                        this.treeView1.Nodes[0].Nodes[1].Nodes[index].Nodes[index1].Text = Encoding.Unicode.GetString(WriteData.psWTChannelReqs[index].chwf[index1].chname).TrimEnd(new char[1]);
+                            this.treeView1.Nodes[0].Nodes[1].Nodes[index].Nodes.Add(Encoding.Unicode.GetString(WriteData.psWTChannelReqs[index].chwf[index1].chname).TrimEnd('\0'));
+                        this.treeView1.Nodes[0].Nodes[1].Nodes[index].Nodes[index1].Text = Encoding.Unicode.GetString(WriteData.psWTChannelReqs[index].chwf[index1].chname).TrimEnd('\0');
                         this.treeView1.Nodes[0].Nodes[1].Expand();
                     }
                 }
                 for (int index = 0; index < 32; ++index)
                 {
-                    if ((int)WriteData.psWTGroupReq.group[index].Grpnum == 0)
+                    if (WriteData.psWTGroupReq.group[index].Grpnum == 0)
                         break;
                     if (this.treeView1.Nodes[0].Nodes[3].Nodes[2].Nodes.Count <= index)
                         this.treeView1.Nodes[0].Nodes[3].Nodes[2].Nodes.Add(Encoding.Unicode.GetString(WriteData.psWTGroupReq.group[index].Grpname));
@@ -234,7 +228,7 @@ namespace IntercomProgramSoft
                 }
                 for (int index = 0; index < 16; ++index)
                 {
-                    if ((int)WriteData.psWTScanReq.scanlist[index].Listnum == 0)
+                    if (WriteData.psWTScanReq.scanlist[index].Listnum == 0)
                         break;
                     if (this.treeView1.Nodes[0].Nodes[4].Nodes.Count <= index)
                         this.treeView1.Nodes[0].Nodes[4].Nodes.Add(Encoding.Unicode.GetString(WriteData.psWTScanReq.scanlist[index].Scanname));
@@ -267,46 +261,46 @@ namespace IntercomProgramSoft
             }
             // Unlike the other capacity checks, 256 here is chosen by chooseModel rather than by
             // IntercomModel.
-            int num = 16;
+            int channelCount = 16;
             if (WriteData.chooseModel == "DMR有屏有键盘")
-                num = 256;
-            else if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || (WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641"))
-                num = 32;
+                channelCount = 256;
+            else if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641")
+                channelCount = 32;
             // Channels are contiguous. The first ChNum of 0 ends the scan.
-            for (int index = 0; index < num; ++index)
+            for (int index = 0; index < channelCount; ++index)
             {
-                if ((int)WriteData.channels[index].ChNum == 0)
+                if (WriteData.channels[index].ChNum == 0)
                     break;
                 // ChType picks the subsection: 1 goes under child 0, 2 under child 1, 3 under
                 // child 2, and 4 under child 3. Types 3 and 4 are added only to children that
                 // exist when DigAnaPri is "OpEn".
-                if ((int)WriteData.channels[index].ChType == 1)
+                if (WriteData.channels[index].ChType == 1)
                 {
                     if (WriteData.language == "English")
-                        this.treeView1.Nodes[0].Nodes[1].Nodes[0].Nodes.Add(Encoding.ASCII.GetString(WriteData.channels[index].ChName).TrimEnd(new char[1]));
+                        this.treeView1.Nodes[0].Nodes[1].Nodes[0].Nodes.Add(Encoding.ASCII.GetString(WriteData.channels[index].ChName).TrimEnd('\0'));
                     else
-                        this.treeView1.Nodes[0].Nodes[1].Nodes[0].Nodes.Add(Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd(new char[1]));
+                        this.treeView1.Nodes[0].Nodes[1].Nodes[0].Nodes.Add(Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd('\0'));
                 }
-                else if ((int)WriteData.channels[index].ChType == 2)
+                else if (WriteData.channels[index].ChType == 2)
                 {
                     if (WriteData.language == "English")
-                        this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Add(Encoding.ASCII.GetString(WriteData.channels[index].ChName).TrimEnd(new char[1]));
+                        this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Add(Encoding.ASCII.GetString(WriteData.channels[index].ChName).TrimEnd('\0'));
                     else
-                        this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Add(Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd(new char[1]));
+                        this.treeView1.Nodes[0].Nodes[1].Nodes[1].Nodes.Add(Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd('\0'));
                 }
-                else if ((int)WriteData.channels[index].ChType == 3)
+                else if (WriteData.channels[index].ChType == 3)
                 {
                     // Mixed-priority channel names are normalised in the data itself to 8 UTF-16
                     // chars (16 bytes) before display.
-                    string str = Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd(new char[1]);
+                    string str = Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd('\0');
                     WriteData.channels[index].ChName = Encoding.Unicode.GetBytes(str.PadRight(8, '\0'));
-                    this.treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes.Add(Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd(new char[1]));
+                    this.treeView1.Nodes[0].Nodes[1].Nodes[2].Nodes.Add(Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd('\0'));
                 }
-                else if ((int)WriteData.channels[index].ChType == 4)
+                else if (WriteData.channels[index].ChType == 4)
                 {
-                    string str = Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd(new char[1]);
+                    string str = Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd('\0');
                     WriteData.channels[index].ChName = Encoding.Unicode.GetBytes(str.PadRight(8, '\0'));
-                    this.treeView1.Nodes[0].Nodes[1].Nodes[3].Nodes.Add(Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd(new char[1]));
+                    this.treeView1.Nodes[0].Nodes[1].Nodes[3].Nodes.Add(Encoding.Unicode.GetString(WriteData.channels[index].ChName).TrimEnd('\0'));
                 }
                 else
                     MessageBox.Show(index.ToString());
@@ -371,16 +365,16 @@ namespace IntercomProgramSoft
         /// </summary>
         private void 添加ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            int num = 16;
-            if (WriteData.IntercomModel == "D210" || WriteData.IntercomModel == "D781" || (WriteData.IntercomModel == "D763" || WriteData.IntercomModel == "D710") || WriteData.IntercomModel == "D642")
-                num = 256;
-            else if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || (WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641"))
-                num = 32;
+            int channelCount = 16;
+            if (WriteData.IntercomModel == "D210" || WriteData.IntercomModel == "D781" || WriteData.IntercomModel == "D763" || WriteData.IntercomModel == "D710" || WriteData.IntercomModel == "D642")
+                channelCount = 256;
+            else if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641")
+                channelCount = 32;
             // Because channels are contiguous, a nonzero ChNum in the last slot at capacity means
             // every slot is used.
             if (WriteData.AddNodeType == 1)
             {
-                if ((int)WriteData.channels[num - 1].ChNum != 0)
+                if (WriteData.channels[channelCount - 1].ChNum != 0)
                 {
                     if (WriteData.language == "English")
                         MessageBox_show("channel already added,no added", "warning");
@@ -392,7 +386,7 @@ namespace IntercomProgramSoft
             }
             else if (WriteData.AddNodeType == 2)
             {
-                if ((int)WriteData.channels[num - 1].ChNum != 0)
+                if (WriteData.channels[channelCount - 1].ChNum != 0)
                 {
                     if (WriteData.language == "English")
                         MessageBox_show("channel already added,no added", "warning");
@@ -404,7 +398,7 @@ namespace IntercomProgramSoft
             }
             else if (WriteData.AddNodeType == 5)
             {
-                if ((int)WriteData.channels[num - 1].ChNum != 0)
+                if (WriteData.channels[channelCount - 1].ChNum != 0)
                 {
                     if (WriteData.language == "English")
                         MessageBox_show("channel already added,no added", "warning");
@@ -420,7 +414,7 @@ namespace IntercomProgramSoft
             }
             else if (WriteData.AddNodeType == 6)
             {
-                if ((int)WriteData.channels[num - 1].ChNum != 0)
+                if (WriteData.channels[channelCount - 1].ChNum != 0)
                 {
                     if (WriteData.language == "English")
                         MessageBox_show("channel already added,no added", "warning");
@@ -440,9 +434,9 @@ namespace IntercomProgramSoft
                 // Zone capacity is 1, or 2 for the D644/D643/D632/D641 family. When it is full,
                 // the handler returns without any message.
                 int zoneLimit = 1;
-                if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || (WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641"))
+                if (WriteData.IntercomModel == "D644" || WriteData.IntercomModel == "D643" || WriteData.IntercomModel == "D632" || WriteData.IntercomModel == "D641")
                     zoneLimit = 2;
-                if ((int)WriteData.zones[zoneLimit - 1].ZoneNum != 0)
+                if (WriteData.zones[zoneLimit - 1].ZoneNum != 0)
                     return;
                 this.OnAddZoneData();
             }
