@@ -127,7 +127,7 @@ namespace IntercomProgramSoft
                         ByteArrayToStructure(datas, ref test2, 0);
                         WriteData.sysSet = (sSYSSet)test2;
                         // The write password is taken from the file's sysSet.
-                        WriteData.PassWord = WriteData.sysSet.CPWriteKey;
+                        WriteData.fileWriteKey = WriteData.sysSet.CPWriteKey;
 
                         datas = reader.ReadBytes(Marshal.SizeOf(WriteData.button));
                         object test4 = new sButton(1);
@@ -223,7 +223,7 @@ namespace IntercomProgramSoft
                         else
                         {
                             MessageBox.Show("打开成功", "提示");
-                            WriteData.sysSet.CPWriteKey = WriteData.PassWord;
+                            WriteData.sysSet.CPWriteKey = WriteData.fileWriteKey;
                             reloadChannels();
                         }
                     }

@@ -32,7 +32,7 @@ namespace IntercomProgramSoft
                         WriteData.channels[index].ChP2PCallConfirm = 0;
                 }
                 if (WriteData.language == "English")
-                    this.treeView1.Nodes[0].Text = WriteData.choosemodel;
+                    this.treeView1.Nodes[0].Text = WriteData.englishRootNodeText;
                 else
                     this.treeView1.Nodes[0].Text = WriteData.chooseModel;
                 if (WriteData.chooseModel == "DMR有屏有键盘")

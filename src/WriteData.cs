@@ -14,7 +14,7 @@ namespace IntercomProgramSoft
         public static string AnaChannelEd = "Open";
         public static string DigAnaPri = "Close";
         public static string chooseModel = "";
-        public static string choosemodel = "No Screen No Keypad Series";
+        public static string englishRootNodeText = "No Screen No Keypad Series";
         public static string softName = " Programming Software";
         public static string intercomSoftDataVersion_ok = "V1.0.4";
         public static string companyName = "";
@@ -48,7 +48,7 @@ namespace IntercomProgramSoft
         public static int delScanList;
         public static int loadchname;
         public static int pswnull;
-        public static uint PassWord;
+        public static uint fileWriteKey;
         #endregion
 
         #region 通讯状态
