@@ -392,8 +392,7 @@ namespace IntercomProgramSoft
             #region 1003
             // This switch runs after the tree-position checks above, not instead of them. A node
             // matched there can also open a form here because of its text.
-            string pp1 = e.Node.Text;
-            switch (pp1)
+            switch (e.Node.Text)
             {
                 case "菜单设定":
                     menusetform.Show();
@@ -478,7 +477,7 @@ namespace IntercomProgramSoft
         public static int GetbitValue(byte input, int index)
         {
             int temp= index > 0 ? (input >> (index - 1)) : input;
-            return temp &= 1;
+            return temp & 1;
         }
 
         public void addNode()
@@ -947,8 +946,6 @@ namespace IntercomProgramSoft
 
         private int ProcessProgressbywrite(object sender, DoWorkEventArgs e)
         {
-            byte[] buff = new byte[128];
-            byte[] buf = new byte[4096];
             WriteData.passWord = 0;
             if (serialPort1.IsOpen)
             {
@@ -1038,11 +1035,11 @@ namespace IntercomProgramSoft
             ushort crc = Crc16CcittInitVal;
             while (datalength > 0)
             {
-                crc = (ushort)((crc >> 8) ^ WriteData.gDllCrc16ccittTable[(crc ^ (ushort)data[offset]) & 0xff]); //防止溢出
+                crc = (ushort)((crc >> 8) ^ WriteData.gDllCrc16ccittTable[(crc ^ data[offset]) & 0xff]); //防止溢出
                 datalength--;
                 offset++;
             }
-            return (ushort)(crc);
+            return crc;
         }
         #endregion
 
