@@ -13,29 +13,29 @@ namespace IntercomProgramSoft
         private void 打开ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             //	首先声明变量	
-            byte[] datas = new byte[10000];
+            byte[] datas;
             //  打开文件对话框
-            OpenFileDialog OpenFileDialog = new OpenFileDialog();
-            OpenFileDialog.Filter = "(*.dat)|*.dat|(*.*)|*.*";
-            OpenFileDialog.RestoreDirectory = true;
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "(*.dat)|*.dat|(*.*)|*.*";
+            openFileDialog.RestoreDirectory = true;
             bool IsSameProtype = true;
-            if (OpenFileDialog.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 //	定义流  
                 //读
-                FileStream openStream = new FileStream(OpenFileDialog.FileName, FileMode.Open, FileAccess.Read);
+                FileStream openStream = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read);
                 BinaryReader reader = new BinaryReader(openStream);
 
-                OpenFileDialog.OpenFile().Close();
+                openFileDialog.OpenFile().Close();
 
                 // The file starts with a 34-byte version block, which is unpacked into sDARALIMIT3
                 // before anything else is read.
                 datas = reader.ReadBytes(34);
-                object test3 = new sDARALIMIT3(1);
+                object versionBlock = new sDARALIMIT3(1);
 
-                ByteArrayToStructure(datas, ref test3, 0);
+                ByteArrayToStructure(datas, ref versionBlock, 0);
 
-                WriteData.dataLimit3 = (sDARALIMIT3)test3;
+                WriteData.dataLimit3 = (sDARALIMIT3)versionBlock;
                 // The version is stored as UTF-16 text padded with NULs. Saving writes "V1.0.4"
                 // padded to 8 chars (16 bytes), so the trailing NULs must be trimmed before
                 // comparing.
@@ -62,11 +62,11 @@ namespace IntercomProgramSoft
                     // sysInfo, sysSet, button, digEme, scanset, then the arrays. Reordering either
                     // side shifts every later structure.
                     datas = reader.ReadBytes(Marshal.SizeOf(WriteData.sysInfo));
-                    object test1 = new sSYSInfo(1);
-                    ByteArrayToStructure(datas, ref test1, 0);
+                    object sysInfo = new sSYSInfo(1);
+                    ByteArrayToStructure(datas, ref sysInfo, 0);
                     // Protype holds ASCII text with NUL padding, unlike the UTF-16 version field.
-                    string Protypechengfam = Encoding.ASCII.GetString(((sSYSInfo)test1).Protype);
-                    string openFileType = Protypechengfam.TrimEnd('\0');
+                    string protypeText = Encoding.ASCII.GetString(((sSYSInfo)sysInfo).Protype);
+                    string openFileType = protypeText.TrimEnd('\0');
 
                     //机型不兼容时不能打开
                     if (openFileType != WriteData.IntercomModel)
@@ -121,28 +121,28 @@ namespace IntercomProgramSoft
                     }
                     else
                     {
-                        WriteData.sysInfo = (sSYSInfo)test1;
+                        WriteData.sysInfo = (sSYSInfo)sysInfo;
                         datas = reader.ReadBytes(Marshal.SizeOf(WriteData.sysSet));
-                        object test2 = new sSYSSet(1);
-                        ByteArrayToStructure(datas, ref test2, 0);
-                        WriteData.sysSet = (sSYSSet)test2;
+                        object sysSet = new sSYSSet(1);
+                        ByteArrayToStructure(datas, ref sysSet, 0);
+                        WriteData.sysSet = (sSYSSet)sysSet;
                         // The write password is taken from the file's sysSet.
                         WriteData.fileWriteKey = WriteData.sysSet.CPWriteKey;
 
                         datas = reader.ReadBytes(Marshal.SizeOf(WriteData.button));
-                        object test4 = new sButton(1);
-                        ByteArrayToStructure(datas, ref test4, 0);
-                        WriteData.button = (sButton)test4;
+                        object button = new sButton(1);
+                        ByteArrayToStructure(datas, ref button, 0);
+                        WriteData.button = (sButton)button;
 
                         datas = reader.ReadBytes(Marshal.SizeOf(WriteData.digEme));
-                        object test5 = new sDigEmergency(1);
-                        ByteArrayToStructure(datas, ref test5, 0);
-                        WriteData.digEme = (sDigEmergency)test5;
+                        object digEme = new sDigEmergency(1);
+                        ByteArrayToStructure(datas, ref digEme, 0);
+                        WriteData.digEme = (sDigEmergency)digEme;
 
                         datas = reader.ReadBytes(Marshal.SizeOf(WriteData.scanset));
-                        object test6 = new sScanSet(1);
-                        ByteArrayToStructure(datas, ref test6, 0);
-                        WriteData.scanset = (sScanSet)test6;
+                        object scanset = new sScanSet(1);
+                        ByteArrayToStructure(datas, ref scanset, 0);
+                        WriteData.scanset = (sScanSet)scanset;
 
                         // Array counts of 64 zones, 1024 channels, 200 contacts, 32 group lists,
                         // 32 scan lists, 30 vockeys and 20 texts must equal the save loops. Each
@@ -204,9 +204,9 @@ namespace IntercomProgramSoft
                         }
 
                         // The file name is remembered only after every section has been read.
-                        WriteData.fileName = OpenFileDialog.FileName;
+                        WriteData.fileName = openFileDialog.FileName;
                         // The title shows the model, the program name and the opened path.
-                        this.Text = (WriteData.IntercomModel) + WriteData.softName + " - " + WriteData.fileName;
+                        this.Text = WriteData.IntercomModel + WriteData.softName + " - " + WriteData.fileName;
 
                         reader.Close();
                         openStream.Close();
@@ -295,74 +295,74 @@ namespace IntercomProgramSoft
                 {
                     // FileMode.Create truncates an existing file at the chosen path.
                     FileStream SaveStream = new FileStream(savefiledialog.FileName, FileMode.Create);
-                    BinaryWriter read = new BinaryWriter(SaveStream);
+                    BinaryWriter writer = new BinaryWriter(SaveStream);
                     try
                     {
                         // The write order here defines the file layout that the open handler reads
                         // back.
-                        read.Write(WriteData.DATAVERSION3);
-                        read.Write(WriteData.SYSINFO);
-                        read.Write(WriteData.SYSSET);
-                        read.Write(WriteData.BUTTON);
-                        read.Write(WriteData.DIGEME);
-                        read.Write(WriteData.SCANSET);
+                        writer.Write(WriteData.DATAVERSION3);
+                        writer.Write(WriteData.SYSINFO);
+                        writer.Write(WriteData.SYSSET);
+                        writer.Write(WriteData.BUTTON);
+                        writer.Write(WriteData.DIGEME);
+                        writer.Write(WriteData.SCANSET);
 
                         //64 zones
                         for (int i = 0; i < 64; i++)
                         {
                             WriteData.ZONES = StructureToByteArray(WriteData.zones[i]);
-                            read.Write(WriteData.ZONES);
+                            writer.Write(WriteData.ZONES);
                         }
 
                         //1024 channels
                         for (int i = 0; i < 1024; i++)
                         {
                             WriteData.CHANNELS = StructureToByteArray(WriteData.channels[i]);
-                            read.Write(WriteData.CHANNELS);
+                            writer.Write(WriteData.CHANNELS);
                         }
                         //200
                         for (int i = 0; i < 200; i++)
                         {
                             WriteData.CONTACTS = StructureToByteArray(WriteData.contacts[i]);
-                            read.Write(WriteData.CONTACTS);
+                            writer.Write(WriteData.CONTACTS);
                         }
                         //32
                         for (int i = 0; i < 32; i++)
                         {
                             WriteData.GROUPLISTS = StructureToByteArray(WriteData.groupLists[i]);
-                            read.Write(WriteData.GROUPLISTS);
+                            writer.Write(WriteData.GROUPLISTS);
                         }
                         //32 scanlists
                         for (int i = 0; i < 32; i++)
                         {
                             WriteData.SCANLIST2 = StructureToByteArray(WriteData.scanlist2_210[i]);
-                            read.Write(WriteData.SCANLIST2);
+                            writer.Write(WriteData.SCANLIST2);
                         }
                         //30
                         for (int i = 0; i < 30; i++)
                         {
                             WriteData.VOCKEYS = StructureToByteArray(WriteData.vockeys[i]);
-                            read.Write(WriteData.VOCKEYS);
+                            writer.Write(WriteData.VOCKEYS);
                         }
                         //20
                         for (int i = 0; i < 20; i++)
                         {
                             byte[] text = StructureToByteArray(WriteData.texts[i]);
-                            read.Write(text);
+                            writer.Write(text);
                         }
                         // The writer is flushed before the finally block closes it, so buffered
                         // bytes reach the stream.
-                        read.Flush();
+                        writer.Flush();
                     }
                     catch (Exception ex)
                     {
                         // A write error is reported by message only and is not rethrown. The
                         // finally block still closes both streams.
-                        MessageBox.Show(ex.Message.ToString());
+                        MessageBox.Show(ex.Message);
                     }
                     finally
                     {
-                        read.Close();
+                        writer.Close();
                         SaveStream.Close();
                     }
                 }
