@@ -15,11 +15,11 @@ namespace IntercomProgramSoft
             // For D703 the status text leaves out the model name. Other models get it as a prefix.
             if(WriteData.IntercomModel == "D703")
             {
-                this.toolStripStatusLabel2.Text = "Cpsc" + " 编程软件";;
+                this.toolStripStatusLabel2.Text = "Cpsc" + " 编程软件";
             }
             else
             {
-                this.toolStripStatusLabel2.Text = WriteData.IntercomModel + "_Cpsc" + " 编程软件"; ;
+                this.toolStripStatusLabel2.Text = WriteData.IntercomModel + "_Cpsc" + " 编程软件";
             }
 
             if (WriteData.language == "English")
@@ -466,17 +466,17 @@ namespace IntercomProgramSoft
         public static int AnachannelC()  //计算模拟信道个数
         {
             // 16 is the channel count for models not listed below.
-            int i = 16;
+            int channelCount = 16;
 
             if (WriteData.chooseModel == "DMR有屏有键盘")
             {
-                i = 256;
+                channelCount = 256;
             }
             else
             {
                 if ((WriteData.IntercomModel == "D644") || (WriteData.IntercomModel == "D643") || (WriteData.IntercomModel == "D632") || (WriteData.IntercomModel == "D641"))
                 {
-                    i = 32;
+                    channelCount = 32;
                 }
 
             }
@@ -484,7 +484,7 @@ namespace IntercomProgramSoft
             int num = 0;
 
             // A count of 0 is returned when no channel in range has this type.
-            for( int j = 0 ; j < i ; j++)
+            for( int j = 0 ; j < channelCount ; j++)
             {
                 if(WriteData.channels[j].ChType == 2)
                 {
@@ -501,24 +501,24 @@ namespace IntercomProgramSoft
         public static int DigchannelC()   //计算数字信道数量
         {
 
-            int i = 16;
+            int channelCount = 16;
 
             if (WriteData.chooseModel == "DMR有屏有键盘")
             {
-                i = 256;
+                channelCount = 256;
             }
             else
             {
                 if ((WriteData.IntercomModel == "D644") || (WriteData.IntercomModel == "D643") || (WriteData.IntercomModel == "D632") || (WriteData.IntercomModel == "D641"))
                 {
-                    i = 32;
+                    channelCount = 32;
                 }
 
             }
 
             int num = 0;
 
-            for (int j = 0; j < i; j++)
+            for (int j = 0; j < channelCount; j++)
             {
                 if (WriteData.channels[j].ChType == 1)
                 {
@@ -536,24 +536,24 @@ namespace IntercomProgramSoft
         public static int DigPrichannelC()   //计算数字优先信道数量
         {
 
-            int i = 16;
+            int channelCount = 16;
 
             if (WriteData.chooseModel == "DMR有屏有键盘")
             {
-                i = 256;
+                channelCount = 256;
             }
             else
             {
                 if ((WriteData.IntercomModel == "D644") || (WriteData.IntercomModel == "D643") || (WriteData.IntercomModel == "D632") || (WriteData.IntercomModel == "D641"))
                 {
-                    i = 32;
+                    channelCount = 32;
                 }
 
             }
 
             int num = 0;
 
-            for (int j = 0; j < i; j++)
+            for (int j = 0; j < channelCount; j++)
             {
                 if (WriteData.channels[j].ChType == 3)
                 {
@@ -570,17 +570,17 @@ namespace IntercomProgramSoft
         public static int AnaPrichannelC()  //计算模拟优先信道数量
         {
 
-            int i = 16;
+            int channelCount = 16;
 
             if (WriteData.chooseModel == "DMR有屏有键盘")
             {
-                i = 256;
+                channelCount = 256;
             }
             else
             {
                 if ((WriteData.IntercomModel == "D644") || (WriteData.IntercomModel == "D643") || (WriteData.IntercomModel == "D632") || (WriteData.IntercomModel == "D641"))
                 {
-                    i = 32;
+                    channelCount = 32;
                 }
 
 
@@ -588,7 +588,7 @@ namespace IntercomProgramSoft
 
             int num = 0;
 
-            for (int j = 0; j < i; j++)
+            for (int j = 0; j < channelCount; j++)
             {
                 if (WriteData.channels[j].ChType == 4)
                 {
