@@ -86,15 +86,15 @@ namespace IntercomProgramSoft
             WriteData.vockeys[index].Type = (byte)WriteData.voiceEncrypt;
             WriteData.vockeys[index].Voicekeyname = System.Text.Encoding.Unicode.GetBytes(name.PadRight(8, '\0'));
 
-            uint obj_uint = Convert.ToUInt32(key, 16);
-            byte[] obj_a = BitConverter.GetBytes(obj_uint);
+            uint keyValue = Convert.ToUInt32(key, 16);
+            byte[] keyBytes = BitConverter.GetBytes(keyValue);
             // Only an 8-digit key is written here. A shorter key leaves the key bytes unchanged.
             if (key.Length == 8)
             {
-                WriteData.vockeys[index].Voicekeykey[0] = obj_a[0];
-                WriteData.vockeys[index].Voicekeykey[1] = obj_a[1];
-                WriteData.vockeys[index].Voicekeykey[2] = obj_a[2];
-                WriteData.vockeys[index].Voicekeykey[3] = obj_a[3];
+                WriteData.vockeys[index].Voicekeykey[0] = keyBytes[0];
+                WriteData.vockeys[index].Voicekeykey[1] = keyBytes[1];
+                WriteData.vockeys[index].Voicekeykey[2] = keyBytes[2];
+                WriteData.vockeys[index].Voicekeykey[3] = keyBytes[3];
                 if (WriteData.voiceEncrypt == 1)
                 {
                 }
@@ -353,9 +353,9 @@ namespace IntercomProgramSoft
         /// </summary>
         public void updataviewDMR()//更新信息
         {
-            uint obj_uint;
+            uint keyValue;
             int j;
-            byte[] obj_a;
+            byte[] keyBytes;
             for (int i = 0; i < dataGridView1.RowCount; i++)/*赋值,将dataGridView数据写入结构体*/
             {
                 // Slots are renumbered 1..RowCount from the grid order, so after a removal the
@@ -377,9 +377,9 @@ namespace IntercomProgramSoft
                             // bytes, and the extra nibble is 0xF, which the reader in
                             // Form12_Activated skips. For example, "123" becomes 0xF123, stored as
                             // bytes 23 F1 FF FF.
-                            obj_uint = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
-                            obj_a = BitConverter.GetBytes(obj_uint);
-                            WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
+                            keyValue = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                            keyBytes = BitConverter.GetBytes(keyValue);
+                            WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
                             for (j = 1; j < 4; j++)
                             {
                                 WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -392,9 +392,9 @@ namespace IntercomProgramSoft
                             // An even digit count is parsed as-is. For example, "12" gives
                             // 0x00000012, and only byte 0 (0x12) is kept; the unused key bytes are
                             // set to 0xFF.
-                            obj_uint = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
-                            obj_a = BitConverter.GetBytes(obj_uint);
-                            WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
+                            keyValue = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                            keyBytes = BitConverter.GetBytes(keyValue);
+                            WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
                             for (j = 1; j < 4; j++)
                             {
                                 WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -404,10 +404,10 @@ namespace IntercomProgramSoft
                     case 3:
                         if (WriteData.voiceEncrypt == 1)
                         {
-                            obj_uint = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
-                            obj_a = BitConverter.GetBytes(obj_uint);
-                            WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                            WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
+                            keyValue = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                            keyBytes = BitConverter.GetBytes(keyValue);
+                            WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                            WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
                             for (j = 2; j < 4; j++)
                             {
                                 WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -417,10 +417,10 @@ namespace IntercomProgramSoft
                     case 4:
                         if (WriteData.voiceEncrypt == 1)
                         {
-                            obj_uint = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
-                            obj_a = BitConverter.GetBytes(obj_uint);
-                            WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                            WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
+                            keyValue = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                            keyBytes = BitConverter.GetBytes(keyValue);
+                            WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                            WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
                             for (j = 2; j < 4; j++)
                             {
                                 WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -430,11 +430,11 @@ namespace IntercomProgramSoft
                     case 5:
                         if (WriteData.voiceEncrypt == 1)
                         {
-                            obj_uint = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
-                            obj_a = BitConverter.GetBytes(obj_uint);
-                            WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                            WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
-                            WriteData.vockeys[i].Voicekeykey[2] = obj_a[2];
+                            keyValue = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                            keyBytes = BitConverter.GetBytes(keyValue);
+                            WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                            WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
+                            WriteData.vockeys[i].Voicekeykey[2] = keyBytes[2];
                             for (j = 3; j < 4; j++)
                             {
                                 WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -444,11 +444,11 @@ namespace IntercomProgramSoft
                     case 6:
                         if (WriteData.voiceEncrypt == 1)
                         {
-                            obj_uint = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
-                            obj_a = BitConverter.GetBytes(obj_uint);
-                            WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                            WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
-                            WriteData.vockeys[i].Voicekeykey[2] = obj_a[2];
+                            keyValue = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                            keyBytes = BitConverter.GetBytes(keyValue);
+                            WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                            WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
+                            WriteData.vockeys[i].Voicekeykey[2] = keyBytes[2];
                             for (j = 3; j < 4; j++)
                             {
                                 WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -458,12 +458,12 @@ namespace IntercomProgramSoft
                     case 7:
                         if (WriteData.voiceEncrypt == 1)
                         {
-                            obj_uint = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
-                            obj_a = BitConverter.GetBytes(obj_uint);
-                            WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                            WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
-                            WriteData.vockeys[i].Voicekeykey[2] = obj_a[2];
-                            WriteData.vockeys[i].Voicekeykey[3] = obj_a[3];
+                            keyValue = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                            keyBytes = BitConverter.GetBytes(keyValue);
+                            WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                            WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
+                            WriteData.vockeys[i].Voicekeykey[2] = keyBytes[2];
+                            WriteData.vockeys[i].Voicekeykey[3] = keyBytes[3];
                         }
                         break;
                     case 8:
@@ -471,12 +471,12 @@ namespace IntercomProgramSoft
                         {
                             // Eight digits fill all four key bytes. For example, "12345678" is
                             // stored as 78 56 34 12.
-                            obj_uint = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
-                            obj_a = BitConverter.GetBytes(obj_uint);
-                            WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                            WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
-                            WriteData.vockeys[i].Voicekeykey[2] = obj_a[2];
-                            WriteData.vockeys[i].Voicekeykey[3] = obj_a[3];
+                            keyValue = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                            keyBytes = BitConverter.GetBytes(keyValue);
+                            WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                            WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
+                            WriteData.vockeys[i].Voicekeykey[2] = keyBytes[2];
+                            WriteData.vockeys[i].Voicekeykey[3] = keyBytes[3];
                         }
                         break;
                     default:
@@ -560,8 +560,8 @@ namespace IntercomProgramSoft
         {
             if (WriteData.system == "DMR")
             {
-                uint obj_uint;
-                byte[] obj_a;
+                uint keyValue;
+                byte[] keyBytes;
                 if (e.ColumnIndex == 0)
                 {
                     // This path pads the name to 16 chars, so it stores 32 bytes, unlike the 16
@@ -579,10 +579,10 @@ namespace IntercomProgramSoft
                         case 1:
                             if (WriteData.voiceEncrypt == 1)
                             {
-                                obj_uint = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                                keyValue = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
                                 WriteData.vockeys[i].Type = 1;
-                                obj_a = BitConverter.GetBytes(obj_uint);
-                                WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
+                                keyBytes = BitConverter.GetBytes(keyValue);
+                                WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
                                 for (int j = 1; j < 4; j++)
                                 {
                                     WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -593,10 +593,10 @@ namespace IntercomProgramSoft
                         case 2:
                             if (WriteData.voiceEncrypt == 1)
                             {
-                                obj_uint = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                                keyValue = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
                                 WriteData.vockeys[i].Type = 1;
-                                obj_a = BitConverter.GetBytes(obj_uint);
-                                WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
+                                keyBytes = BitConverter.GetBytes(keyValue);
+                                WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
                                 for (int j = 1; j < 4; j++)
                                 {
                                     WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -606,11 +606,11 @@ namespace IntercomProgramSoft
                         case 3:
                             if (WriteData.voiceEncrypt == 1)
                             {
-                                obj_uint = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                                keyValue = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
                                 WriteData.vockeys[i].Type = 1;
-                                obj_a = BitConverter.GetBytes(obj_uint);
-                                WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                                WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
+                                keyBytes = BitConverter.GetBytes(keyValue);
+                                WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                                WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
                                 for (int j = 2; j < 4; j++)
                                 {
                                     WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -620,11 +620,11 @@ namespace IntercomProgramSoft
                         case 4:
                             if (WriteData.voiceEncrypt == 1)
                             {
-                                obj_uint = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                                keyValue = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
                                 WriteData.vockeys[i].Type = 1;
-                                obj_a = BitConverter.GetBytes(obj_uint);
-                                WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                                WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
+                                keyBytes = BitConverter.GetBytes(keyValue);
+                                WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                                WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
                                 for (int j = 2; j < 4; j++)
                                 {
                                     WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -634,12 +634,12 @@ namespace IntercomProgramSoft
                         case 5:
                             if (WriteData.voiceEncrypt == 1)
                             {
-                                obj_uint = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                                keyValue = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
                                 WriteData.vockeys[i].Type = 1;
-                                obj_a = BitConverter.GetBytes(obj_uint);
-                                WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                                WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
-                                WriteData.vockeys[i].Voicekeykey[2] = obj_a[2];
+                                keyBytes = BitConverter.GetBytes(keyValue);
+                                WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                                WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
+                                WriteData.vockeys[i].Voicekeykey[2] = keyBytes[2];
                                 for (int j = 3; j < 4; j++)
                                 {
                                     WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -650,12 +650,12 @@ namespace IntercomProgramSoft
                         case 6:
                             if (WriteData.voiceEncrypt == 1)
                             {
-                                obj_uint = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                                keyValue = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
                                 WriteData.vockeys[i].Type = 1;
-                                obj_a = BitConverter.GetBytes(obj_uint);
-                                WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                                WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
-                                WriteData.vockeys[i].Voicekeykey[2] = obj_a[2];
+                                keyBytes = BitConverter.GetBytes(keyValue);
+                                WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                                WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
+                                WriteData.vockeys[i].Voicekeykey[2] = keyBytes[2];
                                 for (int j = 3; j < 4; j++)
                                 {
                                     WriteData.vockeys[i].Voicekeykey[j] = 255;
@@ -666,25 +666,25 @@ namespace IntercomProgramSoft
                         case 7:
                             if (WriteData.voiceEncrypt == 1)
                             {
-                                obj_uint = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                                keyValue = Convert.ToUInt32("F" + dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
                                 WriteData.vockeys[i].Type = 1;
-                                obj_a = BitConverter.GetBytes(obj_uint);
-                                WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                                WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
-                                WriteData.vockeys[i].Voicekeykey[2] = obj_a[2];
-                                WriteData.vockeys[i].Voicekeykey[3] = obj_a[3];
+                                keyBytes = BitConverter.GetBytes(keyValue);
+                                WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                                WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
+                                WriteData.vockeys[i].Voicekeykey[2] = keyBytes[2];
+                                WriteData.vockeys[i].Voicekeykey[3] = keyBytes[3];
                             }
                             break;
                         case 8:
                             if (WriteData.voiceEncrypt == 1)
                             {
-                                obj_uint = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
+                                keyValue = Convert.ToUInt32(dataGridView1.Rows[i].Cells[1].Value.ToString(), 16);
                                 WriteData.vockeys[i].Type = 1;
-                                obj_a = BitConverter.GetBytes(obj_uint);
-                                WriteData.vockeys[i].Voicekeykey[0] = obj_a[0];
-                                WriteData.vockeys[i].Voicekeykey[1] = obj_a[1];
-                                WriteData.vockeys[i].Voicekeykey[2] = obj_a[2];
-                                WriteData.vockeys[i].Voicekeykey[3] = obj_a[3];
+                                keyBytes = BitConverter.GetBytes(keyValue);
+                                WriteData.vockeys[i].Voicekeykey[0] = keyBytes[0];
+                                WriteData.vockeys[i].Voicekeykey[1] = keyBytes[1];
+                                WriteData.vockeys[i].Voicekeykey[2] = keyBytes[2];
+                                WriteData.vockeys[i].Voicekeykey[3] = keyBytes[3];
                             }
                             break;
                         default:
