@@ -73,7 +73,7 @@ namespace IntercomProgramSoft
         private Form14 frm14 = new Form14();
         private Setup setup = new Setup();
         inputPassWordOfWrite inputPW = new inputPassWordOfWrite();
-        private ChooseMode_2 t2 = new ChooseMode_2();
+        private ChooseMode_2 chooseModeForm = new ChooseMode_2();
         private TestMode testMode = new TestMode();
         // 后续完成界面的面板
         private ChannelInfoForm channelInfoForm = new ChannelInfoForm();
@@ -220,7 +220,7 @@ namespace IntercomProgramSoft
             // Elapsed is raised on the UI thread, through the form.
             timer.SynchronizingObject = this;
             timer.Elapsed += new System.Timers.ElapsedEventHandler(timer1_Tick);
-            close += new Form1.EventHandler(frm3.sss);
+            close += new Form1.EventHandler(frm3.onClose);
             pswadd += new Form1.EventHandler(frm3.addindata_psw);
             displayPSW += new Form1.EventHandler(frm3.activatePSW);
             frm12.pswplay += new Form12.EventHandler(psw12);

@@ -34,7 +34,7 @@ namespace IntercomProgramSoft
         }
 
         // Subscribed to Form1.close, pswadd and displayPSW, which nothing raises.
-        public void sss()
+        public void onClose()
         {
 
         }
