@@ -391,10 +391,10 @@ namespace IntercomProgramSoft
 
         }
         //全局图片展示函数。 将要显示的提示写入WriteData.promes里（'\n'换行等使用）2014-05-16
-        public static void MessageBox_show(string str1, string str2)
+        public static void MessageBox_show(string text, string caption)
         {
-            WriteData.promes = str1;
-            WriteData.maintext = str2;
+            WriteData.promes = text;
+            WriteData.maintext = caption;
             MSG_Show msg = new MSG_Show();
             msg.ShowDialog();
         }
