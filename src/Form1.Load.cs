@@ -601,24 +601,5 @@ namespace IntercomProgramSoft
 
         }
 
-        /// <summary>
-        /// Counts the group lists in use out of 32 fixed slots. A slot with GroupListNum 0 counts
-        /// as empty, so an all-empty table gives 0.
-        /// </summary>
-        private int GrouplistsC()      //计算信息组数量
-        {
-            int num = 0;
-
-            for (int i = 0; i < 32; i++)
-            {
-                if(WriteData.groupLists[i].GroupListNum != 0)
-                {
-                    num++;
-                }
-            }
-
-            return num; 
-        }
-
     }
 }
